@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class ImageButton : MonoBehaviour {
+
+	bool flag = false;
+	public string spriteName0 = string.Empty;
+	public string spriteName1 = string.Empty;
+	UISprite sp;
+	public static string clickName = string.Empty;
+	// Use this for initialization
+	void Start () {
+		sp = GetComponentInChildren<UISprite>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(flag == false)
+			return;
+		//在按钮外面
+		if(clickName != transform.parent.name)
+		{
+			flag = false;
+			sp.spriteName = spriteName0;
+			sp.MakePixelPerfect();
+			ChangeStarPosOffset(-5);
+			
+		}
+	}
+	//点击事件
+	public void OnClick()
+	{
+		// The stars are raised only the first time this button becomes the active one, so repeated
+		// taps do not keep moving them up.
+		if(clickName != transform.parent.name)
+		{
+			ChangeStarPosOffset(5);
+		}
+		clickName = transform.parent.name;
+		flag = true;
+	}
+	//改变星星的偏移
+	void ChangeStarPosOffset(float y)
+	{
+		Transform star = transform.parent.FindChild("Star");
+		if(star != null)
+			star.localPosition = new Vector3(star.localPosition.x,star.localPosition.y + y, star.localPosition.z);
+	}
+}
