@@ -47,6 +47,7 @@ public enum CMD_GAME
     MAIN_G_DRAGON_BALL = 33000, //龙珠
     MAIN_G_ISLAND = 33100, // 怪物岛异尘迷境
     MAIN_G_SEEK = 33200, //五行塔
+    MAIN_G_COOLDOWN = 14, /// 冷却时间数据槽
     /* 服务类型 */
     SUB_G_PLAYER_DATA = 1000, /// 玩家数据
     SUB_G_FIGHTTEAM_DATA = 1001, /// 战队数据
