@@ -1,4 +1,3 @@
-using Network;
 using System;
 using UnityEngine;
 
@@ -34,7 +33,7 @@ public class LeaderboardItemSlot : ItemSlot
             InfoReward           = new CMD_G_TopReward();
             InfoReward.dwUserID  = mUserId;
             InfoReward.iType     = mType;
-            byte[] Buffer        = Network.Converter.Struct2Bytes(InfoReward);
+            byte[] Buffer        = Converter.Struct2Bytes(InfoReward);
             HandleGameNetMessage.SendNetData(Buffer, CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_REWARD);
             return;
         }

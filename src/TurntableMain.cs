@@ -79,12 +79,12 @@ public class TurntableMain : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Only indices above m_iItemCount are rejected, and m_iEndIndex * 2 also indexes m_spLights,
-    /// so that array needs two lamps per prize.
+    /// Indices outside the prizes are rejected; m_iEndIndex * 2 also indexes m_spLights, so that
+    /// array needs two lamps per prize.
     /// </summary>
     public void StartRun(int iIndex,float fStartSpeed, TurntableEndFun fun = null)
     {
-        if (iIndex > m_iItemCount)
+        if (iIndex < 0 || iIndex >= m_iItemCount)
         {
             Debug.LogError("error index = " + iIndex);
             return;

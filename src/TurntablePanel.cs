@@ -441,9 +441,21 @@ public class TurntablePanel : MasterWnd {
     /// </summary>
     public static void TurntalbeRun()
     {
-        if (Wnd != null)
+        if (Wnd is TurntablePanel)
         {
             (Wnd as TurntablePanel).StartRun();
+        }
+    }
+
+    /// <summary>
+    /// Called when the draw is refused, so the panel takes input again.
+    /// </summary>
+    public static void TurntableFail()
+    {
+        MasterData.Status = MasterData.MasterStatus.STAT_TOWN;
+        if (Wnd is TurntablePanel)
+        {
+            (Wnd as TurntablePanel).m_bStartRun = false;
         }
     }
 
