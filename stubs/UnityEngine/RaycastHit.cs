@@ -1,0 +1,9 @@
+// Stand-in for the Unity engine's RaycastHit: what a ray hit.
+namespace UnityEngine
+{
+    public struct RaycastHit
+    {
+        public Collider collider { get; set; }
+        public Vector3 point { get; set; }
+    }
+}
