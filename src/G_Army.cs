@@ -1,0 +1,6 @@
+/// <summary>A unit of the army table.</summary>
+public struct G_Army
+{
+    public int iArmyCampGrade;
+    public byte[] cArmyName;
+}

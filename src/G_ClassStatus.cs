@@ -1,0 +1,5 @@
+/// <summary>A character class.</summary>
+public struct G_ClassStatus
+{
+    public byte[] strName;
+}

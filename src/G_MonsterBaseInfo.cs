@@ -1,0 +1,6 @@
+/// <summary>A monster of the monster table.</summary>
+public struct G_MonsterBaseInfo
+{
+    public int iType;
+    public byte[] cName;
+}

@@ -1,0 +1,5 @@
+/// <summary>A skill of the skill table.</summary>
+public struct G_SkillMain
+{
+    public int iIcon;
+}

@@ -1,0 +1,5 @@
+/// <summary>A checkpoint of the element tower.</summary>
+public struct G_TowerCheckPoint
+{
+    public byte[] cName;
+}

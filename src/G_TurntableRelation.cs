@@ -1,0 +1,4 @@
+/// <summary>The relation row of a lottery wheel.</summary>
+public struct G_TurntableRelation
+{
+}

@@ -1,0 +1,5 @@
+/// <summary>A tuning value.</summary>
+public struct G_ValueRange
+{
+    public float fMinVal;
+}

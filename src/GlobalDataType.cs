@@ -1,0 +1,5 @@
+/// <summary>GlobalData slot numbers.</summary>
+public enum GlobalDataType
+{
+    AnnouncementInfo = 37,
+}

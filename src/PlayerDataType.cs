@@ -1,0 +1,5 @@
+/// <summary>MyData slot numbers.</summary>
+public enum PlayerDataType
+{
+    SignIn = 10,
+}
