@@ -55,8 +55,8 @@ namespace UnityEngine
 
         T Convert<T>(object value)
         {
-            if (typeof(T) == typeof(AndroidJavaObject))
-                return value == null ? default(T) : (T)(object)(value as AndroidJavaObject ?? new AndroidJavaObject(value.GetType().Name, value));
+            if (typeof(T) == typeof(AndroidJavaObject) && (value != null || m_target == null))
+                return (T)(object)(value as AndroidJavaObject ?? new AndroidJavaObject(value == null ? m_className : value.GetType().Name, value));
             return value is T t ? t : default(T);
         }
     }

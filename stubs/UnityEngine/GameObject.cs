@@ -39,7 +39,7 @@ namespace UnityEngine
 
         public bool activeInHierarchy
         {
-            get { return m_active && !m_asset && (m_transform.parent == null || m_transform.parent.gameObject.activeInHierarchy); }
+            get { return m_active && (m_transform.parent == null || m_transform.parent.gameObject.activeInHierarchy); }
         }
 
         public void SetActive(bool value)
@@ -71,6 +71,7 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() where T : Component
         {
+            if (!activeInHierarchy) return null;
             T found = GetComponent<T>();
             if (found != null) return found;
             Transform t = m_transform;
@@ -93,7 +94,7 @@ namespace UnityEngine
 
         void Collect<T>(List<T> list, bool includeInactive) where T : Component
         {
-            if (!includeInactive && !activeInHierarchy && !m_asset) return;
+            if (!includeInactive && !activeInHierarchy) return;
             foreach (Component c in m_components)
                 if (c is T t && !c.m_destroyed) list.Add(t);
             for (int i = 0; i < m_transform.childCount; i++)

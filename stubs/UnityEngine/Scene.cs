@@ -29,7 +29,7 @@ namespace UnityEngine
 
         internal static void Awake(Component c)
         {
-            if (c is MonoBehaviour mb && !mb.m_awoken)
+            if (c is MonoBehaviour mb && !mb.m_awoken && !c.gameObject.m_asset)
             {
                 mb.m_awoken = true;
                 Messages.Call(mb, "Awake");
@@ -38,7 +38,7 @@ namespace UnityEngine
 
         internal static void AwakeAll(GameObject go)
         {
-            if (go.m_destroyed || !go.activeInHierarchy) return;
+            if (go.m_destroyed || go.m_asset || !go.activeInHierarchy) return;
             foreach (Component c in go.m_components.ToArray()) Awake(c);
             foreach (Transform t in go.transform.children.ToArray()) AwakeAll(t.gameObject);
         }
