@@ -27,7 +27,7 @@ public class NetworkTests : IDisposable
     public void Dispose() { Host.Reset(); }
 
     /// <summary>Runs frames until done holds (or 5 s pass), as the host's loop does.</summary>
-    public static void RunUntil(Func<bool> done)
+    internal static void RunUntil(Func<bool> done)
     {
         Stopwatch sw = Stopwatch.StartNew();
         while (!done() && sw.ElapsedMilliseconds < 5000)
