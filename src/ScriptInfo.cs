@@ -5,9 +5,10 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using LitJson;
+using UnityEngine;
 
 /// <summary>
-/// The config tables, read from data/config.json on first use. The file holds one array of rows
+/// The config tables, read from config.json in the data folder on first use. The file holds one array of rows
 /// a table, named after its G_* struct; a row's columns fill the struct's fields of the same name
 /// (text columns into byte[] fields as UTF-8), and its key columns (iID and the like) select it.
 /// </summary>
@@ -18,7 +19,7 @@ public static class ScriptInfo
     static IEnumerable<JsonData> Rows(string table)
     {
         if (s_tables == null)
-            s_tables = JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data/config.json")));
+            s_tables = JsonMapper.ToObject(File.ReadAllText(Application.dataPath + "/config.json"));
         if (!s_tables.ContainsKey(table))
             yield break;
         JsonData rows = s_tables[table];
