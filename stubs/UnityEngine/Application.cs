@@ -11,7 +11,6 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; } = "";
 
         public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "data"); } }
-        public static string streamingAssetsPath { get { return dataPath; } }
 
         public static string persistentDataPath
         {

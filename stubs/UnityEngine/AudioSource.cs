@@ -6,9 +6,7 @@ namespace UnityEngine
         float m_start = -1f;
 
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
 
         public bool isPlaying
         {
@@ -16,6 +14,5 @@ namespace UnityEngine
         }
 
         public void Play() { m_start = Time.time; }
-        public void Stop() { m_start = -1f; }
     }
 }

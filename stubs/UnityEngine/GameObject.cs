@@ -83,22 +83,20 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
+        public T[] GetComponentsInChildren<T>() where T : Component
         {
             List<T> list = new List<T>();
-            Collect(list, includeInactive);
+            Collect(list);
             return list.ToArray();
         }
 
-        void Collect<T>(List<T> list, bool includeInactive) where T : Component
+        void Collect<T>(List<T> list) where T : Component
         {
-            if (!includeInactive && !activeInHierarchy) return;
+            if (!activeInHierarchy) return;
             foreach (Component c in m_components)
                 if (c is T t && !c.m_destroyed) list.Add(t);
             for (int i = 0; i < m_transform.childCount; i++)
-                m_transform.GetChild(i).gameObject.Collect(list, includeInactive);
+                m_transform.GetChild(i).gameObject.Collect(list);
         }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }

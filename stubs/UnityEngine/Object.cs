@@ -35,11 +35,6 @@ namespace UnityEngine
             Scene.ScheduleDestroy(obj, Time.time + t);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj)) Scene.DestroyNow(obj);
-        }
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -52,7 +47,5 @@ namespace UnityEngine
             if (original is Component c) return Scene.Clone(c.gameObject).GetComponent(c.GetType());
             return (Object)original.MemberwiseClone();
         }
-
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
     }
 }

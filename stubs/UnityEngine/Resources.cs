@@ -155,7 +155,7 @@ namespace UnityEngine
                 foreach (Type t in types)
                     if (t != null && t.Name == name && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract) found = t;
             }
-            if (found != null) s_types[name] = found;
+            s_types[name] = found;
             return found;
         }
     }

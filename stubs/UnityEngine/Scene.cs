@@ -57,7 +57,8 @@ namespace UnityEngine
                 s_objects.Remove(go);
                 s_kept.Remove(go);
             }
-            else if (obj is Component c && !(c is Transform))
+            else if (obj is Transform) Debug.LogError("Destroying the transform component is not allowed: destroy the GameObject instead.");
+            else if (obj is Component c)
             {
                 DestroyComponent(c);
                 c.gameObject.m_components.Remove(c);
