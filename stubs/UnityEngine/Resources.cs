@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        public sealed class PrefabEntry
+        internal sealed class PrefabEntry
         {
             public string script { get; set; }
             public Dictionary<string, string> children { get; set; }
