@@ -43,6 +43,31 @@ public class Toast : MonoBehaviour
             Show(queue.Dequeue());
     }
 
+    /// <summary>
+    /// Toasts what the player gained (or lost) between the two records.
+    /// </summary>
+    public static void Rewarded(ref CMD_G_MasterData before, ref CMD_G_MasterData after)
+    {
+        Rewarded(UILabelEx.Get("金币"), after.iGold - before.iGold);
+        Rewarded(UILabelEx.Get("钻石"), after.iDiamond - before.iDiamond);
+        Rewarded(UILabelEx.Get("体力"), after.iStamina - before.iStamina);
+    }
+
+    public static void Rewarded(int itemId, int count)
+    {
+        G_ItemBase itemBase = new G_ItemBase();
+        ScriptInfo.GetItemBase(itemId, ref itemBase);
+        Rewarded(Converter.Bytes2String(itemBase.szName), count);
+    }
+
+    static void Rewarded(string name, int count)
+    {
+        if (count > 0)
+            Show(UILabelEx.Format("获得{0} x{1}", name, count));
+        else if (count < 0)
+            Show(UILabelEx.Format("消耗{0} x{1}", name, -count));
+    }
+
     void Ready(object param)
     {
         m_lbText.text = (string)param;
