@@ -1,9 +1,7 @@
 using System.Runtime.InteropServices;
 
-/// <summary>
-/// An announcement from the server.
-/// </summary>
-[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode, Pack = 1)]
+/// <summary>A server announcement (GlobalData[GlobalDataType.AnnouncementInfo], keyed by id).</summary>
+[StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
 public struct CMD_G_Announcement
 {
     [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]

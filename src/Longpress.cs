@@ -1,24 +1,24 @@
 using UnityEngine;
 
-/// <summary>
-/// Sends "OnLongpress" to its object when a press is held for fTime seconds.
-/// </summary>
+/// <summary>Sends "OnLongpress" to its object once a press has been held long enough.</summary>
 public class Longpress : MonoBehaviour
 {
-    public float fTime = 0.5f;
+    const float duration = 0.5f;
 
-    float mPressTime = -1f;
+    bool mPressed;
+    float mPressTime;
 
-    void OnPress(bool isPressed)
+    void OnPress(bool pressed)
     {
-        mPressTime = isPressed ? Time.time : -1f;
+        mPressed = pressed;
+        mPressTime = Time.time;
     }
 
     void Update()
     {
-        if (mPressTime >= 0f && Time.time - mPressTime >= fTime)
+        if (mPressed && Time.time - mPressTime >= duration)
         {
-            mPressTime = -1f;
+            mPressed = false;
             SendMessage("OnLongpress", SendMessageOptions.DontRequireReceiver);
         }
     }
