@@ -1,0 +1,243 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class TestWnd2 : MasterWnd2
+{
+    public object shown;
+
+    public override void UpdateDisplay(object obj)
+    {
+        shown = obj;
+    }
+}
+
+public class TestWindow : WndBase
+{
+}
+
+public class WindowTests
+{
+    // The UI roots, as the game's start creates them.
+    static void Roots()
+    {
+        Host.Reset();
+        GameObject root = new GameObject("UI Root (2D)");
+        root.AddComponent<UIRoot>();
+        GameObject win = new GameObject("PanelUI 1 Window");
+        win.transform.parent = root.transform;
+        GameObject anchor = new GameObject("Anchor");
+        anchor.transform.parent = root.transform;
+        new GameObject("PanelUI 3 Toast").transform.parent = anchor.transform;
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go;
+    }
+
+    [Fact]
+    public void MasterWnd2KeepsOneWindowAndItsExitsCloseIt()
+    {
+        Roots();
+        MasterWnd2.Create("Test/TestWnd2");
+        TestWnd2 first = (TestWnd2)MasterWnd2.InstanceEx;
+        Assert.Equal("TestWnd2", first.name);
+        Assert.Equal("PanelUI 1 Window", first.transform.parent.name);
+        Assert.Equal(-20f, first.transform.localPosition.z);
+        MasterWnd2.UpdateDisplay<TestWnd2>("news");
+        Assert.Equal("news", first.shown);
+
+        // A second window closes the first, with the tab sound.
+        MasterWnd2.Create("Other/TestWnd2");
+        TestWnd2 second = (TestWnd2)MasterWnd2.InstanceEx;
+        Assert.NotSame(first, second);
+        Assert.NotNull(GameObject.Find("Audio_tag_shift"));
+        Host.RunFor(0.5f);
+        Assert.True(first == null);
+
+        second.btnExit.AddComponent<BoxCollider>();
+        UICamera.Click(second.btnExit);
+        Host.RunFor(0.5f);
+        Assert.True(second == null);
+        Assert.Null(MasterWnd2.InstanceEx);
+
+        MasterWnd2.Create("Test/TestWnd2");
+        TestWnd2 third = (TestWnd2)MasterWnd2.InstanceEx;
+        UICamera.Click(third.transform.Find("_Collider").gameObject);
+        Host.RunFor(0.5f);
+        Assert.True(third == null);
+
+        MasterWnd2.Create("Test/TestWnd2");
+        TestWnd2 fourth = (TestWnd2)MasterWnd2.InstanceEx;
+        MasterWnd2.Destroy();
+        Host.RunFor(0.5f);
+        Assert.True(fourth == null);
+    }
+
+    [Fact]
+    public void UIWindowOpensThenItsMaskClosesIt()
+    {
+        Roots();
+        WndBase.Create("Test/TestWindow", GameObject.Find("PanelUI 1 Window"), go =>
+        {
+            TestWindow w = go.GetComponent<TestWindow>();
+            w.blockType = UIWindow.BlockType.Cancel;
+            // An empty close button is left alone.
+            w.buttonClose = null;
+        });
+        TestWindow wnd = WndBase.GetInstance<TestWindow>();
+        Host.RunFrame();
+        GameObject mask = wnd.transform.Find("_Mask/spBack").gameObject;
+        Assert.Equal(9999f, mask.GetComponent<BoxCollider>().size.x);
+        Host.RunFor(0.05f);
+        Assert.True(wnd.transform.localScale.x > 1f);
+        Host.RunFor(0.2f);
+        Assert.Equal(1f, wnd.transform.localScale.x, 3);
+
+        UICamera.Click(mask);
+        Host.RunFor(0.05f);
+        Assert.True(wnd.transform.localScale.x < 1f);
+        Host.RunFor(0.2f);
+        Assert.True(wnd == null);
+        Assert.Null(WndBase.GetInstance<TestWindow>());
+    }
+
+    static Unit MakeUnit(string name, string bg, string text)
+    {
+        GameObject go = new GameObject(name);
+        Child(go, "Bg").AddComponent<UISprite>().spriteName = bg;
+        Child(go, "Label").AddComponent<UILabel>().text = text;
+        return go.AddComponent<Unit>();
+    }
+
+    [Fact]
+    public void UnitTogglesOneAtATimeBySkinAndColourTag()
+    {
+        Host.Reset();
+        Unit a = MakeUnit("a", "win_dikuang", "[0068E9]甲");
+        Unit b = MakeUnit("b", "win_dikuang", "[D501AB]乙");
+        UISprite bgA = a.transform.Find("Bg").GetComponent<UISprite>();
+        UILabel lbA = a.transform.Find("Label").GetComponent<UILabel>();
+
+        a.Toggle(true, "[30ff00]");
+        Assert.Equal("win_dikuang2", bgA.spriteName);
+        Assert.Equal("[30ff00]甲", lbA.text);
+        Assert.Same(a, Unit.goPressed);
+
+        b.Toggle(true, "[30ff00]");
+        Assert.Equal("win_dikuang", bgA.spriteName);
+        Assert.Equal("[0068E9]甲", lbA.text);
+        Assert.Same(b, Unit.goPressed);
+
+        Unit c = MakeUnit("c", "bt_anniu", "plain");
+        c.Enable(true);
+        Assert.Equal(0f, c.transform.Find("Bg").GetComponent<UISprite>().alpha);
+
+        GameObject panel = Unit.CreateSubPanel(a.gameObject);
+        Assert.Equal("pnUnit", panel.name);
+        Assert.Equal(-50f, panel.transform.localPosition.z);
+        Unit.CreateSubPanel(b.gameObject);
+        Host.RunFrame();
+        Assert.True(panel == null);
+    }
+
+    [Fact]
+    public void ImageButtonRaisesItsStarWhileItIsTheLastClicked()
+    {
+        Host.Reset();
+        GameObject stage1 = new GameObject("Stage1");
+        Transform star1 = Child(stage1, "Star").transform;
+        GameObject bt1 = Child(stage1, "Button");
+        bt1.AddComponent<BoxCollider>();
+        ImageButton ib1 = bt1.AddComponent<ImageButton>();
+        ib1.spriteName0 = "icon_stage";
+        UISprite sp1 = Child(bt1, "Icon").AddComponent<UISprite>();
+        GameObject stage2 = new GameObject("Stage2");
+        GameObject bt2 = Child(stage2, "Button");
+        bt2.AddComponent<BoxCollider>();
+        bt2.AddComponent<ImageButton>();
+        Child(bt2, "Icon").AddComponent<UISprite>();
+        Host.RunFrame();
+
+        UICamera.Click(bt1);
+        UICamera.Click(bt1);
+        Host.RunFrame();
+        Assert.Equal(5f, star1.localPosition.y);
+
+        sp1.spriteName = "icon_stage_on";
+        UICamera.Click(bt2);
+        Host.RunFrame();
+        Assert.Equal(0f, star1.localPosition.y);
+        Assert.Equal("icon_stage", sp1.spriteName);
+    }
+
+    [Fact]
+    public void ActiveNocticeShowsTheFirstAnnouncementAndClosesFromButtonOrOutside()
+    {
+        Roots();
+        PlayerData.GlobalData[(int)GlobalDataType.AnnouncementInfo] = null;
+        PlayerData.GlobalData[(int)GlobalDataType.AnnouncementInfo, 1] = new CMD_G_Announcement { cContent = "今晚停服维护" };
+        PlayerData.GlobalData[(int)GlobalDataType.AnnouncementInfo, 2] = new CMD_G_Announcement { cContent = "新活动" };
+        MasterWnd.Create("ActiveNoctice");
+        ActiveNoctice wnd = MasterWnd.GetInstance<ActiveNoctice>();
+        Host.RunFrames(2);
+        Assert.Equal("今晚停服维护", wnd.m_lbAnnouncement.textLabel.text);
+        Assert.NotNull(wnd.GetComponent<BoxCollider>());
+
+        UICamera.Click(wnd.btnClose.gameObject);
+        Host.RunFor(0.5f);
+        Assert.True(wnd == null);
+        Assert.Null(MasterWnd.Wnd);
+
+        MasterWnd.Create("ActiveNoctice");
+        wnd = MasterWnd.GetInstance<ActiveNoctice>();
+        Host.RunFrames(2);
+        UICamera.Click(wnd.transform.Find("_Collider").gameObject);
+        Host.RunFor(0.5f);
+        Assert.True(wnd == null);
+    }
+
+    [Fact]
+    public void MusicAndButtonSoundsGoThroughAudioMain()
+    {
+        Host.Reset();
+        AudioBgm bgm = new GameObject("Bgm").AddComponent<AudioBgm>();
+        bgm.m_bgm = Resources.Load<AudioClip>("Audio/town");
+        GameObject button = new GameObject("Button");
+        button.AddComponent<BoxCollider>();
+        button.AddComponent<AudioButton>();
+        Host.RunFrame();
+        AudioSource music = GameObject.Find("Music").GetComponent<AudioSource>();
+        Assert.Same(bgm.m_bgm, music.clip);
+        Assert.True(music.isPlaying);
+
+        UICamera.Click(button);
+        GameObject sound = GameObject.Find("Audio_tag_shift");
+        Assert.True(sound.GetComponent<AudioSource>().isPlaying);
+        Host.RunFrames(2);
+        Assert.True(sound == null);
+    }
+
+    [Fact]
+    public void PngLoaderFillsTheTextureFromTheUrl()
+    {
+        Host.Reset();
+        byte[] png = new byte[33];
+        new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R', 0, 0, 0, 3, 0, 0, 0, 2 }.CopyTo(png, 0);
+        string path = Path.Combine(Path.GetTempPath(), "pngloader_test.png");
+        File.WriteAllBytes(path, png);
+        Texture2D tex = new Texture2D(1, 1);
+        PngLoader loader = new GameObject("Loader").AddComponent<PngLoader>();
+        loader.StartCoroutine(PngLoader.LoadImgFile(new System.Uri(path).AbsoluteUri, tex));
+        for (int i = 0; i < 100 && tex.width != 3; i++)
+        {
+            System.Threading.Thread.Sleep(5);
+            Host.RunFrame();
+        }
+        Assert.Equal(3, tex.width);
+        Assert.Equal(2, tex.height);
+    }
+}
