@@ -1,0 +1,28 @@
+// Replacement for NGUI 2.x's UIButtonMessage: on its trigger, sends its function name with the button to its target.
+using UnityEngine;
+
+public class UIButtonMessage : MonoBehaviour
+{
+    public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, OnDoubleClick }
+
+    public GameObject target;
+    public string functionName;
+    public Trigger trigger = Trigger.OnClick;
+
+    void OnPress(bool isPressed)
+    {
+        if (enabled && ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease))) Send();
+    }
+
+    void OnClick()
+    {
+        if (enabled && trigger == Trigger.OnClick) Send();
+    }
+
+    void Send()
+    {
+        if (string.IsNullOrEmpty(functionName)) return;
+        if (target == null) target = gameObject;
+        target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+    }
+}
