@@ -8,6 +8,7 @@ public class UIButtonMessage : MonoBehaviour
     public GameObject target;
     public string functionName;
     public Trigger trigger = Trigger.OnClick;
+    public bool includeChildren = false;
 
     void OnPress(bool isPressed)
     {
@@ -23,6 +24,12 @@ public class UIButtonMessage : MonoBehaviour
     {
         if (string.IsNullOrEmpty(functionName)) return;
         if (target == null) target = gameObject;
-        target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+        if (!includeChildren)
+        {
+            target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+            return;
+        }
+        foreach (Transform t in target.GetComponentsInChildren<Transform>())
+            t.gameObject.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
     }
 }

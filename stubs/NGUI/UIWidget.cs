@@ -4,6 +4,7 @@ using UnityEngine;
 public abstract class UIWidget : MonoBehaviour
 {
     public Color color = Color.white;
+    public int depth = 0;
 
     public float alpha
     {
