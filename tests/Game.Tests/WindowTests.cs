@@ -201,6 +201,30 @@ public class WindowTests
     }
 
     [Fact]
+    public void OpeningAWindowClosesTheOpenOneAndLastWindowComesBack()
+    {
+        Roots();
+        MasterWnd.Create("ActiveNoctice");
+        MasterWnd notice = MasterWnd.Wnd;
+        MasterWnd.Create("WndCharge", null, go => MasterWnd.lastWindow = "ActiveNoctice");
+        MasterWnd charge = MasterWnd.Wnd;
+        Assert.Equal("WndCharge", charge.name);
+        Host.RunFor(0.5f);
+        Assert.True(notice == null);
+
+        // Opening the open window again only updates it.
+        MasterWnd.Create("WndCharge");
+        Assert.Same(charge, MasterWnd.Wnd);
+
+        charge.OnButtonExit(null);
+        Assert.Equal("ActiveNoctice", MasterWnd.Wnd.name);
+        Assert.Null(MasterWnd.lastWindow);
+        Host.RunFor(0.5f);
+        Assert.True(charge == null);
+        Assert.NotNull(MasterWnd.GetInstance<ActiveNoctice>());
+    }
+
+    [Fact]
     public void MusicAndButtonSoundsGoThroughAudioMain()
     {
         Host.Reset();
