@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class FxCivilUpgrade : MonoBehaviour
@@ -40,7 +39,7 @@ public class FxCivilUpgrade : MonoBehaviour
 	private void Update()
 	{
 		m_fTimer += Time.deltaTime * 1.5f;
-		if (m_fTimer > (float)m_iCount)
+		if (m_iCount < m_iMaxCount && m_fTimer > (float)m_iCount)
 		{
 			m_iCount++;
 			AssetBundleLoader.AddChild(base.gameObject, "FullEffect/Firework", null, delegate(GameObject go)

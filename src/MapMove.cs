@@ -78,12 +78,12 @@ public class MapMove : MonoBehaviour {
 		m_AimPos.x = screenAuto.panelMap.transform.localPosition.x +  screenAuto.panelMap.clipRange.x - m_AimPos.x;
 		m_AimPos.y = -m_AimPos.y;
 		m_AimPos = this.LimitPostion(m_AimPos);	
-		m_fTime = time;
 		if(!IsMove)
 		{
 			screenAuto.MapPosChange(m_AimPos);
 			return;
 		}
+		m_fTime = time;
 		// With a = 2d/t² and a starting speed of a·t, the speed reaches zero at time t after
 		// covering d. For example, d = 100 and t = 1 give a = 200 and v0 = 200.
 		Vector3 dis = m_AimPos - transform.localPosition;
