@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using LitJson;
+using UnityEngine;
+
+/// <summary>
+/// The game's start, on the scene's "GameLauncher" object: reads data/settings.json, builds the UI
+/// roots the windows find by name, then (on LuanchLoader) connects to the servers and adds the
+/// network handlers.
+/// </summary>
+public class GameLauncher : MonoBehaviour
+{
+    public static bool IsDebug;
+
+    private JsonData m_Setting;
+
+    private void Awake()
+    {
+        m_Setting = JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data/settings.json")));
+        IsDebug = (bool)m_Setting["IsDebug"];
+
+        GameObject root = new GameObject("UI Root (2D)");
+        root.AddComponent<UIRoot>();
+        GameObject anchor = NGUITools.AddChild(root);
+        anchor.name = "Anchor";
+        NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 1 Window";
+        NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 3 Toast";
+        GameObject city = new GameObject("City");
+        NGUITools.AddChild(city).name = "CityEvent";
+        NGUITools.AddChild(city).name = "TownItem";
+
+        gameObject.AddComponent<HandleGameNetMessage>();
+        gameObject.AddComponent<PlatformServer>();
+    }
+
+    private void Start()
+    {
+        LuanchLoader();
+    }
+
+    /// <summary>
+    /// Goes on loading: the channel SDK sends this when its login step is over, whatever the outcome.
+    /// </summary>
+    private void LuanchLoader()
+    {
+        JsonData platform = m_Setting["PlatformServer"];
+        PlatformServer.Connect((string)platform["host"], (int)platform["port"]);
+        JsonData game = m_Setting["GameServer"];
+        HandleGameNetMessage.Connect((string)game["host"], (int)game["port"]);
+
+        gameObject.AddComponent<TitleNetMsg>();
+    }
+}
