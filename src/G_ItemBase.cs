@@ -6,6 +6,7 @@ public struct G_ItemBase
     public int iClass;
     public int iLevel;
     public int iQuality;
+    public int iIcon;
     public byte[] szName;
     public byte[] szDesc;
 }
