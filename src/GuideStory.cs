@@ -107,8 +107,7 @@ public class GuideStory
 				continue;
 			}
 			if(cds[i].StartsWith("$")) {
-				// strs is reset to null each iteration, so this branch never runs and the "$"
-				// action is never applied here.
+				strs = cds[i].Substring(1).Split(new char[]{' '}, StringSplitOptions.RemoveEmptyEntries);
 				if(strs != null) {
 					param.after = (GuideDialog.AfterDlg)((int)dictTodo[strs[0]]);
 					if(strs.Length > 1) {
@@ -226,7 +225,7 @@ public class GuideStory
         }
     }
 
-	static bool FindStroyScript(out string strDlg, Cond cond, params int[] val) {
+	internal static bool FindStroyScript(out string strDlg, Cond cond, params int[] val) {
 		string logTitle = string.Empty;
 		foreach(var v in val) {
 			logTitle = logTitle + " " + v;

@@ -71,7 +71,7 @@ namespace UnityEngine
             if (entry.children != null)
                 foreach (KeyValuePair<string, string> child in entry.children)
                 {
-                    GameObject go = Child(root.transform, child.Key);
+                    GameObject go = child.Key.Length == 0 ? root : Child(root.transform, child.Key);
                     Type type = string.IsNullOrEmpty(child.Value) ? null : FindType(child.Value);
                     if (type != null && go.GetComponent(type) == null) Add(go, type);
                 }

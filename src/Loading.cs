@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// The loading scene: a level is reached through it, NextLevelName telling which.
+/// </summary>
+public class Loading : MonoBehaviour
+{
+    public static string NextLevelName = string.Empty;
+
+    public static void LoadLevel(string name)
+    {
+        NextLevelName = name;
+        Application.LoadLevel("Loading");
+    }
+}
