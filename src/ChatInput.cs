@@ -1,8 +1,12 @@
+using System.Collections;
+
 /// <summary>
-/// The chat input.
+/// The chat: the lines of the whole-server channel, oldest first (WholeChat entries).
 /// </summary>
 public class ChatInput
 {
+    public static ArrayList wholeChat = new ArrayList();
+
     /// <summary>
     /// A fixed-size text field of a server struct or a table as a string: UTF-8, cut at the first NUL.
     /// </summary>
