@@ -256,11 +256,7 @@ public class WindowTests
         Texture2D tex = new Texture2D(1, 1);
         PngLoader loader = new GameObject("Loader").AddComponent<PngLoader>();
         loader.StartCoroutine(PngLoader.LoadImgFile(new System.Uri(path).AbsoluteUri, tex));
-        for (int i = 0; i < 100 && tex.width != 3; i++)
-        {
-            System.Threading.Thread.Sleep(5);
-            Host.RunFrame();
-        }
+        NetworkTests.RunUntil(() => tex.width == 3);
         Assert.Equal(3, tex.width);
         Assert.Equal(2, tex.height);
     }
