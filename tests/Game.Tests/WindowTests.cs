@@ -18,17 +18,16 @@ public class TestWindow : WndBase
 
 public class WindowTests
 {
-    // The UI roots, as the game's start creates them.
+    // The UI roots, as the game's start (GameLauncher) creates them.
     static void Roots()
     {
         Host.Reset();
         GameObject root = new GameObject("UI Root (2D)");
         root.AddComponent<UIRoot>();
-        GameObject win = new GameObject("PanelUI 1 Window");
-        win.transform.parent = root.transform;
-        GameObject anchor = new GameObject("Anchor");
-        anchor.transform.parent = root.transform;
-        new GameObject("PanelUI 3 Toast").transform.parent = anchor.transform;
+        GameObject anchor = NGUITools.AddChild(root);
+        anchor.name = "Anchor";
+        NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 1 Window";
+        NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 3 Toast";
     }
 
     static GameObject Child(GameObject parent, string name)
