@@ -18,17 +18,16 @@ public class TestWindow : WndBase
 
 public class WindowTests
 {
-    // The UI roots, as the game's start creates them.
+    // The UI roots, as the game's start (GameLauncher) creates them.
     static void Roots()
     {
         Host.Reset();
         GameObject root = new GameObject("UI Root (2D)");
         root.AddComponent<UIRoot>();
-        GameObject win = new GameObject("PanelUI 1 Window");
-        win.transform.parent = root.transform;
-        GameObject anchor = new GameObject("Anchor");
-        anchor.transform.parent = root.transform;
-        new GameObject("PanelUI 3 Toast").transform.parent = anchor.transform;
+        GameObject anchor = NGUITools.AddChild(root);
+        anchor.name = "Anchor";
+        NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 1 Window";
+        NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 3 Toast";
     }
 
     static GameObject Child(GameObject parent, string name)
@@ -256,11 +255,7 @@ public class WindowTests
         Texture2D tex = new Texture2D(1, 1);
         PngLoader loader = new GameObject("Loader").AddComponent<PngLoader>();
         loader.StartCoroutine(PngLoader.LoadImgFile(new System.Uri(path).AbsoluteUri, tex));
-        for (int i = 0; i < 100 && tex.width != 3; i++)
-        {
-            System.Threading.Thread.Sleep(5);
-            Host.RunFrame();
-        }
+        NetworkTests.RunUntil(() => tex.width == 3);
         Assert.Equal(3, tex.width);
         Assert.Equal(2, tex.height);
     }
