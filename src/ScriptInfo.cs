@@ -120,6 +120,7 @@ public static class ScriptInfo
     public static int G_GetResourceSpot(int area, int spot, ref G_ResourceSpot data) { return Get(ref data, "iAreaID", area, "iSpotID", spot); }
     public static int G_GetResourceQuality(int quality, ref G_ResourceQuality data) { return Get(ref data, "iID", quality); }
     public static int G_GetTowerCheckPoint(int id, ref G_TowerCheckPoint data) { return Get(ref data, "iID", id); }
+    public static int GetBossBase(int id, ref G_BossBase data) { return Get(ref data, "iID", id); }
     public static int G_GetTurntableBase(int id, ref G_TurntableBase data) { return Get(ref data, "iTurntableID", id); }
     public static int G_GetTurntableRelation(int id, ref G_TurntableRelation data) { return Get(ref data, "iTurntableID", id); }
     public static int G_GetHelpInfo(int id, ref G_HelpInfo data) { return Get(ref data, "iID", id); }

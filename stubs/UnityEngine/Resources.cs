@@ -72,8 +72,11 @@ namespace UnityEngine
                 foreach (KeyValuePair<string, string> child in entry.children)
                 {
                     GameObject go = child.Key.Length == 0 ? root : Child(root.transform, child.Key);
-                    Type type = string.IsNullOrEmpty(child.Value) ? null : FindType(child.Value);
-                    if (type != null && go.GetComponent(type) == null) Add(go, type);
+                    foreach (string typeName in child.Value.Split(',', StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        Type type = FindType(typeName);
+                        if (type != null && go.GetComponent(type) == null) Add(go, type);
+                    }
                 }
             Fill(root, entry.arrays ?? new Dictionary<string, int>(), 0);
             return root;

@@ -1,0 +1,4 @@
+public enum ENUM_COOLDOWN
+{
+    TOP_CHALLENGE_CLEARCD = 10,
+}

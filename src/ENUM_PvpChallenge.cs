@@ -1,0 +1,4 @@
+public enum ENUM_PvpChallenge
+{
+    PVPCHALLENGE_TIME,
+}

@@ -1,0 +1,4 @@
+public enum ENUM_RANKING_LIST_AWARD_STAUS
+{
+    GOT_AWARD = 1,
+}

@@ -1,0 +1,4 @@
+public enum ENUM_RANKING_LIST_TYPE
+{
+    PLUNDER = 1,
+}

@@ -1,0 +1,4 @@
+public enum ENUM_TopChallenge
+{
+    TOPCHALLENGE_TIME,
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Names of the game's kinds of things, by id.
+/// </summary>
+public static class GWord
+{
+    /// <summary>
+    /// Attribute names by attribute type.
+    /// </summary>
+    public static Dictionary<int, string> dictAttrType = new Dictionary<int, string>()
+    {
+        { 1, "攻击" },
+        { 2, "生命" },
+        { 3, "防御" },
+        { 4, "暴击" },
+    };
+
+    /// <summary>
+    /// Enchant names by enchant type.
+    /// </summary>
+    public static Dictionary<int, string> dictEnchantType = new Dictionary<int, string>()
+    {
+        { 1, "武器" },
+        { 2, "护甲" },
+        { 3, "饰品" },
+    };
+
+    /// <summary>
+    /// Names of the enchant positions, first position first.
+    /// </summary>
+    public static List<string> liEnchantIdx = new List<string>() { "一号位", "二号位", "三号位" };
+}

@@ -1,0 +1,6 @@
+/// <summary>A world boss: the monster group that makes it.</summary>
+public struct G_BossBase
+{
+    public int iID;
+    public uint iMonsterGroupID;
+}

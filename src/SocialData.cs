@@ -1,0 +1,22 @@
+using System.Text.RegularExpressions;
+
+/// <summary>The player's friends and clan mates, and the requests about them.</summary>
+public static class SocialData
+{
+    public static XMap<uint, object> mFriends = new XMap<uint, object>();
+
+    public static bool IsFriend(uint userId)
+    {
+        return mFriends.ContainsKey(userId);
+    }
+
+    public static void SendAddFriend(uint userId, string nickName)
+    {
+        CMD_G_FriendRequest request = new CMD_G_FriendRequest();
+        request.dwUserID = TownMain.GetMasterInfo().dwUserID;
+        request.dwDstUserID = userId;
+        // 去掉颜色标记，只发名字
+        request.cNickName = Regex.Replace(nickName, @"\[[0-9a-fA-F]{6}\]|\[-\]", string.Empty);
+        HandleGameNetMessage.SendNetData(Converter.Struct2Bytes(request), CMD_GAME.MAIN_G_FRIEND_EVENT, CMD_GAME.SUB_G_FRIEND_REQUEST);
+    }
+}
