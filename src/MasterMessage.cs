@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// The master module's requests to the game server: windows send them by name through Send.
+/// </summary>
+public class MasterMessage : MonoBehaviour
+{
+    public static MasterMessage Instance;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    public static void Send(string method, object arg)
+    {
+        Instance.gameObject.SendMessage(method, arg);
+    }
+
+    /// <summary>
+    /// Uses the package stack item (a blueprint or fragments: the server makes the result).
+    /// </summary>
+    void SendUseItem(CMD_G_ItemData item)
+    {
+        HandleGameNetMessage.SendNetData(Converter.Struct2Bytes(item), CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_USE_ITEM);
+    }
+
+    /// <summary>
+    /// Leaves the reforge result unsaved.
+    /// </summary>
+    void SendForgeEquipConfirm(GameObject wnd)
+    {
+        HandleGameNetMessage.SendNetData(new byte[0], CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_FORGE_EQUIP_CONFIRM);
+    }
+}
