@@ -284,7 +284,7 @@ public class EquipDesignWnd : ForgeWnd
 
         SortEntries(indexDesign, indexChip);
 
-        pnChip.GetComponent<UIDraggablePanel>().ResetPosition();
+        pnDesion.GetComponent<UIDraggablePanel>().ResetPosition();
 
         pnChip.GetComponent<UIDraggablePanel>().ResetPosition();
 
@@ -376,7 +376,7 @@ public class EquipDesignWnd : ForgeWnd
                         data.iCount = 1;
 
                         // Cost is kept negative for the icon display; the red check below compares
-                        // this signed value with the gold held.
+                        // its size with the gold held.
                         cost = -itemDesign.iCostGold;
                     }
                 }
@@ -410,7 +410,7 @@ public class EquipDesignWnd : ForgeWnd
                 slotTarget.AddObj(data);
 
                 ivGold.Init(GuideLack.ELackType.ELT_RES, 1, cost, string.Empty);
-                ivGold.lbValue.color = cost > TownMain.GetMasterInfo().iGold ? Color.red : NGUIMath.HexToColor(0xffffffff);
+                ivGold.lbValue.color = -cost > TownMain.GetMasterInfo().iGold ? Color.red : NGUIMath.HexToColor(0xffffffff);
             }
             else
             {

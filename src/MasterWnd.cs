@@ -125,6 +125,21 @@ public class MasterWnd : BaseWnd
             m_wnd = null;
     }
 
+    /// <summary>
+    /// The smithy opens at the master grade that row 901 of the value table gives; before that its
+    /// windows close with a note.
+    /// </summary>
+    protected void CheckSmithyFunc()
+    {
+        G_ValueRange open = new G_ValueRange();
+        ScriptInfo.GetValueRange(901, ref open);
+        if (TownMain.GetMasterInfo().iGrade < open.fMinVal)
+        {
+            Toast.Show(UILabelEx.Get("铁匠铺尚未开启"), null, Toast.PATH);
+            OnButtonExit(null);
+        }
+    }
+
     protected virtual IEnumerator InitDisplay()
     {
         yield break;

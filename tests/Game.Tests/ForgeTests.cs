@@ -1,5 +1,14 @@
+using Servers;
 using UnityEngine;
 using Xunit;
+
+public class TestForgeWnd : ForgeWnd
+{
+    public void Show(params int[] tids)
+    {
+        InitEquipments(tids);
+    }
+}
 
 public class ForgeTests
 {
@@ -10,8 +19,167 @@ public class ForgeTests
         GameObject root = new GameObject("UI Root (2D)");
         GameObject win = new GameObject("PanelUI 1 Window");
         win.transform.parent = root.transform;
+        GameObject anchor = new GameObject("Anchor");
+        anchor.transform.parent = root.transform;
+        new GameObject("PanelUI 3 Toast").transform.parent = anchor.transform;
         PlayerData.MyData = new PlayerData();
         return win;
+    }
+
+    static void Master(int gold)
+    {
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { iOccupation = 1, iGrade = 10, iGold = gold };
+    }
+
+    static void Put(int index, int id, int count)
+    {
+        PlayerData.MyData[DATATYPE.PACKAGE, index] = new CMD_G_ItemData { iIndex = index, iID = id, iCount = count };
+    }
+
+    static string LastToast()
+    {
+        Toast[] toasts = GameObject.Find("Anchor/PanelUI 3 Toast").GetComponentsInChildren<Toast>();
+        return toasts.Length == 0 ? null : toasts[toasts.Length - 1].m_lbText.text;
+    }
+
+    static EquipDesignWnd OpenDesign()
+    {
+        new GameObject("GameLauncher").AddComponent<MasterMessage>();
+        MasterWnd.Create("EquipDesignWnd");
+        Host.RunFrames(2);
+        return (EquipDesignWnd)MasterWnd.Wnd;
+    }
+
+    [Fact]
+    public void CraftingListsTheDesignsShowsTheChosenOneAndSendsIt()
+    {
+        Roots();
+        Master(1000);
+        Put(0, 3001, 1);
+        Put(1, 4001, 3);
+        Put(2, 4002, 1);
+        Put(3, 5001, 12);
+        Put(4, 3002, 1);
+        using (GameServer game = new GameServer(0))
+        {
+            HandleGameNetMessage.Connect("127.0.0.1", game.Port);
+            EquipDesignWnd wnd = OpenDesign();
+            Assert.Equal("合成", wnd.WindowName.text);
+            DesignEntry design = wnd.pnDesion.transform.Find("3001").GetComponent<DesignEntry>();
+            Assert.Equal(0, design.nTarget);
+            Assert.Equal(1, wnd.pnChip.transform.Find("5001").GetComponent<DesignEntry>().nTarget);
+            // Another class's blueprint is not listed.
+            Assert.Null(wnd.pnDesion.transform.Find("3002"));
+
+            UICamera.Click(wnd.btnDesign.gameObject);
+            Assert.Equal("请选择一个合成图纸或者符文", LastToast());
+
+            UICamera.Click(design.gameObject);
+            Assert.Equal("3/3", wnd.slotMaterials[0].lbCount.text);
+            Assert.True(wnd.slotMaterials[0].goMark.activeSelf);
+            Assert.Equal("1/2", wnd.slotMaterials[1].lbCount.text);
+            Assert.False(wnd.slotMaterials[1].goMark.activeSelf);
+            Assert.Equal(string.Empty, wnd.slotMaterials[2].lbCount.text);
+            Assert.Equal(1001, wnd.slotTarget.Obj.Data.iID);
+            Assert.Contains("500", wnd.ivGold.lbValue.text);
+            Assert.Equal("bt_lv", wnd.btnDesign.normalSprite);
+
+            // Short of wood: refused with a note.
+            UICamera.Click(wnd.btnDesign.gameObject);
+            Assert.Equal("材料不足", LastToast());
+            Assert.Null(game.WaitFor((uint)CMD_GAME.MAIN_G_MASTER_EVENT_CITY, (uint)CMD_GAME.SUB_G_USE_ITEM, 200));
+
+            Put(2, 4002, 2);
+            wnd.UpdateDisplay(null);
+            Assert.Equal("2/2", wnd.slotMaterials[1].lbCount.text);
+            UICamera.Click(wnd.btnDesign.gameObject);
+            Frame f = game.WaitFor((uint)CMD_GAME.MAIN_G_MASTER_EVENT_CITY, (uint)CMD_GAME.SUB_G_USE_ITEM);
+            Assert.Equal(Converter.Struct2Bytes(new CMD_G_ItemData { iIndex = 0, iID = 3001, iCount = 1 }), f.Payload);
+
+            // The server used up the blueprint and materials and gave the sword: the success effect
+            // plays and the emptied selection is cleared.
+            for (int i = 0; i < 3; ++i)
+                PlayerData.MyData[DATATYPE.PACKAGE, i] = null;
+            Put(5, 1001, 1);
+            wnd.UpdateDisplay(new CMD_G_ItemData { iIndex = 5, iID = 1001, iCount = 1 });
+            Assert.NotNull(wnd.slotTarget.transform.Find("_UniqueAnimation"));
+            Assert.Null(wnd.Selected);
+            Assert.Equal("bt_hui", wnd.btnDesign.normalSprite);
+            Assert.Equal(string.Empty, wnd.slotMaterials[0].lbCount.text);
+        }
+    }
+
+    [Fact]
+    public void CraftingWithTooLittleGoldIsRefusedAndTheCostTurnsRed()
+    {
+        Roots();
+        Master(50);
+        Put(3, 5001, 12);
+        EquipDesignWnd wnd = OpenDesign();
+
+        UICamera.Click(wnd.pnChip.transform.Find("5001").gameObject);
+        // A fragment needs only itself.
+        Assert.Equal("12/10", wnd.slotMaterials[0].lbCount.text);
+        Assert.Equal(string.Empty, wnd.slotMaterials[1].lbCount.text);
+        Assert.Equal(5101, wnd.slotTarget.Obj.Data.iID);
+        Assert.Equal(Color.red, wnd.ivGold.lbValue.color);
+        UICamera.Click(wnd.btnDesign.gameObject);
+        Assert.Equal("金币不足", LastToast());
+    }
+
+    [Fact]
+    public void SmithyClosesBeforeItsGrade()
+    {
+        Roots();
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { iGrade = 4 };
+        EquipDesignWnd wnd = OpenDesign();
+        Assert.Null(MasterWnd.Wnd);
+        Assert.Equal("铁匠铺尚未开启", LastToast());
+    }
+
+    [Fact]
+    public void ForgeItemPagesAndExitAskingWhileAReforgeIsPending()
+    {
+        GameObject win = Roots();
+        Master(0);
+        for (int i = 0; i < 10; ++i)
+            Put(i, i == 9 ? 2001 : 1001, 1);
+        using (GameServer game = new GameServer(0))
+        {
+            HandleGameNetMessage.Connect("127.0.0.1", game.Port);
+            new GameObject("GameLauncher").AddComponent<MasterMessage>();
+            MasterWnd.Create("TestForgeWnd");
+            TestForgeWnd wnd = (TestForgeWnd)MasterWnd.Wnd;
+            wnd.pnChip.gameObject.AddComponent<UISwitchablePanel>();
+            wnd.Show(1);
+            // Nine swords: the ninth starts the second page of 2 x 4.
+            Assert.Equal(9, wnd.pnChip.GetComponentsInChildren<ItemEntrySlot>().Length);
+            Assert.Equal(new Vector3(390, 0, 0), wnd.pnChip.transform.Find("8").localPosition);
+            Assert.Equal(new Vector3(195, -86, 0), wnd.pnChip.transform.Find("3").localPosition);
+
+            PlayerData.MyData[DATATYPE.EQUIP_RESET] = new CMD_G_ItemData { iID = 1001 };
+            UICamera.Click(wnd.transform.Find("_Collider").gameObject);
+            MessageBox box = win.GetComponentInChildren<MessageBox>();
+            Assert.Equal("提醒", box.lbTitle.text);
+            Assert.Same(wnd, MasterWnd.Wnd);
+            UICamera.Click(box.btnOK);
+            Assert.NotNull(game.WaitFor((uint)CMD_GAME.MAIN_G_MASTER_EVENT_CITY, (uint)CMD_GAME.SUB_G_FORGE_EQUIP_CONFIRM));
+            Assert.Null(MasterWnd.Wnd);
+            Host.RunFor(1f);
+            Assert.True(wnd == null);
+        }
+    }
+
+    [Fact]
+    public void PetBuffRowShowsTheBuffAndMarksADebuff()
+    {
+        GameObject win = Roots();
+        PetBuffSlot slot = AssetBundleLoader.AddChild(PetBuffSlot.Prefab, win).GetComponent<PetBuffSlot>();
+        slot.AddObj(new CMD_G_BuffData { iID = 2101 }, null);
+        Assert.Equal("N/A", slot.lbTime.text);
+        Assert.Equal("攻击-5", slot.lbEffect.text);
+        Assert.Equal("win_jiantou2", slot.spArrow.spriteName);
+        Assert.Equal(2101, ((Buff)slot.Obj).Data.iID);
     }
 
     [Fact]
