@@ -132,6 +132,7 @@ public static class ScriptInfo
     public static int GetEventAward(int eventId, int awardId, ref G_EventAward data) { return Get(ref data, "iEventID", eventId, "iAwardID", awardId); }
     public static int GetTreasueEvent(int index, ref G_NormalEventProbability data) { return Get("TreasureEvent", ref data, "iIndex", index); }
     public static int GetWorkerEvent(int index, ref G_NormalEventProbability data) { return Get("WorkerEvent", ref data, "iIndex", index); }
+    public static int GetBuildingUpgrade(int type, int grade, ref G_BuildingUpgrade data) { return Get(ref data, "iBuildingType", type, "iGrade", grade); }
 
     /// <summary>The reward of the row of this type whose rank range [iMinRank, iMaxRank] holds rank.</summary>
     public static int G_GetTopReward(int type, int rank, ref G_TopReward data)

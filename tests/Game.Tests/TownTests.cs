@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Servers;
 using UnityEngine;
 using Xunit;
 
@@ -26,6 +27,41 @@ public class TownTests : IDisposable
         root.AddComponent<UIRoot>().manualHeight = 640;
         root.transform.localScale = new Vector3(1f / 320f, 1f / 320f, 1f);
         return root;
+    }
+
+    // The window root, the player (user 77 with the diamonds given), and the city's controller
+    // joined to a game server stand-in.
+    static GameServer City(int iDiamond)
+    {
+        new GameObject("PanelUI 1 Window");
+        PlayerData.MyData = new PlayerData();
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iDiamond = iDiamond };
+        GameServer server = new GameServer(0);
+        HandleGameNetMessage.Connect("127.0.0.1", server.Port);
+        GameObject city = new GameObject("City");
+        city.AddComponent<HandleGameNetMessage>();
+        city.AddComponent<CityMain>();
+        Host.RunFrame();
+        return server;
+    }
+
+    static BuildingDataInfo Building(int iID, int iType, int iGrade)
+    {
+        BuildingDataInfo data = new BuildingDataInfo { iBuildingID = iID, iBuildingType = iType, iBuildingGrade = iGrade, strBuildingName = "铁匠铺" };
+        data.buildingModel = new GameObject("Building" + iID).AddComponent<BuildingModel>();
+        data.buildingModel.m_iBuildingID = iID;
+        BuildingManager.m_buildingData[iID] = data;
+        return data;
+    }
+
+    static T Open<T>() where T : Component
+    {
+        return GameObject.Find("PanelUI 1 Window").GetComponentInChildren<T>();
+    }
+
+    static CMD_G_BuildingRequest Request(GameServer server, CMD_GAME sub)
+    {
+        return Converter.Bytes2Struct<CMD_G_BuildingRequest>(server.WaitFor((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)sub).Payload);
     }
 
     static void Tap(float x, float y)
@@ -154,5 +190,100 @@ public class TownTests : IDisposable
         FxCivilUpgrade.CheckFireWorkList();
         FxCivilUpgrade.CheckFireWorkList();
         Assert.Single(toast.GetComponentsInChildren<FxCivilUpgrade>());
+    }
+
+    [Fact]
+    public void UpgradeSpeedPanelShowsTheTimeAndPriceAndSpeedsUpOnYes()
+    {
+        using (GameServer server = City(10))
+        {
+            BuildingDataInfo data = Building(5, 3, 3);
+            data.mainState = BuildingMainState.eUpGrading;
+            data.fUpGradeEndTime = Time.time + 150f;
+            data.buildingModel.OnClick();
+            UpgradeSpeedPanel panel = (UpgradeSpeedPanel)MasterWnd.Wnd;
+            Assert.Equal("铁匠铺 LV3", panel.m_lbNameGrade.text);
+            Assert.Equal(0.75f, panel.m_slider.sliderValue, 3);
+            Assert.Equal("00:02:30", panel.m_time.m_labelTime.text);
+            Assert.Equal("res_2", panel.m_propDiamond.m_spIcon.spriteName);
+            Assert.Equal("3", panel.m_propDiamond.m_lbCount.text);
+
+            // Every 2 s the bar moves on and the price follows the time left.
+            Host.RunFor(32f);
+            Assert.Equal("00:01:59", panel.m_time.m_labelTime.text);
+            Assert.Equal("2", panel.m_propDiamond.m_lbCount.text);
+            Assert.InRange(panel.m_slider.sliderValue, 0.79f, 0.81f);
+
+            UICamera.Click(panel.m_btSpeed);
+            MessageBox box = Open<MessageBox>();
+            Assert.Equal("升级加速", box.lbTitle.text);
+            Assert.Equal("该次升级加速需消耗钻石: [ff0000]2", box.lbText.text);
+            UICamera.Click(box.btnOK);
+            CMD_G_BuildingRequest req = Request(server, CMD_GAME.SUB_G_UPGRADE_SPEED_UP_REQUEST);
+            Assert.Equal(77u, req.dwUserID);
+            Assert.Equal(5, req.iBuildingID);
+
+            server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_UPGRADE_SPEED_UP_SUC, Converter.Int2Bytes(5));
+            NetworkTests.RunUntil(() => panel == null);
+            Assert.True(panel == null);
+            Assert.Null(MasterWnd.Wnd);
+            Assert.Equal(BuildingMainState.eIdle, data.mainState);
+            Assert.Equal(4, data.iBuildingGrade);
+        }
+    }
+
+    [Fact]
+    public void UpgradeSpeedPanelRefusesTooFewDiamonds()
+    {
+        using (GameServer server = City(1))
+        {
+            BuildingDataInfo data = Building(5, 3, 3);
+            data.mainState = BuildingMainState.eUpGrading;
+            data.fUpGradeEndTime = Time.time + 150f;
+            UpgradeSpeedPanel.Create(5);
+            UpgradeSpeedPanel panel = (UpgradeSpeedPanel)MasterWnd.Wnd;
+            UICamera.Click(panel.m_btSpeed);
+            MessageBox box = Open<MessageBox>();
+            Assert.Equal("钻石不足，还差2钻石", box.lbTitle.text);
+            UICamera.Click(box.btnOK);
+            Host.RunFrame();
+            Assert.Equal("WndCharge", MasterWnd.Wnd.name);
+
+            UpgradeSpeedPanel.Create(5);
+            panel = (UpgradeSpeedPanel)MasterWnd.Wnd;
+            Host.RunFor(2.1f);
+            Assert.False(panel.m_btSpeed.GetComponent<Collider>().enabled);
+            Assert.Empty(server.Received);
+        }
+    }
+
+    [Fact]
+    public void UpgradePanelsOpenOnTheirBuildingAndAskForTheUpgrade()
+    {
+        using (GameServer server = City(0))
+        {
+            BuildingDataInfo data = Building(8, 3, 3);
+            Building(9, (int)BuildingType.Tuteng, 1);
+            BuildingManager.GetBuildingData(9).buildingModel.OnClick();
+            Host.RunFrame();
+            TutengUpGradePanel tuteng = (TutengUpGradePanel)MasterWnd.Wnd;
+            Assert.Equal("铁匠铺 LV1", tuteng.m_lbNameGrade.text);
+            Assert.Equal("01:00:00", tuteng.m_lbNeedTime.text);
+
+            data.buildingModel.OnClick();
+            Host.RunFrame();
+            UpGradePanel panel = (UpGradePanel)MasterWnd.Wnd;
+            Assert.Equal("00:10:00", panel.m_lbNeedTime.text);
+            UICamera.Click(panel.m_btUpgrade);
+            Assert.Equal(8, Request(server, CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD).iBuildingID);
+            Host.RunFor(0.5f);
+            Assert.True(panel == null);
+
+            server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, Converter.Int2Bytes(8));
+            NetworkTests.RunUntil(() => data.mainState == BuildingMainState.eUpGrading);
+            Assert.Equal(600, data.iUpGradeTimeLeft);
+            data.buildingModel.OnClick();
+            Assert.IsType<UpgradeSpeedPanel>(MasterWnd.Wnd);
+        }
     }
 }

@@ -1,0 +1,5 @@
+public enum BuildingMainState
+{
+    eIdle = 0,
+    eUpGrading,
+}

@@ -1,0 +1,58 @@
+using UnityEngine;
+
+/// <summary>
+/// The city scene's controller: it sends the building requests and takes the server's answers to
+/// them (an upgrade begun, sped up or done), keeping the buildings and their workers in step.
+/// </summary>
+public class CityMain : GameMsgHandler
+{
+    public static CityMain Instance;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    void Start()
+    {
+        RegisterNetEvent(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC);
+        RegisterNetEvent(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_UPGRADE_SPEED_UP_SUC);
+        RegisterNetEvent(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_UPGRADE_BUILD_FINISH);
+    }
+
+    public static void SendBuildingRequest(CMD_GAME sub, int iBuildingID)
+    {
+        CMD_G_BuildingRequest req = new CMD_G_BuildingRequest();
+        req.dwUserID = TownMain.GetMasterInfo().dwUserID;
+        req.iBuildingID = iBuildingID;
+        HandleGameNetMessage.SendNetData(Converter.Struct2Bytes(req), CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, sub);
+    }
+
+    void SendUpgradeSpeedEx(int iBuildingID)
+    {
+        SendBuildingRequest(CMD_GAME.SUB_G_UPGRADE_SPEED_UP_REQUEST, iBuildingID);
+    }
+
+    /// <summary>
+    /// The answers carry the building's ID: an upgrade begun, or sped up or done, which raises the grade.
+    /// </summary>
+    public override void HandleNetMsg(CMD_Net_Mes msg)
+    {
+        int iBuildingID = Converter.Bytes2Int(msg.byteData);
+        BuildingDataInfo data = BuildingManager.GetBuildingData(iBuildingID);
+        if (data == null)
+            return;
+        if (msg.dwSubID == (uint)CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC)
+        {
+            data.mainState = BuildingMainState.eUpGrading;
+            data.fUpGradeEndTime = Time.time + data.InfoBuildingUpgrade.iNeedTime;
+        }
+        else if (data.mainState == BuildingMainState.eUpGrading)
+        {
+            data.mainState = BuildingMainState.eIdle;
+            data.iBuildingGrade++;
+        }
+        if (MasterWnd.Wnd != null)
+            MasterWnd.Wnd.UpdateDisplay(null);
+    }
+}
