@@ -83,6 +83,7 @@ namespace Servers
             }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { }
         }
 
         void Read(NetworkStream stream)
