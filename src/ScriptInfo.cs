@@ -8,9 +8,11 @@ using LitJson;
 using UnityEngine;
 
 /// <summary>
-/// The config tables, read from config.json in the data folder on first use. The file holds one array of rows
-/// a table, named after its G_* struct; a row's columns fill the struct's fields of the same name
-/// (text columns into byte[] fields as UTF-8), and its key columns (iID and the like) select it.
+/// The config tables, read from config.json in the data folder on first use. The file holds an
+/// array of rows for each table, named after its G_* struct (the treasure and worker events, both
+/// G_NormalEventProbability, are TreasureEvent and WorkerEvent). A row's columns fill the struct's
+/// fields of the same name (text into byte[] fields as UTF-8); its key columns (iID and the like)
+/// select it.
 /// </summary>
 public static class ScriptInfo
 {
