@@ -141,7 +141,7 @@ public class LeaderboardTests : IDisposable
         LBPlunderItem mine = Row<LBPlunderItem>();
         mine.SetData(77, 0, "Me", 20, 1, 321, "Wolves");
         LeaderboardItemSlot slot = mine.GetComponentInChildren<LeaderboardItemSlot>();
-        Assert.Equal(5001, slot.Obj.Data.iID);
+        Assert.Equal(5201, slot.Obj.Data.iID);
         Assert.Equal("gd_436", slot.Obj.transform.Find("Icon").GetComponent<UISprite>().spriteName);
         slot.gameObject.AddComponent<BoxCollider>();
         UICamera.Click(slot.gameObject);
