@@ -3,6 +3,8 @@ using System.Collections.Generic;
 
 public class ActivitiesData
 {
+    public enum E_Activty_Type { eLoginGift1 = (int)ENUM_ACTIVE_TYPE.ACTIVE_DAYACTIVITY_ID109 }
+
     public static XMap<int, object> ACTIVITY_ICON_NAME = new XMap<int, object>()
     {
         {(int)ENUM_ACTIVE_TYPE.ACTIVE_FIRST_CHARGE, "sys_31" },

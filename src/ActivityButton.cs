@@ -30,13 +30,12 @@ public class ActivityButton : MonoBehaviour
 
     private void Ready(object param)
     {
-        // The sort name comes from the first clan activity's iSortID, whatever the type of this
-        // button, padded to six digits so names compare correctly as strings; with no clan data it
-        // is the default value's iSortID.
+        // The sort name is the first activity's iSortID of this button's type, padded to six
+        // digits so names compare correctly as strings.
         int iType = (int)param;
         G_ActiveEventData cdata = new G_ActiveEventData();
         List<object> gaeList = new List<object>();
-        ActivitiesData.GetDataByType((int)ENUM_ActiveEvent.ENUM_ActiveEvent_Clan, gaeList);
+        ActivitiesData.GetDataByType(iType, gaeList);
         if (gaeList.Count > 0) cdata = ((ActivitiesData)gaeList[0]).GetData();
 
         name = cdata.iSortID.ToString().PadLeft(6,'0');

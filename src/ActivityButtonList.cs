@@ -123,15 +123,10 @@ public class ActivityButtonList : MonoBehaviour
         object btobj = null;
         ActivityButton indexBT = null;
         List<Transform> listBt = new List<Transform>();
-        bool bNeedLoad = false;
 
-        int iStep = 0;
-
-        // iStep is captured by the load callbacks, so by the time they run it already equals the
-        // array length, and every completing load calls OnLoadFinish again with the partial list.
+        // The load callbacks run inside Create, so listBt is complete after the loop.
         foreach (int i in m_iShowButtonList)
         {
-            iStep++;
             if (m_btList.TryGetValue(i, out btobj))
             {
                 indexBT = (ActivityButton)btobj;
@@ -140,17 +135,12 @@ public class ActivityButtonList : MonoBehaviour
             }
             else
             {
-                bNeedLoad = true;
                 ActivityButton.Create(m_objDragItem.gameObject, i,
                     delegate(GameObject go) 
                     {
                         ActivityButton bt = go.GetComponent<ActivityButton>();
                         m_btList.Add(i, bt);
                         if (CalCanGet(bt, listBt)) bCanGet = true;
-                        if (iStep >= m_iShowButtonList.Length)
-                        {
-                            OnLoadFinish(bCanGet, listBt);
-                        }
                     }
                 );
             }
@@ -158,11 +148,7 @@ public class ActivityButtonList : MonoBehaviour
 
 
 
-        // When every button already exists, layout runs once synchronously.
-        if (bNeedLoad == false)
-        {
-            OnLoadFinish(bCanGet, listBt);
-        }
+        OnLoadFinish(bCanGet, listBt);
     }
 
 

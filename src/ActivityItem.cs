@@ -32,11 +32,9 @@ public class ActivityItem : MonoBehaviour
     {
         m_iType = iType;
 
-        // The name always comes from the first clan activity, not from iType; with no clan data,
-        // the default struct's cName is decoded.
         G_ActiveEventData cdata = new G_ActiveEventData();
         List<object> gaeList = new List<object>();
-        ActivitiesData.GetDataByType((int)ENUM_ActiveEvent.ENUM_ActiveEvent_Clan, gaeList);
+        ActivitiesData.GetDataByType(iType, gaeList);
         if (gaeList.Count > 0) cdata = ((ActivitiesData)gaeList[0]).GetData();
 
         //活动名称

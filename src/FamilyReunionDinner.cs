@@ -103,7 +103,7 @@ public class FamilyReunionDinner : MonoBehaviour
         m_activityData = data;
         // Every state uses the same desk sprite; only the effect shows whether the feast can be
         // claimed now.
-        if (data.GetOpenStatus()==ActivityStatusControl.E_Status.eWait ||
+        if (data.GetOpenStatus()==ActivityStatusControl.E_Status.eWeit ||
             data.GetOpenStatus() == ActivityStatusControl.E_Status.eClose)
         {
             //未开始状态
