@@ -15,4 +15,28 @@ public static class GuideConfig
             MasterWnd.Create("MasterTitle", parent);
         }
     }
+
+    /// <summary>
+    /// A dungeon stage and difficulty to take the player to.
+    /// </summary>
+    public class InfoDungeon
+    {
+        public int iSceneID;
+        public int iDifficulty;
+
+        public InfoDungeon(int iSceneID, int iDifficulty, bool bFlag, bool bCamp)
+        {
+            this.iSceneID = iSceneID;
+            this.iDifficulty = iDifficulty;
+        }
+    }
+
+    /// <summary>
+    /// Takes the player to the dungeon map with that stage selected.
+    /// </summary>
+    public static void GuideDungeon(InfoDungeon info, bool bForce)
+    {
+        DuplicateScenario.sceneSelectID = info.iSceneID;
+        WndBase.Create("DuplicateScenario", null, null);
+    }
 }

@@ -112,6 +112,7 @@ public static class ScriptInfo
     public static int GetMonsterGroupBossInfo(int groupId, ref G_MonsterBaseInfo data) { return Get(ref data, "iMonsterGroupID", groupId); }
     public static int GetSkillMain(int id, ref G_SkillMain data) { return Get(ref data, "iID", id); }
     public static int GetVipTypeInfo(int grade, ref G_VipType data) { return Get(ref data, "iGrade", grade); }
+    public static int GetVipPrivilege(int grade, int type, ref G_VipPrivilege data) { return Get(ref data, "iGrade", grade, "iType", type); }
     public static int G_GetChargeData(int pid, ref G_ChargeData data) { return Get(ref data, "iPID", pid); }
     public static int G_GetItemChip(int itemId, ref G_ItemChip data) { return Get(ref data, "iID", itemId); }
     public static int G_GetAttributesReward(int id, ref G_AttributesReward data) { return Get(ref data, "iID", id); }

@@ -103,6 +103,7 @@ namespace UnityEngine
         }
 
         // Gives each null public field of an object or component type of the game's scripts a child named after the field.
+        // An array field the data file sizes is filled even when the script gives it one, as a prefab overrides it.
         static void Fill(GameObject go, Dictionary<string, int> arrays, int depth)
         {
             if (depth > 3) return;
@@ -112,7 +113,7 @@ namespace UnityEngine
                 if (asm == typeof(Object).Assembly || asm.GetName().Name == "NGUI") continue;
                 foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
                 {
-                    if (f.GetValue(c) != null) continue;
+                    if (f.GetValue(c) != null && !(f.FieldType.IsArray && arrays.ContainsKey(f.Name))) continue;
                     Type type = f.FieldType;
                     if (type.IsArray && Slot(type.GetElementType()))
                     {

@@ -1,0 +1,182 @@
+using UnityEngine;
+using System.Runtime.InteropServices;
+using System.Text;
+
+/// <summary>
+/// 活动消息：领取、礼品码、礼物、转盘请求，以及服务器推送的活动数据
+/// </summary>
+public class ActivitiesNetMsg : GameMsgHandler
+{
+    [StructLayout(LayoutKind.Sequential)]
+    struct CMD_G_ActiveRequest
+    {
+        public uint dwUserID;
+        public int iID;
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    struct CMD_G_CDKeyRequest
+    {
+        public uint dwUserID;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 32)]
+        public byte[] cCDKey;
+    }
+
+    private delegate void ReceiveMsg(CMD_Net_Mes data);
+
+    private XMap<long, object> MesParser = new XMap<long, object>();
+
+    private void Start()
+    {
+        Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_INFO_UPDATE, ActiveInfoUpdate);
+        Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, ActiveUpdate);
+        Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_DEL, ActiveDel);
+        Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_PRESENT_ADD, PresentAdd);
+        Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_PRESENT_DESC, PresentDesc);
+        Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_PRESENT_SUC, PresentSuc);
+    }
+
+    private void Regist(CMD_GAME main, CMD_GAME sub, ReceiveMsg parser)
+    {
+        RegisterNetEvent(main, sub);
+        MesParser.Add(((long)(int)main << 32) + (int)sub, parser);
+    }
+
+    public override void HandleNetMsg(CMD_Net_Mes netData)
+    {
+        long key = ((long)netData.dwMainID << 32) + netData.dwSubID;
+        if (MesParser.ContainsKey(key))
+        {
+            ((ReceiveMsg)MesParser[key])(netData);
+        }
+    }
+
+    #region 发送
+
+    static void Send(CMD_GAME sub, int iID)
+    {
+        CMD_G_ActiveRequest req = new CMD_G_ActiveRequest();
+        req.dwUserID = TownMain.GetMasterInfo().dwUserID;
+        req.iID = iID;
+        HandleGameNetMessage.SendNetData(Converter.Struct2Bytes(req), CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, sub);
+    }
+
+    /// <summary>
+    /// 请求领取某个活动奖励
+    /// </summary>
+    public static void SendActiveRequest(int iActiveID)
+    {
+        Send(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST, iActiveID);
+    }
+
+    public static bool SendActiveRequest(ActivitiesData data)
+    {
+        if (data == null)
+        {
+            return false;
+        }
+        SendActiveRequest(data.GetID());
+        return true;
+    }
+
+    public static void SendCDKeyRequest(string strKey)
+    {
+        CMD_G_CDKeyRequest req = new CMD_G_CDKeyRequest();
+        req.dwUserID = TownMain.GetMasterInfo().dwUserID;
+        req.cCDKey = new byte[32];
+        byte[] key = Encoding.UTF8.GetBytes(strKey);
+        System.Array.Copy(key, req.cCDKey, System.Math.Min(key.Length, req.cCDKey.Length));
+        HandleGameNetMessage.SendNetData(Converter.Struct2Bytes(req), CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_CDKEY_REWARD);
+    }
+
+    /// <summary>
+    /// 领取收到的礼物
+    /// </summary>
+    public static void SendPresentApply(int iIndex)
+    {
+        Send(CMD_GAME.SUB_G_ACTIVE_PRESENT, iIndex);
+    }
+
+    public static void SendTurntableDraw(int iTurntableID)
+    {
+        Send(CMD_GAME.SUB_G_TURNTABLE_DRAW, iTurntableID);
+    }
+
+    #endregion
+
+    #region 接收
+
+    /// <summary>
+    /// 活动定义，须先于活动状态到达
+    /// </summary>
+    private void ActiveInfoUpdate(CMD_Net_Mes netData)
+    {
+        foreach (G_ActiveEventData info in Converter.Bytes2Structs<G_ActiveEventData>(netData.byteData, 0))
+        {
+            ActivitiesData.ChangeActivitesReward(info);
+        }
+    }
+
+    private void ActiveUpdate(CMD_Net_Mes netData)
+    {
+        foreach (CMD_G_ActiveEventDataUpdate info in Converter.Bytes2Structs<CMD_G_ActiveEventDataUpdate>(netData.byteData, 0))
+        {
+            // 活动ID为0只用来关闭活动窗口
+            if (info.iActiveID != 0)
+            {
+                ActivitiesData data = ActivitiesData.GetByID(info.iActiveID);
+                if (data != null)
+                {
+                    data.UpdateState(info);
+                }
+                else
+                {
+                    bool bRemove = false;
+                    ActivitiesData.AddData(info, ref bRemove);
+                }
+            }
+            Refresh(info);
+        }
+    }
+
+    private void ActiveDel(CMD_Net_Mes netData)
+    {
+        foreach (int iActiveID in Converter.Bytes2Structs<int>(netData.byteData, 0))
+        {
+            ActivitiesData.Remove(iActiveID);
+        }
+        Refresh(null);
+    }
+
+    private void Refresh(object obj)
+    {
+        ActivityButtonList.UpdateDisplay();
+        FamilyReunionDinner.UpdateDinner();
+        if (MasterWnd.Wnd != null)
+        {
+            MasterWnd.Wnd.UpdateDisplay(obj);
+        }
+    }
+
+    private void PresentAdd(CMD_Net_Mes netData)
+    {
+        ActivitiesData.AddPresentData(Converter.Bytes2Structs<CMD_G_Present>(netData.byteData, 0));
+        CompensationPanel.Check();
+    }
+
+    private void PresentDesc(CMD_Net_Mes netData)
+    {
+        ActivitiesData.AddPresentDesc(Converter.Bytes2Structs<CMD_G_PresentDesc>(netData.byteData, 0));
+    }
+
+    private void PresentSuc(CMD_Net_Mes netData)
+    {
+        ActivitiesData.DeleteOne(Converter.Bytes2Int(netData.byteData));
+        if (MasterWnd.Wnd != null)
+        {
+            MasterWnd.Wnd.UpdateDisplay(null);
+        }
+    }
+
+    #endregion
+}

@@ -1,0 +1,47 @@
+/// <summary>
+/// 活动类型 (G_ActiveEventData.iType)
+/// </summary>
+public enum ENUM_ACTIVE_TYPE
+{
+    ACTIVE_FIRST_CHARGE = 1,            ///首充
+    ACTIVE_VIP_MEMEBR_CARD = 2,         ///VIP会员卡
+    ACTIVE_MONTH_CARD = 3,              ///月卡
+    ACTIVE_UPGRADE_CLAN_LEVEL = 4,
+    ACTIVE_UPGRADE_TANK_LEVEL = 5,
+    ACTIVE_UPGRADE_PLANE_LEVEL = 6,
+    ACTIVE_UPGRADE_SHIP_LEVEL = 7,
+    ACTIVE_LAMBORGHINI_SUPER_CHANNEL = 8,
+    ACTIVE_TRAIN_SOLDIER = 9,
+    ACTIVE_TRAIN_JINJI = 10,
+    ACTIVE_TRAIN_WEISHENG = 11,
+    ACTIVE_TRAIN_ZHONGJI = 12,
+    ACTIVE_TRAIN_HOUQIN = 13,
+    ACTIVE_TRAIN_CAQU = 14,
+    ACTIVE_PRODUCE_RESOURCE = 15,
+    ACTIVE_PRODUCE_MATERIIAL = 16,
+    ACTIVE_MAKE_EQUIPMENT = 17,
+    ACTIVE_MAKE_EQUIPMENTSHILL = 18,
+    ACTIVE_MAKE_FUSION_PART = 19,
+    ACTIVE_CONTRIBUTE_MONEY = 20,       ///累计充值
+    ACTIVE_RED_ALERT = 21,              ///在线礼包
+    ACTIVE_TURN_TABLE = 22,             ///转盘
+    ACTIVE_BIND_MAIL = 23,              ///绑定
+    ACTIVE_ONLINE_REWARD = 24,
+    ACTIVE_INFINITYWAR = 25,
+    ACTIVE_FIRST_PAY_PACKET = 26,       ///首充礼包
+    ACTIVE_DAYACTIVITY_ID27 = 27,       ///VIP礼包
+    ACTIVE_DAYACTIVITY_ID28 = 28,       ///礼品码
+    ACTIVE_NEWYEAR_PACKET = 29,         ///节日礼包
+    ACTIVE_DAYACTIVITY_ID30 = 30,       ///连续登录
+    ACTIVE_DAYACTIVITY_ID31 = 31,       ///限购礼包
+    ACTIVE_DAYACTIVITY_ID32 = 32,       ///工人红包
+    ACTIVE_DAYACTIVITY_ID33 = 33,       ///充值送钻
+    ACTIVE_DAYACTIVITY_ID34 = 34,       ///幸运抽奖
+    ACTIVE_DAYACTIVITY_ID35 = 35,
+    ACTIVE_FAMILY_DINET = 36,           ///团圆饭
+    ACTIVE_DAYACTIVITY_ID38 = 38,       ///部落对战
+    ACTIVE_DAYACTIVITY_ID39 = 39,       ///部落BOSS
+    ACTIVE_DAYACTIVITY_ID40 = 40,       ///韦席尔
+    ACTIVE_DAYACTIVITY_ID42 = 42,       ///累计消耗
+    ACTIVE_DAYACTIVITY_ID109 = 109,     ///登录礼包
+}
