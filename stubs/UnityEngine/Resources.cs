@@ -73,7 +73,7 @@ namespace UnityEngine
                 {
                     GameObject go = child.Key.Length == 0 ? root : Child(root.transform, child.Key);
                     Type type = string.IsNullOrEmpty(child.Value) ? null : FindType(child.Value);
-                    if (type != null && go.GetComponent(type) == null) Add(go, type);
+                    if (type != null && go.GetComponent(type) == null) { Add(go, type); Fill(go, entry.arrays ?? new Dictionary<string, int>(), 1); }
                 }
             Fill(root, entry.arrays ?? new Dictionary<string, int>(), 0);
             return root;
