@@ -8,6 +8,14 @@ public class CityMain : GameMsgHandler
 {
     public static CityMain Instance;
 
+    /// <summary>
+    /// The player has entered the game: the server has sent the player's data.
+    /// </summary>
+    public static bool HasLogined()
+    {
+        return PlayerData.MyData != null;
+    }
+
     void Awake()
     {
         Instance = this;

@@ -49,5 +49,6 @@ public class GameLauncher : MonoBehaviour
         HandleGameNetMessage.Connect((string)game["host"], (int)game["port"]);
 
         gameObject.AddComponent<TitleNetMsg>();
+        gameObject.AddComponent<ActivitiesNetMsg>();
     }
 }

@@ -6,6 +6,8 @@ using UnityEngine;
 /// </summary>
 public class PropItem : MonoBehaviour
 {
+    public static XMap<int, string> m_itemName = new XMap<int, string>();
+
     public UISprite m_spIcon;
     public UILabel m_lbCount;
 
