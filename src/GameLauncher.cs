@@ -49,6 +49,7 @@ public class GameLauncher : MonoBehaviour
         HandleGameNetMessage.Connect((string)game["host"], (int)game["port"]);
 
         gameObject.AddComponent<TitleNetMsg>();
+        gameObject.AddComponent<ActivitiesNetMsg>();
         gameObject.AddComponent<MasterMessage>();
     }
 }
