@@ -50,5 +50,6 @@ public class GameLauncher : MonoBehaviour
 
         gameObject.AddComponent<TitleNetMsg>();
         gameObject.AddComponent<MasterMessage>();
+        gameObject.AddComponent<ItemNetMsg>();
     }
 }

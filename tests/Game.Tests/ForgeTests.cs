@@ -36,6 +36,15 @@ public class ForgeTests
         PlayerData.MyData[DATATYPE.PACKAGE, index] = new CMD_G_ItemData { iIndex = index, iID = id, iCount = count };
     }
 
+    // Package records as the server sends them: index, id, count for each.
+    static byte[] Items(params int[] v)
+    {
+        System.Collections.Generic.List<byte> bytes = new System.Collections.Generic.List<byte>();
+        for (int i = 0; i < v.Length; i += 3)
+            bytes.AddRange(Converter.Struct2Bytes(new CMD_G_ItemData { iIndex = v[i], iID = v[i + 1], iCount = v[i + 2] }));
+        return bytes.ToArray();
+    }
+
     static string LastToast()
     {
         Toast[] toasts = GameObject.Find("Anchor/PanelUI 3 Toast").GetComponentsInChildren<Toast>();
@@ -64,6 +73,9 @@ public class ForgeTests
         {
             HandleGameNetMessage.Connect("127.0.0.1", game.Port);
             EquipDesignWnd wnd = OpenDesign();
+            GameObject.Find("GameLauncher").AddComponent<HandleGameNetMessage>();
+            GameObject.Find("GameLauncher").AddComponent<ItemNetMsg>();
+            Host.RunFrame();
             Assert.Equal("合成", wnd.WindowName.text);
             DesignEntry design = wnd.pnDesion.transform.Find("3001").GetComponent<DesignEntry>();
             Assert.Equal(0, design.nTarget);
@@ -89,8 +101,9 @@ public class ForgeTests
             Assert.Equal("材料不足", LastToast());
             Assert.Null(game.WaitFor((uint)CMD_GAME.MAIN_G_MASTER_EVENT_CITY, (uint)CMD_GAME.SUB_G_USE_ITEM, 200));
 
-            Put(2, 4002, 2);
-            wnd.UpdateDisplay(null);
+            // The second wood arrives from the server.
+            game.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_ITEM_INFO, Items(2, 4002, 2));
+            NetworkTests.RunUntil(() => wnd.slotMaterials[1].lbCount.text == "2/2");
             Assert.Equal("2/2", wnd.slotMaterials[1].lbCount.text);
             UICamera.Click(wnd.btnDesign.gameObject);
             Frame f = game.WaitFor((uint)CMD_GAME.MAIN_G_MASTER_EVENT_CITY, (uint)CMD_GAME.SUB_G_USE_ITEM);
@@ -98,10 +111,10 @@ public class ForgeTests
 
             // The server used up the blueprint and materials and gave the sword: the success effect
             // plays and the emptied selection is cleared.
-            for (int i = 0; i < 3; ++i)
-                PlayerData.MyData[DATATYPE.PACKAGE, i] = null;
-            Put(5, 1001, 1);
-            wnd.UpdateDisplay(new CMD_G_ItemData { iIndex = 5, iID = 1001, iCount = 1 });
+            game.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_ITEM_INFO, Items(5, 1001, 1, 0, 3001, 0, 1, 4001, 0, 2, 4002, 0));
+            NetworkTests.RunUntil(() => wnd.Selected == null);
+            Assert.Equal(1, PlayerData.MyData.GetData<CMD_G_ItemData>(DATATYPE.PACKAGE, 5).iCount);
+            Assert.False(PlayerData.MyData.hasData(DATATYPE.PACKAGE, 0));
             Assert.NotNull(wnd.slotTarget.transform.Find("_UniqueAnimation"));
             Assert.Null(wnd.Selected);
             Assert.Equal("bt_hui", wnd.btnDesign.normalSprite);

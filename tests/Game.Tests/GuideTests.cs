@@ -56,11 +56,13 @@ public class GuideTests
         Assert.True(DuplicateMessage.flagBattle);
         Assert.Null(Dialog());
 
-        // A win of dungeon 1-1 (result 2); an unknown result shows nothing.
+        // A win of dungeon 1-1 (result 2), once the lord's data exists; an unknown result shows nothing.
+        PlayerData.MyData = new PlayerData();
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { cNickName = "李雷", iOccupation = 1 };
         GuideStory.FinishBattle(0, 0, 7);
         Assert.Null(Dialog());
         GuideStory.FinishBattle(0, 0, 2);
-        Assert.Equal("干得好，阿龙！", Dialog().lbText.text);
+        Assert.Equal("干得好，李雷！", Dialog().lbText.text);
     }
 
     [Fact]
