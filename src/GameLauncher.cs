@@ -51,5 +51,6 @@ public class GameLauncher : MonoBehaviour
         gameObject.AddComponent<TitleNetMsg>();
         gameObject.AddComponent<ActivitiesNetMsg>();
         gameObject.AddComponent<MasterMessage>();
+        gameObject.AddComponent<ItemNetMsg>();
     }
 }
