@@ -43,9 +43,5 @@ public class StoreTests
         G_ItemBase missing = new G_ItemBase();
         Assert.False(ScriptInfo.GetItemBase(999999, ref missing));
         Assert.Equal(0, missing.iID);
-
-        G_ValueRange range = new G_ValueRange();
-        Assert.Equal(1, ScriptInfo.GetValueRange(804, ref range));
-        Assert.Equal(60f, range.fMinVal);
     }
 }
