@@ -286,4 +286,73 @@ public class TownTests : IDisposable
             Assert.IsType<UpgradeSpeedPanel>(MasterWnd.Wnd);
         }
     }
+
+    static Enemy Stage(GameObject map, int iID, EnemyState state)
+    {
+        Enemy enemy = null;
+        AssetBundleLoader.AddChild(map, "DynamicPrefabs/Duplicate/Enemy", null, (GameObject go) =>
+        {
+            go.name = iID.ToString();
+            enemy = go.GetComponent<Enemy>();
+        });
+        enemy.EnemyCreate(null, iID, 0, state);
+        return enemy;
+    }
+
+    [Fact]
+    public void EnemyShowsItsStateAndStarsAndOpensTheStageWindowOnAClick()
+    {
+        new GameObject("PanelUI 1 Window");
+        WndBase.Create("Duplicate/DuplicateScenario", new GameObject("UI"), null);
+        DuplicateScenario scenario = WndBase.GetInstance<DuplicateScenario>();
+        DuplicateScenario.EnemyMap = Child(scenario.gameObject, "EnemyMap");
+        DuplicateWorldMap.entryWorldSceneID = 1;
+        DuplicateScenario.mSceneInfoEx[1] = new SceneInfoEx[] { new SceneInfoEx { sceneInfo = new CMD_G_SceneInfo { iSceneStar = 5 } } };
+        DuplicateScenario.mSceneInfoEx[2] = new SceneInfoEx[] { new SceneInfoEx(), new SceneInfoEx { sceneInfo = new CMD_G_SceneInfo { iSceneStar = 3 } } };
+
+        Enemy hidden = Stage(DuplicateScenario.EnemyMap, 0, EnemyState.INVISIBLE);
+        Assert.False(hidden.m_Collider.enabled);
+        Assert.Equal("fb_1_hui", hidden.m_ButtonIcon.GetComponentInChildren<UISprite>().spriteName);
+
+        // Fought: half stars, 5 of the 6 of the normal row.
+        Enemy fought = Stage(DuplicateScenario.EnemyMap, 1, EnemyState.VISIBLE_AND_FOUGHT);
+        Assert.True(fought.m_Collider.enabled);
+        Assert.Equal("fb_2", fought.m_ButtonIcon.GetComponentInChildren<UISprite>().spriteName);
+        Transform stars = fought.transform.Find("Button - Icon/Star");
+        Assert.Equal(new Vector3(0f, 11f, 0f), stars.localPosition);
+        Assert.True(stars.Find("1").gameObject.activeSelf);
+        Assert.False(stars.Find("2").gameObject.activeSelf);
+        Assert.Equal(stars.Find("2").localPosition, stars.GetComponentInChildren<UISprite>().transform.localPosition);
+
+        // Open to fight with a hard row: no stars yet, a blue light for 3 s and the drop-in.
+        Enemy open = Stage(DuplicateScenario.EnemyMap, 2, EnemyState.VISIBLE_CAN_FIGHTING);
+        Assert.Null(open.transform.Find("Button - Icon/Star"));
+        Assert.NotNull(open.transform.Find("Light"));
+        Host.RunFor(3.2f);
+        Assert.Null(open.transform.Find("Light"));
+        Assert.Equal(Vector3.one, open.m_ButtonIcon.GetComponentInChildren<ImageButton>().transform.localScale);
+
+        UICamera.Click(fought.m_ButtonIcon);
+        Host.RunFor(0.5f);
+        Assert.Null(MasterWnd.Wnd);
+        EnterGame.bGuideInit = true;
+        UICamera.Click(fought.m_ButtonIcon);
+        Assert.Equal(1, DuplicateScenario.sceneSelectID);
+        Assert.NotNull(fought.transform.Find("Light"));
+        UICamera.Click(open.m_ButtonIcon);
+        Host.RunFor(0.3f);
+        WndEnemyInfo info = (WndEnemyInfo)MasterWnd.Wnd;
+        Assert.Same(scenario.transform, info.transform.parent);
+        Assert.Equal(-133f, info.transform.localPosition.z);
+        Assert.Equal(1, DuplicateScenario.sceneSelectID);
+
+        info.OnButtonExit(null);
+        Host.RunFor(0.5f);
+        Assert.False(WndEnemyInfo.bExit);
+        UICamera.Click(open.m_ButtonIcon);
+        Assert.Equal(2, DuplicateScenario.sceneSelectID);
+        Host.RunFrame();
+        Assert.Null(fought.transform.Find("Light"));
+        EnterGame.bGuideInit = false;
+    }
 }

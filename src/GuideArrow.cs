@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// The arrow that points the player to the next step; Pause hides it.
+/// </summary>
+public class GuideArrow : MonoBehaviour
+{
+    static GuideArrow m_arrow;
+
+    void Awake()
+    {
+        m_arrow = this;
+    }
+
+    public static void Pause()
+    {
+        if (m_arrow != null)
+            m_arrow.gameObject.SetActive(false);
+    }
+}
