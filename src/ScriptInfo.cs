@@ -8,9 +8,11 @@ using LitJson;
 using UnityEngine;
 
 /// <summary>
-/// The config tables, read from config.json in the data folder on first use. The file holds one array of rows
-/// a table, named after its G_* struct; a row's columns fill the struct's fields of the same name
-/// (text columns into byte[] fields as UTF-8), and its key columns (iID and the like) select it.
+/// The config tables, read from config.json in the data folder on first use. The file holds an
+/// array of rows for each table, named after its G_* struct (the treasure and worker events, both
+/// G_NormalEventProbability, are TreasureEvent and WorkerEvent). A row's columns fill the struct's
+/// fields of the same name (text into byte[] fields as UTF-8); its key columns (iID and the like)
+/// select it.
 /// </summary>
 public static class ScriptInfo
 {
@@ -112,6 +114,7 @@ public static class ScriptInfo
     public static int GetMonsterGroupBossInfo(int groupId, ref G_MonsterBaseInfo data) { return Get(ref data, "iMonsterGroupID", groupId); }
     public static int GetSkillMain(int id, ref G_SkillMain data) { return Get(ref data, "iID", id); }
     public static int GetVipTypeInfo(int grade, ref G_VipType data) { return Get(ref data, "iGrade", grade); }
+    public static int GetVipPrivilege(int grade, int type, ref G_VipPrivilege data) { return Get(ref data, "iGrade", grade, "iType", type); }
     public static int G_GetChargeData(int pid, ref G_ChargeData data) { return Get(ref data, "iPID", pid); }
     public static int G_GetItemChip(int itemId, ref G_ItemChip data) { return Get(ref data, "iID", itemId); }
     public static int G_GetAttributesReward(int id, ref G_AttributesReward data) { return Get(ref data, "iID", id); }
