@@ -75,7 +75,7 @@ namespace UnityEngine
                     foreach (string typeName in child.Value.Split(',', StringSplitOptions.RemoveEmptyEntries))
                     {
                         Type type = FindType(typeName);
-                        if (type != null && go.GetComponent(type) == null) Add(go, type);
+                        if (type != null && go.GetComponent(type) == null) { Add(go, type); Fill(go, entry.arrays ?? new Dictionary<string, int>(), 1); }
                     }
                 }
             Fill(root, entry.arrays ?? new Dictionary<string, int>(), 0);
@@ -106,6 +106,7 @@ namespace UnityEngine
         }
 
         // Gives each null public field of an object or component type of the game's scripts a child named after the field.
+        // An array field the data file sizes is filled even when the script gives it one, as a prefab overrides it.
         static void Fill(GameObject go, Dictionary<string, int> arrays, int depth)
         {
             if (depth > 3) return;
@@ -115,7 +116,7 @@ namespace UnityEngine
                 if (asm == typeof(Object).Assembly || asm.GetName().Name == "NGUI") continue;
                 foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
                 {
-                    if (f.GetValue(c) != null) continue;
+                    if (f.GetValue(c) != null && !(f.FieldType.IsArray && arrays.ContainsKey(f.Name))) continue;
                     Type type = f.FieldType;
                     if (type.IsArray && Slot(type.GetElementType()))
                     {
