@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Starts the opening dialog at step 1; mStep set by Create is not used by Start.
+/// Starts the opening dialog at the step Create gives (mStep).
 /// </summary>
 public class OpeningStoryDialog : MonoBehaviour {
     public int mStep = 1;
 	void Start() {
-        DialogStep(1);
+        DialogStep(mStep);
 	}
 	void Update() {
 	}

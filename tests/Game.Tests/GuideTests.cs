@@ -133,11 +133,13 @@ public class GuideTests
     public void HelpWindowShowsTheTabsAndTopicsOfTheHelpTable()
     {
         Roots();
-        // The prefab keeps its tabs hidden until the table names them.
+        // The prefab keeps its tabs hidden until the table names them, and wires the tab buttons.
         GameObject prefab = AssetBundleLoader.GetPrefab("DynamicPrefabs/NewHelp");
         NewHelp p = prefab.GetComponent<NewHelp>();
         foreach (GameObject tab in new[] { p.mPlayKindBtn, p.mBuildingBtn, p.mFightBtn, p.mOtherBtn })
             tab.SetActive(false);
+        p.mBuildingBtn.AddComponent<BoxCollider>();
+        GlobalMethod.RegistObjectMessage(p.mBuildingBtn, prefab, "OnClickBuilding");
         MasterWnd.Create("NewHelp");
         NewHelp help = (NewHelp)MasterWnd.Wnd;
         Host.RunFrame();
@@ -157,6 +159,13 @@ public class GuideTests
         Assert.StartsWith("通关副本获得星数。\n", help.mLbDesc.text);
         Assert.Equal("bt_cheng", help.mTopButtonList[0].GetComponentInChildren<UISlicedSprite>().spriteName);
         Assert.Equal("bt_huang", help.mTopButtonList[1].GetComponentInChildren<UISlicedSprite>().spriteName);
+
+        UICamera.Click(help.mBuildingBtn);
+        Assert.Equal("bt_biaoqian1", help.mBuildingBtn.transform.Find("BuildingBg").GetComponent<UISprite>().spriteName);
+        Assert.Equal("bt_biaoqian2", help.mPlayKindBtn.transform.Find("PlayKindBg").GetComponent<UISprite>().spriteName);
+        Assert.Equal("城墙", help.mTopButtonList[0].GetComponentInChildren<UILabel>().text);
+        Assert.False(help.mTopButtonList[1].gameObject.activeSelf);
+        Assert.StartsWith("城墙保护你的城市。\n", help.mLbDesc.text);
     }
 
     [Fact]
