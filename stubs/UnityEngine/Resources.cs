@@ -73,7 +73,7 @@ namespace UnityEngine
                 {
                     GameObject go = child.Key.Length == 0 ? root : Child(root.transform, child.Key);
                     Type type = string.IsNullOrEmpty(child.Value) ? null : FindType(child.Value);
-                    if (type != null && go.GetComponent(type) == null) Add(go, type);
+                    if (type != null && go.GetComponent(type) == null) { Add(go, type); Fill(go, entry.arrays ?? new Dictionary<string, int>(), 1); }
                 }
             Fill(root, entry.arrays ?? new Dictionary<string, int>(), 0);
             return root;
@@ -103,6 +103,7 @@ namespace UnityEngine
         }
 
         // Gives each null public field of an object or component type of the game's scripts a child named after the field.
+        // An array field the data file sizes is filled even when the script gives it one, as a prefab overrides it.
         static void Fill(GameObject go, Dictionary<string, int> arrays, int depth)
         {
             if (depth > 3) return;
@@ -112,7 +113,7 @@ namespace UnityEngine
                 if (asm == typeof(Object).Assembly || asm.GetName().Name == "NGUI") continue;
                 foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
                 {
-                    if (f.GetValue(c) != null) continue;
+                    if (f.GetValue(c) != null && !(f.FieldType.IsArray && arrays.ContainsKey(f.Name))) continue;
                     Type type = f.FieldType;
                     if (type.IsArray && Slot(type.GetElementType()))
                     {
