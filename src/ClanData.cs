@@ -6,4 +6,15 @@ public class ClanData : PlayerData
 {
     public static new ClanData MyData = new ClanData();
     public static new ClanData GlobalData = new ClanData();
+
+    /// <summary>True once the timed boss window was opened: boss chests then read its tables.</summary>
+    public static bool m_bTimeBoss;
+    /// <summary>Time.time when the timed boss's state (slot 15) came.</summary>
+    public static float m_TimeBossSystem;
+
+    /// <summary>Whether the user leads this clan (slot 2).</summary>
+    public bool IsClanLeader(uint userID)
+    {
+        return GetData<CMD_G_FightTeamBase>(2).dwLeaderID == userID;
+    }
 }

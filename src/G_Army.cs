@@ -2,5 +2,6 @@
 public struct G_Army
 {
     public int iArmyCampGrade;
+    public int iFlagID;
     public byte[] cArmyName;
 }

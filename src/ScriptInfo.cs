@@ -66,7 +66,7 @@ public static class ScriptInfo
     }
 
     /// <summary>Fills data from the matching row of table; 1 when found, else 0 and data is left as it was.</summary>
-    static int Get<T>(string table, ref T data, params object[] keys) where T : struct
+    internal static int Get<T>(string table, ref T data, params object[] keys) where T : struct
     {
         JsonData row = Row(table, keys);
         if (row == null)
@@ -75,13 +75,13 @@ public static class ScriptInfo
         return 1;
     }
 
-    static int Get<T>(ref T data, params object[] keys) where T : struct
+    internal static int Get<T>(ref T data, params object[] keys) where T : struct
     {
         return Get(typeof(T).Name, ref data, keys);
     }
 
     /// <summary>Copies the column of every row (that matches keys) into ids; returns how many.</summary>
-    static int List(string table, string column, int[] ids, params object[] keys)
+    internal static int List(string table, string column, int[] ids, params object[] keys)
     {
         int n = 0;
         foreach (JsonData row in Rows(table))

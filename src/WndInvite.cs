@@ -38,6 +38,12 @@ public class WndInvite : WndBase
 
     }
 
+    protected override void OnDestroy()
+    {
+        GuideArrow.Continue();
+        base.OnDestroy();
+    }
+
     void InterfaceInit()
     {
         foreach (var item in mButtonsUp)

@@ -71,9 +71,12 @@ namespace UnityEngine
             if (entry.children != null)
                 foreach (KeyValuePair<string, string> child in entry.children)
                 {
-                    GameObject go = Child(root.transform, child.Key);
-                    Type type = string.IsNullOrEmpty(child.Value) ? null : FindType(child.Value);
-                    if (type != null && go.GetComponent(type) == null) Add(go, type);
+                    GameObject go = child.Key.Length == 0 ? root : Child(root.transform, child.Key);
+                    foreach (string typeName in (child.Value ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        Type type = FindType(typeName.Trim());
+                        if (type != null && go.GetComponent(type) == null) Add(go, type);
+                    }
                 }
             Fill(root, entry.arrays ?? new Dictionary<string, int>(), 0);
             return root;
@@ -112,13 +115,16 @@ namespace UnityEngine
                 if (asm == typeof(Object).Assembly || asm.GetName().Name == "NGUI") continue;
                 foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
                 {
-                    if (f.GetValue(c) != null) continue;
+                    Array old = f.GetValue(c) as Array;
+                    if (f.GetValue(c) != null && (old == null || old.Length == 0 || old.GetValue(0) != null)) continue;
                     Type type = f.FieldType;
                     if (type.IsArray && Slot(type.GetElementType()))
                     {
-                        arrays.TryGetValue(f.Name, out int length);
+                        if (!arrays.TryGetValue(f.Name, out int length) && old != null) length = old.Length;
                         Array a = Array.CreateInstance(type.GetElementType(), length);
-                        for (int i = 0; i < length; i++) a.SetValue(Part(go, f.Name + i, type.GetElementType(), arrays, depth), i);
+                        // A child named after the field holds the elements named by their index.
+                        string prefix = go.transform.Find(f.Name) != null ? f.Name + "/" : f.Name;
+                        for (int i = 0; i < length; i++) a.SetValue(Part(go, prefix + i, type.GetElementType(), arrays, depth), i);
                         f.SetValue(c, a);
                     }
                     else if (Slot(type)) f.SetValue(c, Part(go, f.Name, type, arrays, depth));

@@ -1,0 +1,8 @@
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, Pack = 1)]
+public struct CMD_G_TeamDuplicateAddRoom
+{
+    public uint dwUserID;
+    public int iRoomID;
+}

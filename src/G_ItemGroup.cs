@@ -1,0 +1,8 @@
+/// <summary>
+/// The items a drop group can give.
+/// </summary>
+public struct G_ItemGroup
+{
+    public int iID;
+    public int[] aItemID;
+}

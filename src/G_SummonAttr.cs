@@ -1,0 +1,9 @@
+/// <summary>
+/// The attribute bonus a boss fight gives for a number of clan members.
+/// </summary>
+public struct G_SummonAttr
+{
+    public int iMemberCount;
+    public int iType;
+    public int iAttrID;
+}

@@ -1,0 +1,58 @@
+using System;
+
+/// <summary>
+/// The team dungeon's server messages: the room, the invite replies and the reward runs left.
+/// </summary>
+public class TeamDuplicateNetMsg : GameMsgHandler
+{
+    void Start()
+    {
+        RegisterNetEvent(CMD_GAME.MAIN_G_TEAM_DUPLICATE, CMD_GAME.SUB_G_TEAMDUPLICATE_ROOMINFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_TEAM_DUPLICATE, CMD_GAME.SUB_G_TEAMDUPLICATE_INVITEINFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_TEAM_DUPLICATE, CMD_GAME.SUB_G_TEAMDUPLICATE_FIGHTINGTIMES);
+        RegisterNetEvent(CMD_GAME.MAIN_G_FRIEND_EVENT, CMD_GAME.SUB_G_FRIEND_LINE);
+    }
+
+    public override void HandleNetMsg(CMD_Net_Mes netData)
+    {
+        switch ((CMD_GAME)netData.dwSubID)
+        {
+            case CMD_GAME.SUB_G_TEAMDUPLICATE_ROOMINFO:
+                TeamDuplicateData.mTeamRoomData = new TeamRoomData(Converter.Bytes2Struct<CMD_G_TeamDuplicateRoomInfo>(netData.byteData));
+                TeamDuplicateData.mRoomState = TeamRoomEnum.EMPTY;
+                PanelTeamMap map = WndBase.GetInstance<PanelTeamMap>();
+                if (map != null)
+                {
+                    Destroy(map.gameObject);
+                }
+                break;
+            case CMD_GAME.SUB_G_TEAMDUPLICATE_INVITEINFO:
+                WndInvite wnd = WndBase.GetInstance<WndInvite>();
+                if (wnd != null)
+                {
+                    wnd.UpdateDisplay(Converter.Bytes2Struct<CMD_G_TeamDuplicateInvite>(netData.byteData).dwInviteID);
+                }
+                break;
+            case CMD_GAME.SUB_G_TEAMDUPLICATE_FIGHTINGTIMES:
+                TeamDuplicateData.mRewardCount = BitConverter.ToInt32(netData.byteData, 0);
+                break;
+            case CMD_GAME.SUB_G_FRIEND_LINE:
+                // One status a friend; the open invite window lists the online ones again.
+                foreach (CMD_G_FriendLine line in Converter.Bytes2Structs<CMD_G_FriendLine>(netData.byteData))
+                {
+                    if (SocialData.mFriends.ContainsKey(line.dwUserID))
+                    {
+                        CMD_G_FriendData friend = (CMD_G_FriendData)SocialData.mFriends[line.dwUserID];
+                        friend.iF_Status = line.iStatus;
+                        SocialData.mFriends[line.dwUserID] = friend;
+                    }
+                }
+                WndInvite invite = WndBase.GetInstance<WndInvite>();
+                if (invite != null && invite.mType == SocialType.InviteFriendFighting)
+                {
+                    invite.UpdateDisplay();
+                }
+                break;
+        }
+    }
+}

@@ -1,0 +1,323 @@
+using System;
+using System.Linq;
+using System.Text;
+using Servers;
+using UnityEngine;
+using Xunit;
+
+public class TeamDungeonTests : IDisposable
+{
+    GameServer server = new GameServer(0);
+    GameObject window;
+
+    // The UI roots, the network and the team dungeon's handler, as the game's start makes them.
+    public TeamDungeonTests()
+    {
+        Host.Reset();
+        GameObject root = new GameObject("UI Root (2D)");
+        window = new GameObject("PanelUI 1 Window");
+        window.transform.parent = root.transform;
+        GameObject anchor = new GameObject("Anchor");
+        anchor.transform.parent = root.transform;
+        new GameObject("PanelUI 3 Toast").transform.parent = anchor.transform;
+        HandleGameNetMessage.Connect("127.0.0.1", server.Port);
+        GameObject net = new GameObject("Net");
+        net.AddComponent<HandleGameNetMessage>();
+        net.AddComponent<TeamDuplicateNetMsg>();
+        Host.RunFrame();
+        PlayerInfo.m_dwGameID = 7;
+        PlayerData.MyData = new PlayerData();
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData() { iGrade = 12, iStamina = 20 };
+        TeamDuplicateData.mRoomState = TeamRoomEnum.EMPTY;
+        TeamDuplicateData.mRewardCount = 2;
+        TeamDuplicateData.mScenesInfo.Clear();
+        TeamDuplicateData.mScenesInfo.Add(0, new TeamDuplicateSceneData(new CMD_G_TeamDuplicateSceneInfo() { iSceneID = 0, iDifficulty = new int[] { 1, 0 } }));
+        TeamDuplicateData.mScenesInfo.Add(1, new TeamDuplicateSceneData(new CMD_G_TeamDuplicateSceneInfo() { iSceneID = 1, iDifficulty = new int[] { 1, 1 } }));
+        SocialData.mFriends.Clear();
+    }
+
+    public void Dispose()
+    {
+        server.Dispose();
+        Host.Reset();
+    }
+
+    void RunUntil(Func<bool> done)
+    {
+        NetworkTests.RunUntil(done);
+    }
+
+    T Frame<T>(CMD_GAME sub) where T : struct
+    {
+        Frame f = server.WaitFor((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)sub);
+        Assert.NotNull(f);
+        return Converter.Bytes2Struct<T>(f.Payload);
+    }
+
+    int Count(CMD_GAME sub)
+    {
+        return server.Received.Count(f => f.Sub == (uint)sub);
+    }
+
+    static Transform Find(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        return go == null ? null : go.transform;
+    }
+
+    static string LastToast()
+    {
+        Transform toasts = Find("Anchor/PanelUI 3 Toast");
+        return toasts.GetChild(toasts.childCount - 1).GetComponent<Toast>().m_lbText.text;
+    }
+
+    MessageBox Box()
+    {
+        return window.GetComponentInChildren<MessageBox>();
+    }
+
+    // Seat 0 is the owner (7), seat 1 a ready member, seat 2 empty.
+    void SendRoom(int roomID, int scene, int difficulty, uint owner, params uint[] users)
+    {
+        CMD_G_TeamDuplicateRoomInfo info = new CMD_G_TeamDuplicateRoomInfo()
+        {
+            iRoomID = roomID, iSceneID = scene, iDifficulty = difficulty, dwOwnerID = owner,
+            iStatus = new int[] { 0, 7, 0 }, UserInfo = new CMD_G_TeamDuplicateUserInfo[3],
+        };
+        for (int i = 0; i < 3; i++)
+        {
+            uint id = i < users.Length ? users[i] : 0;
+            info.UserInfo[i] = new CMD_G_TeamDuplicateUserInfo() { dwUserID = id, cUserName = Name(id == 7 ? "阿明" : "小红"), iGrade = 12, iOccupation = 3, iFightingPower = 1500 + i, iEquipedElm = 2 };
+        }
+        TeamDuplicateData.mTeamRoomData = null;
+        server.Send((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)CMD_GAME.SUB_G_TEAMDUPLICATE_ROOMINFO, Converter.Struct2Bytes(info));
+        RunUntil(() => TeamDuplicateData.mTeamRoomData != null);
+    }
+
+    static byte[] Name(string name)
+    {
+        byte[] b = new byte[32];
+        Encoding.UTF8.GetBytes(name).CopyTo(b, 0);
+        return b;
+    }
+
+    [Fact]
+    public void SceneRowChoosesAnOpenDifficultyAndCreatesOrMovesTheRoom()
+    {
+        TeamSceneList row = null;
+        TeamSceneList.Create(window, 0, 0, new int[] { 1, 1 }, (go) => row = go.GetComponent<TeamSceneList>());
+        Host.RunFrame();
+        Assert.Equal("[692A00]幽暗森林[-]", row.mLabelName.text);
+        Assert.Equal("[FFEEAC]LV.10[-][00FF00](普通)[-]", row.mLabelGrade.text);
+
+        UICamera.Click(row.mButtonDifficulty[1]);
+        Assert.Equal("[FFEEAC]LV.20[-][FFFF00](精英)[-]", row.mLabelGrade.text);
+        Assert.Equal("bt_jingying", row.mButtonDifficulty[1].transform.Find("Background").GetComponent<UISprite>().spriteName);
+        Assert.Equal("bt_weixuanzhogn", row.mButtonDifficulty[0].transform.Find("Background").GetComponent<UISprite>().spriteName);
+
+        UICamera.Click(row.gameObject);
+        CMD_G_TeamDuplicateCreateRoom create = Frame<CMD_G_TeamDuplicateCreateRoom>(CMD_GAME.SUB_G_TEAMDUPLICATE_CREATEROOM);
+        Assert.Equal(7u, create.dwUserID);
+        Assert.Equal(1, create.iDifficulty);
+        Assert.Equal(TeamRoomEnum.CREATE, TeamDuplicateData.mRoomState);
+
+        // In a room, the owner's pick moves the room instead.
+        TeamDuplicateData.mRoomState = TeamRoomEnum.SCENE_CHANGE;
+        UICamera.Click(row.gameObject);
+        CMD_G_TeamDuplicateChangeRoomInfo change = Frame<CMD_G_TeamDuplicateChangeRoomInfo>(CMD_GAME.SUB_G_TEAMDUPLICATE_CHANGEROOMINFO);
+        Assert.Equal(0, change.iSceneID);
+        Assert.Equal(1, change.iDifficulty);
+    }
+
+    [Fact]
+    public void LockedDifficultyHasNoButtonAndNoRewardRunsAsksFirst()
+    {
+        TeamSceneList row = null;
+        TeamSceneList.Create(window, 1, 0, new int[] { 1, 0 }, (go) => row = go.GetComponent<TeamSceneList>());
+        Host.RunFrame();
+        Assert.Equal("[692A00]熔岩洞窟[-]", row.mLabelName.text);
+        Assert.False(row.mButtonDifficulty[1].activeSelf);
+
+        TeamDuplicateData.mRewardCount = 0;
+        UICamera.Click(row.gameObject);
+        Assert.Equal(0, Count(CMD_GAME.SUB_G_TEAMDUPLICATE_CREATEROOM));
+        Assert.Equal("奖励次数不足，无法获得奖励，是否创建？", Box().lbText.text);
+        UICamera.Click(Box().btnOK);
+        Assert.Equal(1, Frame<CMD_G_TeamDuplicateCreateRoom>(CMD_GAME.SUB_G_TEAMDUPLICATE_CREATEROOM).iSceneID);
+    }
+
+    [Fact]
+    public void RoomRowJoinsOrTellsWhyNot()
+    {
+        TeamRoomList row = null;
+        TeamRoomList.Create(window, new CMD_G_TeamDuplicateRoom() { iRoomID = 5, iSceneID = 0, iDifficulty = 0, iCount = 1 }, (go) => row = go.GetComponent<TeamRoomList>());
+        Assert.Equal("NO.5  [692A00]幽暗森林[-](1/3)", row.mLabelName.text);
+        UICamera.Click(row.gameObject);
+        Assert.Equal(5, Frame<CMD_G_TeamDuplicateAddRoom>(CMD_GAME.SUB_G_TEAMDUPLICATE_ADDROOM).iRoomID);
+        Assert.Equal(TeamRoomEnum.JOIN, TeamDuplicateData.mRoomState);
+
+        TeamRoomList locked = null;
+        TeamRoomList.Create(window, new CMD_G_TeamDuplicateRoom() { iRoomID = 6, iSceneID = 0, iDifficulty = 1, iCount = 2 }, (go) => locked = go.GetComponent<TeamRoomList>());
+        UICamera.Click(locked.gameObject);
+        Assert.Equal("该场景难度您尚未开启", LastToast());
+
+        TeamRoomList far = null;
+        TeamRoomList.Create(window, new CMD_G_TeamDuplicateRoom() { iRoomID = 8, iSceneID = 2, iDifficulty = 0, iCount = 2 }, (go) => far = go.GetComponent<TeamRoomList>());
+        UICamera.Click(far.gameObject);
+        Assert.Equal("该场景您尚未开启", LastToast());
+
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData() { iGrade = 12, iStamina = 5 };
+        UICamera.Click(row.gameObject);
+        Assert.Equal("体力不足", LastToast());
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData() { iGrade = 9, iStamina = 20 };
+        UICamera.Click(row.gameObject);
+        Assert.Equal("等级不足", LastToast());
+        Assert.Equal(1, Count(CMD_GAME.SUB_G_TEAMDUPLICATE_ADDROOM));
+    }
+
+    [Fact]
+    public void RoomHeaderShowsTheRoomAndItsOwnerMovesItThroughTheMap()
+    {
+        SendRoom(9, 0, 0, 7, 7, 8);
+        Assert.True(TeamDuplicateData.mTeamRoomData.mIsRoomOnwer);
+        GameObject room = new GameObject("Room");
+        room.transform.parent = window.transform;
+        TeamRoomInfo header = AssetBundleLoader.AddChild("DynamicPrefabs/TeamDuplicate/TeamRoomInfo", room).GetComponent<TeamRoomInfo>();
+        header.Init(0, 0);
+        Assert.Equal("NO.9  [692A00]幽暗森林[-]", header.mLabelName.text);
+        Assert.True(header.mLabelTips.gameObject.activeSelf);
+        Assert.Equal(2, header.mDropList.transform.childCount);
+
+        UICamera.Click(header.mButtonScene);
+        Assert.Equal(TeamRoomEnum.SCENE_CHANGE, TeamDuplicateData.mRoomState);
+        PanelTeamMap map = room.transform.Find("PanelTeamMap").GetComponent<PanelTeamMap>();
+        Host.RunFrame();
+        Assert.Equal(2, map.mSceneList.transform.childCount);
+        UICamera.Click(map.mSceneList.transform.GetChild(1).gameObject);
+        Assert.Equal(1, Frame<CMD_G_TeamDuplicateChangeRoomInfo>(CMD_GAME.SUB_G_TEAMDUPLICATE_CHANGEROOMINFO).iSceneID);
+
+        // The new room info closes the map.
+        SendRoom(9, 1, 0, 7, 7, 8);
+        Host.RunFrame();
+        Assert.True(map == null);
+        Assert.Equal(TeamRoomEnum.EMPTY, TeamDuplicateData.mRoomState);
+    }
+
+    TeamUserSlot[] Seats()
+    {
+        TeamUserSlot[] seats = new TeamUserSlot[3];
+        for (int i = 0; i < 3; i++)
+        {
+            seats[i] = AssetBundleLoader.AddChild("DynamicPrefabs/TeamDuplicate/TeamUserSlot", window).GetComponent<TeamUserSlot>();
+            seats[i].name = i.ToString();
+            seats[i].bActivate = true;
+            CMD_G_TeamDuplicateUserInfo user = TeamDuplicateData.mTeamRoomData.mRoomInfo.UserInfo[i];
+            if (user.dwUserID != 0)
+            {
+                seats[i].AddObj(new TeamUserStruct()
+                {
+                    dwUserID = user.dwUserID, cUserName = ChatInput.BytesToString(user.cUserName), iGrade = user.iGrade,
+                    iOccupation = user.iOccupation, iFightingPower = user.iFightingPower, EquipedElmData = user.iEquipedElm,
+                    isRoomOnwer = user.dwUserID == TeamDuplicateData.mTeamRoomData.mRoomInfo.dwOwnerID,
+                    status = TeamDuplicateData.mTeamRoomData.mRoomInfo.iStatus[i],
+                });
+            }
+        }
+        Host.RunFrame();
+        return seats;
+    }
+
+    [Fact]
+    public void SeatsShowTheMembersAndADragSwapsPlaces()
+    {
+        SendRoom(9, 0, 0, 7, 7, 8);
+        TeamUserSlot[] seats = Seats();
+        Assert.Equal("阿明", seats[0].mLabelName.text);
+        Assert.Equal("战斗力:1500", seats[0].mLabelPowerValue.text);
+        Assert.Equal("房主", seats[0].mGoStatus.transform.Find("Label").GetComponent<UILabel>().text);
+        Assert.Equal("准备", seats[1].mGoStatus.transform.Find("Label").GetComponent<UILabel>().text);
+        Assert.Equal("win_lantiao", seats[1].mGoStatus.transform.Find("Background").GetComponent<UISprite>().spriteName);
+        Assert.Equal("ma3", seats[0].Obj.mSpriteHead.atlas.name);
+        Assert.Equal("daiji_", seats[0].Obj.mSpriteHead.GetComponent<UISpriteAnimationEx>().namePrefix);
+        Assert.Equal("wenzhang_2", seats[0].Obj.mSpriteEffect.spriteName);
+
+        // A long press lifts the owner's figure; dropping it on the empty seat 2 asks to swap.
+        seats[0].SendMessage("OnPress", true);
+        Host.RunFor(0.6f);
+        UICamera.lastHit = new RaycastHit() { collider = seats[2].GetComponent<Collider>() };
+        seats[0].SendMessage("OnPress", false);
+        CMD_G_TeamDuplicatePos pos = Frame<CMD_G_TeamDuplicatePos>(CMD_GAME.SUB_G_TEAMDUPLICATE_POS);
+        Assert.Equal(new uint[] { 0, 8, 7 }, pos.dwUserPos);
+        Assert.Equal(9, pos.iRoomID);
+        Assert.Equal(TeamRoomEnum.POSITION, TeamDuplicateData.mRoomState);
+    }
+
+    [Fact]
+    public void OwnerOpensAMembersCardOrPutsTheMemberOut()
+    {
+        SendRoom(9, 0, 0, 7, 7, 8);
+        TeamUserSlot[] seats = Seats();
+        UICamera.Click(seats[1].gameObject);
+        UICamera.Click(UIFloatMenu.Instance.transform.Find("查看").gameObject);
+        TeamUserInfo card = seats[1].GetComponentInChildren<TeamUserInfo>();
+        Assert.Equal("小红", card.mLabelName.text);
+        Assert.Equal("[692A00]12[-]", card.mLabelGrade.text);
+        Assert.Equal("战斗力:1501", card.mLabelPowerValue.text);
+
+        UICamera.Click(seats[1].gameObject);
+        UICamera.Click(UIFloatMenu.Instance.transform.Find("踢出队伍").gameObject);
+        Assert.Equal(8u, Frame<CMD_G_TeamDuplicateLeave>(CMD_GAME.SUB_G_TEAMDUPLICATE_LEAVE).dwLeaveID);
+    }
+
+    [Fact]
+    public void InviteWindowListsOnlineFriendsByNameInvitesAndAutoMatches()
+    {
+        SendRoom(9, 0, 1, 7, 7, 8);
+        SocialData.mFriends.Add(21, new CMD_G_FriendData() { dwF_UID = 21, cF_NickName = "Bob", iF_Grade = 5 });
+        SocialData.mFriends.Add(22, new CMD_G_FriendData() { dwF_UID = 22, cF_NickName = "Amy", iF_Grade = 6 });
+        SocialData.mFriends.Add(23, new CMD_G_FriendData() { dwF_UID = 23, cF_NickName = "Cid", iF_Grade = 7 });
+        WndInvite.Show(9, 0, 1, window);
+        WndInvite wnd = WndBase.GetInstance<WndInvite>();
+        Host.RunFrame();
+        Assert.Equal(7u, server.WaitFor((uint)CMD_GAME.MAIN_G_FRIEND_EVENT, (uint)CMD_GAME.SUB_G_FRIEND_LINE).Payload[0]);
+
+        // The answer: Bob and Amy are online.
+        server.Send((uint)CMD_GAME.MAIN_G_FRIEND_EVENT, (uint)CMD_GAME.SUB_G_FRIEND_LINE, Converter.Structs2Bytes(new CMD_G_FriendLine[]
+        {
+            new CMD_G_FriendLine() { dwUserID = 21, iStatus = 1 }, new CMD_G_FriendLine() { dwUserID = 22, iStatus = 1 },
+        }));
+        RunUntil(() => wnd.mUserList.transform.childCount == 2);
+        Host.RunFrames(3);
+        Transform amy = wnd.mUserList.transform.Find("22");
+        Assert.Equal(-25f, amy.localPosition.y);
+        Assert.Equal(-85f, wnd.mUserList.transform.Find("21").localPosition.y);
+        Assert.Equal("Amy", amy.GetComponent<InviteList>().mLabelName.text);
+
+        UICamera.Click(amy.GetComponent<InviteList>().mButtons.transform.Find("0").gameObject);
+        CMD_G_TeamDuplicateInvite invite = Frame<CMD_G_TeamDuplicateInvite>(CMD_GAME.SUB_G_TEAMDUPLICATE_INVITEPLAYER);
+        Assert.Equal(22u, invite.dwInviteID);
+        Assert.Equal(9, invite.iRoomID);
+        Assert.Equal(1, invite.iDifficulty);
+        server.Send((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)CMD_GAME.SUB_G_TEAMDUPLICATE_INVITEINFO, Converter.Struct2Bytes(invite));
+        Transform button = amy.GetComponent<InviteList>().mButtons.transform.Find("0");
+        RunUntil(() => !button.GetComponent<BoxCollider>().enabled);
+        Assert.Equal("已邀请", button.Find("Label").GetComponent<UILabel>().text);
+
+        UICamera.Click(wnd.mButtonsUp[(int)SocialType.InviteAuto]);
+        Assert.Equal(7u, Frame<CMD_G_TeamDuplicateAutoMatch>(CMD_GAME.SUB_G_TEAMDUPLICATE_AUTOMATCH).dwUserID);
+        Host.RunFrame();
+        Assert.True(wnd == null);
+    }
+
+    [Fact]
+    public void AutoMatchIsRefusedForAFullRoom()
+    {
+        SendRoom(9, 0, 1, 7, 7, 8, 9);
+        WndInvite.Show(9, 0, 1, window);
+        WndInvite wnd = WndBase.GetInstance<WndInvite>();
+        Host.RunFrame();
+        UICamera.Click(wnd.mButtonsUp[(int)SocialType.InviteAuto]);
+        Assert.Equal("房间人数已满，无法自动匹配", LastToast());
+        Assert.Equal(0, Count(CMD_GAME.SUB_G_TEAMDUPLICATE_AUTOMATCH));
+    }
+}
