@@ -16,7 +16,11 @@ public class ArmySlot : Slot<Army, CMD_G_ArmyInfo>
 
     protected override void OnClick()
     {
-        Toggle(true);
+        foreach (ArmySlot slot in cachedTransform.parent.GetComponentsInChildren<ArmySlot>())
+        {
+            slot.Back.spriteName = "win_dikuang";
+        }
+        Back.spriteName = "win_dikuang2";
         NGUITools.FindInParents<MasterWnd>(gameObject).ShowItemTip(Obj);
     }
 }

@@ -147,6 +147,7 @@ public class ClanWndTimeBoss : MasterWnd
 
 	private void RankList()
 	{
+		GlobalMethod.DestroyChildren(m_goRankList.transform);
 		UserHurt[] Hurts = new UserHurt[6];
 
 		for(int i = 0; i < Hurts.Length; ++i)

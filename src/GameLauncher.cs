@@ -31,6 +31,7 @@ public class GameLauncher : MonoBehaviour
 
         gameObject.AddComponent<HandleGameNetMessage>();
         gameObject.AddComponent<PlatformServer>();
+        gameObject.AddComponent<MasterMessage>();
     }
 
     private void Start()
@@ -49,5 +50,7 @@ public class GameLauncher : MonoBehaviour
         HandleGameNetMessage.Connect((string)game["host"], (int)game["port"]);
 
         gameObject.AddComponent<TitleNetMsg>();
+        gameObject.AddComponent<TeamDuplicateNetMsg>();
+        gameObject.AddComponent<ClanNetMsg>();
     }
 }

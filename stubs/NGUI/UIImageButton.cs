@@ -8,7 +8,7 @@ public class UIImageButton : MonoBehaviour
     public string hoverSprite;
     public string pressedSprite;
 
-    void Start()
+    void Awake()
     {
         if (target == null) target = GetComponentInChildren<UISprite>();
     }

@@ -77,6 +77,7 @@ namespace UnityEngine
                         Type type = FindType(typeName.Trim());
                         if (type != null && go.GetComponent(type) == null) Add(go, type);
                     }
+                    if (go != root) Fill(go, entry.arrays ?? new Dictionary<string, int>(), 1);
                 }
             Fill(root, entry.arrays ?? new Dictionary<string, int>(), 0);
             return root;
