@@ -31,7 +31,6 @@ public class GameLauncher : MonoBehaviour
 
         gameObject.AddComponent<HandleGameNetMessage>();
         gameObject.AddComponent<PlatformServer>();
-        gameObject.AddComponent<MasterMessage>();
     }
 
     private void Start()
@@ -52,5 +51,6 @@ public class GameLauncher : MonoBehaviour
         gameObject.AddComponent<TitleNetMsg>();
         gameObject.AddComponent<TeamDuplicateNetMsg>();
         gameObject.AddComponent<ClanNetMsg>();
+        gameObject.AddComponent<MasterMessage>();
     }
 }
