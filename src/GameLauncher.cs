@@ -51,6 +51,8 @@ public class GameLauncher : MonoBehaviour
         gameObject.AddComponent<TitleNetMsg>();
         gameObject.AddComponent<TeamDuplicateNetMsg>();
         gameObject.AddComponent<ClanNetMsg>();
+        gameObject.AddComponent<ActivitiesNetMsg>();
         gameObject.AddComponent<MasterMessage>();
+        gameObject.AddComponent<ItemNetMsg>();
     }
 }

@@ -107,6 +107,7 @@ namespace UnityEngine
         }
 
         // Gives each null public field of an object or component type of the game's scripts a child named after the field.
+        // An array field the data file sizes is filled even when the script gives it one, as a prefab overrides it.
         static void Fill(GameObject go, Dictionary<string, int> arrays, int depth)
         {
             if (depth > 3) return;
@@ -117,7 +118,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
                 {
                     Array old = f.GetValue(c) as Array;
-                    if (f.GetValue(c) != null && (old == null || old.Length == 0 || old.GetValue(0) != null)) continue;
+                    if (f.GetValue(c) != null && !(f.FieldType.IsArray && arrays.ContainsKey(f.Name)) && (old == null || old.Length == 0 || old.GetValue(0) != null)) continue;
                     Type type = f.FieldType;
                     if (type.IsArray && Slot(type.GetElementType()))
                     {
