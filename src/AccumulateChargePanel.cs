@@ -48,7 +48,7 @@ public class AccumulateChargePanel : MasterWnd
     public static void SetSelect(ActivitiesData aData)
     {
         // Ignored when this panel is not the open window.
-        if (Wnd != null) 
+        if (Wnd is AccumulateChargePanel) 
         {
             (Wnd as AccumulateChargePanel).SetSelectData(aData);
         }

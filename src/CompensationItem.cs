@@ -35,6 +35,7 @@ public class CompensationItem : MonoBehaviour
 	void Init(CMD_G_Present present)
 	{
 		m_present = present;
+		m_iIndex = present.iIndex;
 		
 		G_NomalValue value = new G_NomalValue();
 		value.iType = 2;
@@ -53,7 +54,6 @@ public class CompensationItem : MonoBehaviour
             return;
         }
 
-        // m_iIndex is never assigned in this class, so it always sends 0.
         ActivitiesNetMsg.SendPresentApply(m_iIndex); 
     }
 }

@@ -23,7 +23,7 @@ public class CompensationPanel : MasterWnd
 	public static void Check()
 	{
 		XMap<int, object> presents = ActivitiesData.GetPresentsData();
-		if(presents == null || presents.Count == 0)
+		if(!ActivitiesData.hasPresent())
 			return;
 
         Create(presents);

@@ -56,6 +56,7 @@ public class FirstChargePanel : MasterWnd
 
     public override void UpdateDisplay(object obj)
     {
+        GlobalMethod.DestroyChildren(m_objReward.transform);
         List<Transform> trans =  m_chargeData.SetReward(m_objReward);
         // Lays reward icons out from the left in 85-pixel cells, four to a row.
         SortChildren.Sort(trans, 85, 85, 1, 4, SortChildren.Side.Left, false);

@@ -50,6 +50,7 @@ public class GameLauncher : MonoBehaviour
 
         gameObject.AddComponent<TitleNetMsg>();
         gameObject.AddComponent<ActivitiesNetMsg>();
+        gameObject.AddComponent<VIPNetMsg>();
         gameObject.AddComponent<MasterMessage>();
     }
 }

@@ -16,6 +16,7 @@ public class LoginGitfPackageItem : MonoBehaviour {
         int i = 0;
         GameObject prefab = AssetBundleLoader.GetPrefab("DynamicPrefabs/UIUnit/IconEntry");
         loginGiftPackageInfo = (ActivitiesData)param;
+        GlobalMethod.RegistObjectMessage(sp_btn.gameObject, gameObject, "OnButtonClick");
 
         // The reward comes from global player data by reward ID; a missing entry makes the loops
         // below throw.

@@ -24,7 +24,7 @@ public class MallReleshTime : MonoBehaviour
 
     void Awake()
     {
-        pathTime = Application.persistentDataPath + "MallFSTime";
+        pathTime = Application.persistentDataPath + "/MallFSTime";
 
         _instance = this;
     }
@@ -40,7 +40,7 @@ public class MallReleshTime : MonoBehaviour
         {
             starTime = ReadTime();
             endTime = starTime.AddHours(spanTime);
-            if (endTime.AddDays(2) >= System.DateTime.Now)
+            if (endTime.AddDays(2) < System.DateTime.Now)
             {
                 starTime = System.DateTime.Now;
                 endTime = starTime.AddHours(spanTime);
@@ -83,8 +83,7 @@ public class MallReleshTime : MonoBehaviour
 
         if (endTime.CompareTo(System.DateTime.Now) <= 0)
         {
-            // TimeSpan.Hours is only the hour component (0-23), not the total hours elapsed.
-            if (System.DateTime.Now.Subtract(endTime).Hours >= spanTime)
+            if (System.DateTime.Now.Subtract(endTime).TotalHours >= spanTime)
             {
                 starTime = endTime;
                 endTime = starTime.AddHours(spanTime);
@@ -100,8 +99,8 @@ public class MallReleshTime : MonoBehaviour
     }
 
     /// <summary>
-    /// Time left in the current period, or a full period if the timer is already due or no instance
-    /// exists.
+    /// Time left in the current period, a full period if the timer is already due, or 0 if no
+    /// instance exists.
     /// </summary>
     public static TimeSpan GetTime()
     {

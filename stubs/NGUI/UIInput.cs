@@ -5,7 +5,12 @@ public class UIInput : MonoBehaviour
 {
     public UILabel label;
 
-    public string text { get { return label.text; } }
+    public string text { get { return label.text; } set { label.text = value; } }
+
+    void Awake()
+    {
+        if (label == null) label = GetComponentInChildren<UILabel>();
+    }
 
     public bool selected { get { return UICamera.selectedObject == gameObject; } }
 }

@@ -5,7 +5,7 @@ using Servers;
 using UnityEngine;
 using Xunit;
 
-public class ActivitiesTests : IDisposable
+public partial class ActivitiesTests : IDisposable
 {
     readonly GameServer m_Server = new GameServer(0);
     readonly GameObject m_Toasts;
@@ -14,6 +14,8 @@ public class ActivitiesTests : IDisposable
     {
         Host.Reset();
         ActivitiesData.Clear();
+        VIPData.SetVIPInfo(0, 0);
+        VIPData.SetGiftID(0);
         PlayerData.MyData = new PlayerData();
         PlayerData.GlobalData = new PlayerData();
         PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iDiamond = 100 };
@@ -26,6 +28,7 @@ public class ActivitiesTests : IDisposable
         GameObject launcher = new GameObject("GameLauncher");
         launcher.AddComponent<HandleGameNetMessage>();
         launcher.AddComponent<ActivitiesNetMsg>();
+        launcher.AddComponent<VIPNetMsg>();
         HandleGameNetMessage.Connect("127.0.0.1", m_Server.Port);
         Host.RunFrame();
     }
