@@ -56,11 +56,13 @@ public class GuideTests
         Assert.True(DuplicateMessage.flagBattle);
         Assert.Null(Dialog());
 
-        // A win of dungeon 1-1 (result 2); an unknown result shows nothing.
+        // A win of dungeon 1-1 (result 2), once the lord's data exists; an unknown result shows nothing.
+        PlayerData.MyData = new PlayerData();
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { cNickName = "李雷", iOccupation = 1 };
         GuideStory.FinishBattle(0, 0, 7);
         Assert.Null(Dialog());
         GuideStory.FinishBattle(0, 0, 2);
-        Assert.Equal("干得好，阿龙！", Dialog().lbText.text);
+        Assert.Equal("干得好，李雷！", Dialog().lbText.text);
     }
 
     [Fact]
@@ -131,11 +133,13 @@ public class GuideTests
     public void HelpWindowShowsTheTabsAndTopicsOfTheHelpTable()
     {
         Roots();
-        // The prefab keeps its tabs hidden until the table names them.
+        // The prefab keeps its tabs hidden until the table names them, and wires the tab buttons.
         GameObject prefab = AssetBundleLoader.GetPrefab("DynamicPrefabs/NewHelp");
         NewHelp p = prefab.GetComponent<NewHelp>();
         foreach (GameObject tab in new[] { p.mPlayKindBtn, p.mBuildingBtn, p.mFightBtn, p.mOtherBtn })
             tab.SetActive(false);
+        p.mBuildingBtn.AddComponent<BoxCollider>();
+        GlobalMethod.RegistObjectMessage(p.mBuildingBtn, prefab, "OnClickBuilding");
         MasterWnd.Create("NewHelp");
         NewHelp help = (NewHelp)MasterWnd.Wnd;
         Host.RunFrame();
@@ -155,6 +159,13 @@ public class GuideTests
         Assert.StartsWith("通关副本获得星数。\n", help.mLbDesc.text);
         Assert.Equal("bt_cheng", help.mTopButtonList[0].GetComponentInChildren<UISlicedSprite>().spriteName);
         Assert.Equal("bt_huang", help.mTopButtonList[1].GetComponentInChildren<UISlicedSprite>().spriteName);
+
+        UICamera.Click(help.mBuildingBtn);
+        Assert.Equal("bt_biaoqian1", help.mBuildingBtn.transform.Find("BuildingBg").GetComponent<UISprite>().spriteName);
+        Assert.Equal("bt_biaoqian2", help.mPlayKindBtn.transform.Find("PlayKindBg").GetComponent<UISprite>().spriteName);
+        Assert.Equal("城墙", help.mTopButtonList[0].GetComponentInChildren<UILabel>().text);
+        Assert.False(help.mTopButtonList[1].gameObject.activeSelf);
+        Assert.StartsWith("城墙保护你的城市。\n", help.mLbDesc.text);
     }
 
     [Fact]
