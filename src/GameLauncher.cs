@@ -52,6 +52,7 @@ public class GameLauncher : MonoBehaviour
         gameObject.AddComponent<TeamDuplicateNetMsg>();
         gameObject.AddComponent<ClanNetMsg>();
         gameObject.AddComponent<ActivitiesNetMsg>();
+        gameObject.AddComponent<VIPNetMsg>();
         gameObject.AddComponent<MasterMessage>();
         gameObject.AddComponent<ItemNetMsg>();
     }
