@@ -49,7 +49,10 @@ public class GameLauncher : MonoBehaviour
         HandleGameNetMessage.Connect((string)game["host"], (int)game["port"]);
 
         gameObject.AddComponent<TitleNetMsg>();
+        gameObject.AddComponent<TeamDuplicateNetMsg>();
+        gameObject.AddComponent<ClanNetMsg>();
         gameObject.AddComponent<ActivitiesNetMsg>();
+        gameObject.AddComponent<VIPNetMsg>();
         gameObject.AddComponent<MasterMessage>();
         gameObject.AddComponent<ItemNetMsg>();
     }

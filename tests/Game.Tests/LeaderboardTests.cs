@@ -95,7 +95,7 @@ public class LeaderboardTests : IDisposable
         mine.SetData(77, 1, "Me", 20, 1, 800, "");
         UICamera.Click(mine.gameObject);
         Assert.False(Pick("加为好友"));
-        SocialData.mFriends[9] = new CMD_G_ItemData();
+        SocialData.mFriends[9] = new CMD_G_FriendData { dwF_UID = 9 };
         UICamera.Click(level.gameObject);
         Assert.False(Pick("加为好友"));
     }
