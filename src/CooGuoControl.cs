@@ -107,10 +107,8 @@ public class CooguoControl : SdkControl
                     Debug.LogError(strName + " NOT Found!");
                 }
             }
-            else
+            else if (bLogin)
             {
-                // Unlike the other adapters, the base step runs outside the update scene even when
-                // login failed.
                 base.OnLoginResult(info);
             }
         }

@@ -6,13 +6,14 @@ using UnityEngine;
 /// <summary>
 /// The game's start, on the scene's "GameLauncher" object: reads data/settings.json, builds the UI
 /// roots the windows find by name, then (on LuanchLoader) connects to the servers and adds the
-/// network handlers.
+/// network handlers, and logs in through the channel SDK the build names.
 /// </summary>
 public class GameLauncher : MonoBehaviour
 {
     public static bool IsDebug;
 
     private JsonData m_Setting;
+    private bool m_bLoaded;
 
     private void Awake()
     {
@@ -36,6 +37,10 @@ public class GameLauncher : MonoBehaviour
     private void Start()
     {
         LuanchLoader();
+        if (SdkControl.Create())
+        {
+            SdkControl.Login();
+        }
     }
 
     /// <summary>
@@ -43,6 +48,12 @@ public class GameLauncher : MonoBehaviour
     /// </summary>
     private void LuanchLoader()
     {
+        // Start has gone on loading already.
+        if (m_bLoaded)
+        {
+            return;
+        }
+        m_bLoaded = true;
         JsonData platform = m_Setting["PlatformServer"];
         PlatformServer.Connect((string)platform["host"], (int)platform["port"]);
         JsonData game = m_Setting["GameServer"];

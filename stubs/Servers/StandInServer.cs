@@ -83,7 +83,11 @@ namespace Servers
             }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { }
         }
+
+        /// <summary>Called for each frame received, after it is recorded: the server's own answer, if any.</summary>
+        protected virtual void Answer(Frame f) { }
 
         void Read(NetworkStream stream)
         {
@@ -105,6 +109,7 @@ namespace Servers
                         m_received.Add(f);
                         Monitor.PulseAll(m_received);
                     }
+                    Answer(f);
                 }
             }
             catch (Exception) { }

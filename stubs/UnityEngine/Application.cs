@@ -23,5 +23,8 @@ namespace UnityEngine
         }
 
         public static void LoadLevel(string name) { s_pendingLevel = name; }
+
+        // The host's loop decides when the player ends; the request is logged.
+        public static void Quit() { Debug.Log("Application.Quit"); }
     }
 }

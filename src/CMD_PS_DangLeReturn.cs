@@ -1,0 +1,11 @@
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// The platform server's answer to a 当乐 login.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
+public struct CMD_PS_DangLeReturn
+{
+    [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+    public string cAccount;
+}
