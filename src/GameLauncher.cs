@@ -60,6 +60,8 @@ public class GameLauncher : MonoBehaviour
         HandleGameNetMessage.Connect((string)game["host"], (int)game["port"]);
 
         gameObject.AddComponent<TitleNetMsg>();
+        gameObject.AddComponent<ActivitiesNetMsg>();
         gameObject.AddComponent<MasterMessage>();
+        gameObject.AddComponent<ItemNetMsg>();
     }
 }
