@@ -6,6 +6,10 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
 public struct CMD_G_FightTeamBase
 {
+    public uint dwFTID;
+    public uint dwLeaderID;
+    public int iGrade;
+    public int nMember;
     [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
     public string cFightTeamName;
 }

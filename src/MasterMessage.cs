@@ -32,4 +32,12 @@ public class MasterMessage : MonoBehaviour
     {
         HandleGameNetMessage.SendNetData(new byte[0], CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_FORGE_EQUIP_CONFIRM);
     }
+
+    void SendDismissClan()
+    {
+        CMD_G_FightTeamQuery cmd = new CMD_G_FightTeamQuery();
+        cmd.dwUserID = PlayerInfo.m_dwGameID;
+        cmd.dwFTID = ClanData.MyData.GetData<CMD_G_FightTeamBase>(2).dwFTID;
+        ClanEventSender.Sender.SendClanMessage<CMD_G_FightTeamQuery>(cmd, CMD_GAME.SUB_G_FIGHTTEAM_DISBAND);
+    }
 }
