@@ -86,6 +86,9 @@ namespace Servers
             catch (InvalidOperationException) { }
         }
 
+        /// <summary>Called for each frame received, after it is recorded: the server's own answer, if any.</summary>
+        protected virtual void Answer(Frame f) { }
+
         void Read(NetworkStream stream)
         {
             byte[] head = new byte[12];
@@ -106,6 +109,7 @@ namespace Servers
                         m_received.Add(f);
                         Monitor.PulseAll(m_received);
                     }
+                    Answer(f);
                 }
             }
             catch (Exception) { }
