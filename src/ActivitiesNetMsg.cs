@@ -34,6 +34,12 @@ public class ActivitiesNetMsg : GameMsgHandler
         Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_PRESENT_ADD, PresentAdd);
         Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_PRESENT_DESC, PresentDesc);
         Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_PRESENT_SUC, PresentSuc);
+        Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_UPDATE, TurntableUpdate);
+        Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_REWARD, TurntableReward);
+        Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_BROADCAST, TurntableBroadcast);
+        Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_NO_DIAMOND, TurntableFail);
+        Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_NO_GOLD, TurntableFail);
+        Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_NO_TIMES, TurntableFail);
     }
 
     private void Regist(CMD_GAME main, CMD_GAME sub, ReceiveMsg parser)
@@ -175,6 +181,63 @@ public class ActivitiesNetMsg : GameMsgHandler
         if (MasterWnd.Wnd != null)
         {
             MasterWnd.Wnd.UpdateDisplay(null);
+        }
+    }
+
+    /// <summary>
+    /// A wheel already known keeps its object (the panel may hold it) and takes the new data.
+    /// </summary>
+    private void TurntableUpdate(CMD_Net_Mes netData)
+    {
+        foreach (CMD_G_TurntableInfo info in Converter.Bytes2Structs<CMD_G_TurntableInfo>(netData.byteData))
+        {
+            TurntableData data = TurntableData.FindTurnTableByType(info.iTurntableID);
+            if (data != null)
+            {
+                data.SetNewData(info);
+            }
+            else
+            {
+                TurntableData.AddTurntable(info);
+            }
+        }
+    }
+
+    private void TurntableReward(CMD_Net_Mes netData)
+    {
+        CMD_G_TurntableReward reward = Converter.Bytes2Struct<CMD_G_TurntableReward>(netData.byteData);
+        TurntableData data = TurntableData.FindTurnTableByType(reward.iTurntableID);
+        if (data != null)
+        {
+            data.ReduseTime(reward.iRewardIndex);
+            TurntablePanel.TurntalbeRun();
+        }
+    }
+
+    private void TurntableBroadcast(CMD_Net_Mes netData)
+    {
+        string txt = TurntableData.AddBroadcast(Converter.Bytes2Struct<CMD_G_TurntableBroadcast>(netData.byteData));
+        // 转盘转动时不刷新城镇聊天，转完后由转盘显示
+        ChatMessage.SetStringToSystem(txt, MasterData.Status != MasterData.MasterStatus.STAT_TURNTABLE);
+    }
+
+    /// <summary>
+    /// The server refused the draw: the panel takes input again and says why.
+    /// </summary>
+    private void TurntableFail(CMD_Net_Mes netData)
+    {
+        TurntablePanel.TurntableFail();
+        switch ((CMD_GAME)netData.dwSubID)
+        {
+            case CMD_GAME.SUB_G_TURNTABLE_NO_DIAMOND:
+                Toast.Show(UILabelEx.Get("请到商城购买幸运袋子获得幸运石"), null);
+                break;
+            case CMD_GAME.SUB_G_TURNTABLE_NO_GOLD:
+                Toast.Show(UILabelEx.Get("您的金币不足！"), null);
+                break;
+            case CMD_GAME.SUB_G_TURNTABLE_NO_TIMES:
+                Toast.Show(UILabelEx.Get("您的次数已用完！"), null);
+                break;
         }
     }
 

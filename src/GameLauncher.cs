@@ -63,6 +63,7 @@ public class GameLauncher : MonoBehaviour
         gameObject.AddComponent<TeamDuplicateNetMsg>();
         gameObject.AddComponent<ClanNetMsg>();
         gameObject.AddComponent<ActivitiesNetMsg>();
+        gameObject.AddComponent<ChatNetMsg>();
         gameObject.AddComponent<VIPNetMsg>();
         gameObject.AddComponent<MasterMessage>();
         gameObject.AddComponent<ItemNetMsg>();

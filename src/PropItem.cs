@@ -6,7 +6,11 @@ using UnityEngine;
 /// </summary>
 public class PropItem : MonoBehaviour
 {
-    public static XMap<int, string> m_itemName = new XMap<int, string>();
+    public static XMap<int, string> m_itemName = new XMap<int, string>()
+    {
+        { 1, "金币" },
+        { 2, "钻石" },
+    };
 
     public UISprite m_spIcon;
     public UILabel m_lbCount;
