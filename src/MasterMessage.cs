@@ -33,6 +33,17 @@ public class MasterMessage : MonoBehaviour
         HandleGameNetMessage.SendNetData(new byte[0], CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_FORGE_EQUIP_CONFIRM);
     }
 
+    /// <summary>
+    /// Claims the reward of a daily activity tier (1-based).
+    /// </summary>
+    void SendRequestDailyReward(int iLevel)
+    {
+        CMD_G_DailyReward cmd = new CMD_G_DailyReward();
+        cmd.dwUserID = PlayerInfo.m_dwGameID;
+        cmd.iLevel = iLevel;
+        HandleGameNetMessage.SendNetData(Converter.Struct2Bytes(cmd), CMD_GAME.MAIN_G_DAILY_EVENT, CMD_GAME.SUB_G_DAILY_REWARD);
+    }
+
     void SendDismissClan()
     {
         CMD_G_FightTeamQuery cmd = new CMD_G_FightTeamQuery();

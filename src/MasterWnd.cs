@@ -140,6 +140,21 @@ public class MasterWnd : BaseWnd
         }
     }
 
+    /// <summary>
+    /// The daily activity opens at the master grade that row 902 of the value table gives; before
+    /// that its windows close with a note.
+    /// </summary>
+    protected void CheckDailyFunc()
+    {
+        G_ValueRange open = new G_ValueRange();
+        ScriptInfo.GetValueRange(902, ref open);
+        if (TownMain.GetMasterInfo().iGrade < open.fMinVal)
+        {
+            Toast.Show(UILabelEx.Get("日常活动尚未开启"), null, Toast.PATH);
+            OnButtonExit(null);
+        }
+    }
+
     protected virtual IEnumerator InitDisplay()
     {
         yield break;

@@ -29,6 +29,7 @@ public partial class ActivitiesTests : IDisposable
         launcher.AddComponent<HandleGameNetMessage>();
         launcher.AddComponent<ActivitiesNetMsg>();
         launcher.AddComponent<VIPNetMsg>();
+        launcher.AddComponent<MasterMessage>();
         HandleGameNetMessage.Connect("127.0.0.1", m_Server.Port);
         Host.RunFrame();
     }

@@ -257,4 +257,39 @@ public partial class ActivitiesTests
         UICamera.Click(harvest);
         Assert.NotNull(m_Server.WaitFor((uint)CMD_GAME.MAIN_G_VIP_EVENT_CITY, (uint)CMD_GAME.SUB_G_VIP_HARVEST_ONCE_REQUEST));
     }
+
+    [Fact]
+    public void DailyActivenessShowsTheTiersAndQuestsAndClaimsAReachedTier()
+    {
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iGrade = 10 };
+        PlayerData.MyData[DATATYPE.DAILY] = new CMD_G_ActiveData { iActive = 45, iLevel = 2, bReward = new byte[] { 1, 0, 0, 0, 0 } };
+        PlayerData.MyData[DATATYPE.DAILY_QUEST, 1] = new CMD_G_DailyQuestData { iQuestID = 1, iCurrent = 3 };
+        PlayerData.GlobalData[GDATATYPE.DAILY_PARTICULR_REWARD, 901] = new CMD_G_ActiveRewardUpdate { iRewardID = 901,
+            aResID = new[] { 2, 0, 0, 0 }, aResNum = new[] { 50, 0, 0, 0 }, aItemID = new int[4], aItemNum = new int[4] };
+        MasterWnd.CreateNew("WndActive", null, null);
+        Host.RunFrames(3);
+        MasterActive wnd = MasterWnd.GetInstance<MasterActive>();
+        Assert.Equal("[019fda](45/100)[-]", wnd.lbActive.text);
+        Assert.Equal(0.45f, wnd.sliderPower.sliderValue, 3);
+
+        // Tier 1 is claimed, tier 2 reached, tier 3 not yet.
+        Assert.True(wnd.goMarks[0].activeSelf);
+        Assert.False(wnd.btnGets[0].gameObject.activeSelf);
+        Assert.Equal("bt_lv", wnd.btnGets[1].target.spriteName);
+        Assert.Equal("bt_hui", wnd.btnGets[2].target.spriteName);
+        // The server's own reward of a tier takes the place of the common group.
+        Assert.Equal("50", wnd.goLevels[1].GetComponentInChildren<IconEntry>().lbCount.text);
+        Assert.Equal(2, wnd.goLevels[2].GetComponentsInChildren<IconEntry>().Length);
+
+        // The daily quests, without quest 99.
+        QuestEntry[] quests = wnd.pnClip.GetComponentsInChildren<QuestEntry>();
+        Assert.Equal(2, quests.Length);
+        Assert.Contains("3/5", quests[0].lbQuest.text);
+
+        UICamera.Click(wnd.btnGets[2].gameObject);
+        UICamera.Click(wnd.btnGets[1].gameObject);
+        Frame f = m_Server.WaitFor((uint)CMD_GAME.MAIN_G_DAILY_EVENT, (uint)CMD_GAME.SUB_G_DAILY_REWARD);
+        Assert.Equal(2, Int(f, 4));
+        Assert.Single(Array.FindAll(m_Server.Received, r => r.Sub == (uint)CMD_GAME.SUB_G_DAILY_REWARD));
+    }
 }
