@@ -7,4 +7,12 @@ public class LotteryActivitiesPanel : MasterWnd
     {
         Create("Activities/LotteryActivitiesPanel");
     }
+
+    /// <summary>
+    /// 拉杆拉下：请求幸运抽奖活动的奖励
+    /// </summary>
+    void ClickRun()
+    {
+        ActivitiesNetMsg.SendActiveRequest(ActivitiesData.GetFirstDataByType((int)ActivitiesType.eLotteryActivation));
+    }
 }

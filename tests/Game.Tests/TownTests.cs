@@ -355,4 +355,43 @@ public class TownTests : IDisposable
         Assert.Null(fought.transform.Find("Light"));
         EnterGame.bGuideInit = false;
     }
+
+    [Fact]
+    public void RockerPulledDownDrawsOnTheLotteryPanelAndSpringsBack()
+    {
+        using (GameServer server = City(0))
+        {
+            ActivitiesData.Clear();
+            ActivitiesData.ChangeActivitesReward(ActivitiesTests.Def(3401, (int)ActivitiesType.eLotteryActivation, 0));
+            bool bRemove = false;
+            ActivitiesData.AddData(ActivitiesTests.State(3401, 1), ref bRemove);
+            LotteryActivitiesPanel.Create();
+            GameObject ball = Child(MasterWnd.Wnd.gameObject, "Ball");
+            ball.transform.localPosition = Vector3.zero;
+            GameObject pole = Child(ball, "Pole");
+            pole.transform.localScale = new Vector3(1f, 2f, 1f);
+            GameObject lever = Child(ball, "Lever");
+            lever.AddComponent<BoxCollider>();
+            lever.AddComponent<BtRocker>().nomalEffect = pole;
+            Host.RunFrame();
+
+            // Not pulled far enough: it springs back and nothing is drawn.
+            ball.transform.localPosition = new Vector3(0f, -100f, 0f);
+            UICamera.Click(lever);
+            Host.RunFor(1f);
+            Assert.Equal(Vector3.zero, ball.transform.localPosition);
+
+            ball.transform.localPosition = new Vector3(0f, -200f, 0f);
+            Host.RunFrame();
+            Assert.Equal(-2f, pole.transform.localScale.y);
+            UICamera.Click(lever);
+            Frame draw = server.WaitFor((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST);
+            Assert.Equal(3401, BitConverter.ToInt32(draw.Payload, 4));
+            Host.RunFor(1f);
+            Assert.Equal(Vector3.zero, ball.transform.localPosition);
+            Assert.Equal(2f, pole.transform.localScale.y);
+            Assert.Single(server.Received);
+            ActivitiesData.Clear();
+        }
+    }
 }
