@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The arrow that points the player to the next step; Pause hides it.
+/// The arrow that points the player to the next step; Pause hides it, Continue shows it again.
 /// </summary>
 public class GuideArrow : MonoBehaviour
 {
@@ -16,5 +16,11 @@ public class GuideArrow : MonoBehaviour
     {
         if (m_arrow != null)
             m_arrow.gameObject.SetActive(false);
+    }
+
+    public static void Continue()
+    {
+        if (m_arrow != null)
+            m_arrow.gameObject.SetActive(true);
     }
 }
