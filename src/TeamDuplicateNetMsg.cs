@@ -1,13 +1,16 @@
 using System;
+using UnityEngine;
 
 /// <summary>
-/// The team dungeon's server messages: the room, the invite replies and the reward runs left.
+/// The team dungeon's server messages: the room and its members' ready states, the invite replies
+/// and the reward runs left.
 /// </summary>
 public class TeamDuplicateNetMsg : GameMsgHandler
 {
     void Start()
     {
         RegisterNetEvent(CMD_GAME.MAIN_G_TEAM_DUPLICATE, CMD_GAME.SUB_G_TEAMDUPLICATE_ROOMINFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_TEAM_DUPLICATE, CMD_GAME.SUB_G_TEAMDUPLICATE_READY);
         RegisterNetEvent(CMD_GAME.MAIN_G_TEAM_DUPLICATE, CMD_GAME.SUB_G_TEAMDUPLICATE_INVITEINFO);
         RegisterNetEvent(CMD_GAME.MAIN_G_TEAM_DUPLICATE, CMD_GAME.SUB_G_TEAMDUPLICATE_FIGHTINGTIMES);
         RegisterNetEvent(CMD_GAME.MAIN_G_FRIEND_EVENT, CMD_GAME.SUB_G_FRIEND_LINE);
@@ -24,6 +27,26 @@ public class TeamDuplicateNetMsg : GameMsgHandler
                 if (map != null)
                 {
                     Destroy(map.gameObject);
+                }
+                PanelTeamRoom room = WndBase.GetInstance<PanelTeamRoom>();
+                if (room != null)
+                {
+                    room.UpdateDisplay();
+                }
+                else
+                {
+                    WndBase.Create("TeamDuplicate/PanelTeamRoom", GameObject.Find(MasterWnd.strRoot), null);
+                }
+                break;
+            case CMD_GAME.SUB_G_TEAMDUPLICATE_READY:
+                CMD_G_TeamDuplicateReady ready = Converter.Bytes2Struct<CMD_G_TeamDuplicateReady>(netData.byteData);
+                int order = TeamDuplicateData.mTeamRoomData.GetPositionOrder(ready.dwUserID);
+                TeamDuplicateData.mTeamRoomData.mRoomInfo.iStatus[order] = ready.iStatus;
+                PanelTeamRoom seats = WndBase.GetInstance<PanelTeamRoom>();
+                if (seats != null)
+                {
+                    seats.mSlots[order].SetReady(order);
+                    seats.mSlots[order].ReadyInit();
                 }
                 break;
             case CMD_GAME.SUB_G_TEAMDUPLICATE_INVITEINFO:

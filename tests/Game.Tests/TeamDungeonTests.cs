@@ -176,14 +176,13 @@ public class TeamDungeonTests : IDisposable
     }
 
     [Fact]
-    public void RoomHeaderShowsTheRoomAndItsOwnerMovesItThroughTheMap()
+    public void RoomInfoOpensTheRoomWhoseOwnerMovesItThroughTheMap()
     {
         SendRoom(9, 0, 0, 7, 7, 8);
         Assert.True(TeamDuplicateData.mTeamRoomData.mIsRoomOnwer);
-        GameObject room = new GameObject("Room");
-        room.transform.parent = window.transform;
-        TeamRoomInfo header = AssetBundleLoader.AddChild("DynamicPrefabs/TeamDuplicate/TeamRoomInfo", room).GetComponent<TeamRoomInfo>();
-        header.Init(0, 0);
+        PanelTeamRoom room = WndBase.GetInstance<PanelTeamRoom>();
+        Host.RunFrame();
+        TeamRoomInfo header = room.mRoomInfo;
         Assert.Equal("NO.9  [692A00]幽暗森林[-]", header.mLabelName.text);
         Assert.True(header.mLabelTips.gameObject.activeSelf);
         Assert.Equal(2, header.mDropList.transform.childCount);
@@ -196,35 +195,19 @@ public class TeamDungeonTests : IDisposable
         UICamera.Click(map.mSceneList.transform.GetChild(1).gameObject);
         Assert.Equal(1, Frame<CMD_G_TeamDuplicateChangeRoomInfo>(CMD_GAME.SUB_G_TEAMDUPLICATE_CHANGEROOMINFO).iSceneID);
 
-        // The new room info closes the map.
+        // The new room info closes the map and redraws the room.
         SendRoom(9, 1, 0, 7, 7, 8);
         Host.RunFrame();
         Assert.True(map == null);
         Assert.Equal(TeamRoomEnum.EMPTY, TeamDuplicateData.mRoomState);
+        Assert.Equal("NO.9  [692A00]熔岩洞窟[-]", header.mLabelName.text);
+        Assert.Same(room, WndBase.GetInstance<PanelTeamRoom>());
     }
 
     TeamUserSlot[] Seats()
     {
-        TeamUserSlot[] seats = new TeamUserSlot[3];
-        for (int i = 0; i < 3; i++)
-        {
-            seats[i] = AssetBundleLoader.AddChild("DynamicPrefabs/TeamDuplicate/TeamUserSlot", window).GetComponent<TeamUserSlot>();
-            seats[i].name = i.ToString();
-            seats[i].bActivate = true;
-            CMD_G_TeamDuplicateUserInfo user = TeamDuplicateData.mTeamRoomData.mRoomInfo.UserInfo[i];
-            if (user.dwUserID != 0)
-            {
-                seats[i].AddObj(new TeamUserStruct()
-                {
-                    dwUserID = user.dwUserID, cUserName = ChatInput.BytesToString(user.cUserName), iGrade = user.iGrade,
-                    iOccupation = user.iOccupation, iFightingPower = user.iFightingPower, EquipedElmData = user.iEquipedElm,
-                    isRoomOnwer = user.dwUserID == TeamDuplicateData.mTeamRoomData.mRoomInfo.dwOwnerID,
-                    status = TeamDuplicateData.mTeamRoomData.mRoomInfo.iStatus[i],
-                });
-            }
-        }
         Host.RunFrame();
-        return seats;
+        return WndBase.GetInstance<PanelTeamRoom>().mSlots;
     }
 
     [Fact]
@@ -240,6 +223,13 @@ public class TeamDungeonTests : IDisposable
         Assert.Equal("ma3", seats[0].Obj.mSpriteHead.atlas.name);
         Assert.Equal("daiji_", seats[0].Obj.mSpriteHead.GetComponent<UISpriteAnimationEx>().namePrefix);
         Assert.Equal("wenzhang_2", seats[0].Obj.mSpriteEffect.spriteName);
+        Assert.Equal("2", seats[2].name);
+        Assert.Null(seats[2].Obj);
+
+        // Seat 1 is no longer ready.
+        server.Send((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)CMD_GAME.SUB_G_TEAMDUPLICATE_READY, Converter.Struct2Bytes(new CMD_G_TeamDuplicateReady() { dwUserID = 8 }));
+        RunUntil(() => !seats[1].mGoStatus.activeSelf);
+        Assert.Equal(0, seats[1].Obj.Data.status);
 
         // A long press lifts the owner's figure; dropping it on the empty seat 2 asks to swap.
         seats[0].SendMessage("OnPress", true);
@@ -276,7 +266,8 @@ public class TeamDungeonTests : IDisposable
         SocialData.mFriends.Add(21, new CMD_G_FriendData() { dwF_UID = 21, cF_NickName = "Bob", iF_Grade = 5 });
         SocialData.mFriends.Add(22, new CMD_G_FriendData() { dwF_UID = 22, cF_NickName = "Amy", iF_Grade = 6 });
         SocialData.mFriends.Add(23, new CMD_G_FriendData() { dwF_UID = 23, cF_NickName = "Cid", iF_Grade = 7 });
-        WndInvite.Show(9, 0, 1, window);
+        Host.RunFrame();
+        UICamera.Click(WndBase.GetInstance<PanelTeamRoom>().mButtonInvite);
         WndInvite wnd = WndBase.GetInstance<WndInvite>();
         Host.RunFrame();
         Assert.Equal(7u, server.WaitFor((uint)CMD_GAME.MAIN_G_FRIEND_EVENT, (uint)CMD_GAME.SUB_G_FRIEND_LINE).Payload[0]);
