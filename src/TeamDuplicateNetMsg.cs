@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The team dungeon's server messages: the room and its members' ready states, the invite replies
-/// and the reward runs left.
+/// The team dungeon's server messages: the rooms to join, the room and its members' ready states,
+/// the invite replies and the reward runs left.
 /// </summary>
 public class TeamDuplicateNetMsg : GameMsgHandler
 {
@@ -11,6 +11,7 @@ public class TeamDuplicateNetMsg : GameMsgHandler
     {
         RegisterNetEvent(CMD_GAME.MAIN_G_TEAM_DUPLICATE, CMD_GAME.SUB_G_TEAMDUPLICATE_ROOMINFO);
         RegisterNetEvent(CMD_GAME.MAIN_G_TEAM_DUPLICATE, CMD_GAME.SUB_G_TEAMDUPLICATE_READY);
+        RegisterNetEvent(CMD_GAME.MAIN_G_TEAM_DUPLICATE, CMD_GAME.SUB_G_TEAMDUPLICATE_ROOMLIST);
         RegisterNetEvent(CMD_GAME.MAIN_G_TEAM_DUPLICATE, CMD_GAME.SUB_G_TEAMDUPLICATE_INVITEINFO);
         RegisterNetEvent(CMD_GAME.MAIN_G_TEAM_DUPLICATE, CMD_GAME.SUB_G_TEAMDUPLICATE_FIGHTINGTIMES);
         RegisterNetEvent(CMD_GAME.MAIN_G_FRIEND_EVENT, CMD_GAME.SUB_G_FRIEND_LINE);
@@ -47,6 +48,13 @@ public class TeamDuplicateNetMsg : GameMsgHandler
                 {
                     seats.mSlots[order].SetReady(order);
                     seats.mSlots[order].ReadyInit();
+                }
+                break;
+            case CMD_GAME.SUB_G_TEAMDUPLICATE_ROOMLIST:
+                PanelTeamMap list = WndBase.GetInstance<PanelTeamMap>();
+                if (list != null)
+                {
+                    list.UpdateRoomList(Converter.Bytes2Structs<CMD_G_TeamDuplicateRoom>(netData.byteData));
                 }
                 break;
             case CMD_GAME.SUB_G_TEAMDUPLICATE_INVITEINFO:

@@ -192,7 +192,7 @@ public class ClanTests : IDisposable
     public void TimeBossShowsTheBossAndRankingAndFights()
     {
         SendBoss(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_INFO, 600);
-        ClanWndTimeBoss wnd = Open<ClanWndTimeBoss>("Clan/ClanWndTimeBoss");
+        ClanWndTimeBoss wnd = Open<ClanWndTimeBoss>("WndClanTimeBossBattle");
         Assert.Equal("魔神", wnd.m_lbName.text);
         Assert.Equal("mo51", wnd.m_spHead.atlas.name);
         Assert.Equal("魔神在00:59:57后逃离", wnd.m_lbTimeLeft.text);
@@ -214,6 +214,13 @@ public class ClanTests : IDisposable
         Host.RunFrames(20);
         Assert.Equal("400/1000", wnd.m_hpBar.m_lbHP.text);
         Assert.Equal(2, wnd.m_goRankList.GetComponentsInChildren<WorldBossRankingList>().Length);
+
+        // The reward chests open over the boss, which comes back when they close.
+        wnd.SendMessage("OnButtonPrefabWindow", new GameObject("Button - ClanTimeBossReward"));
+        Assert.Equal("WndClanTimeBossReward", MasterWnd.Wnd.name);
+        MasterWnd.Wnd.OnButtonExit(null);
+        Host.RunFor(0.5f);
+        Assert.NotNull(MasterWnd.GetInstance<ClanWndTimeBoss>());
     }
 
     [Fact]
@@ -221,7 +228,7 @@ public class ClanTests : IDisposable
     {
         SendBoss(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_INFO, 600);
         PlayerData.MyData[14, 8] = new CMD_G_CooldownData() { leftTime = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 125 };
-        ClanWndTimeBoss wnd = Open<ClanWndTimeBoss>("Clan/ClanWndTimeBoss");
+        ClanWndTimeBoss wnd = Open<ClanWndTimeBoss>("WndClanTimeBossBattle");
         Assert.StartsWith("复活剩余时间：02:0", wnd.m_lbBattleCD.text);
         UICamera.Click(wnd.m_btBattle);
         MessageBox box = window.GetComponentInChildren<MessageBox>();

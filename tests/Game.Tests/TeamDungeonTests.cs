@@ -147,32 +147,45 @@ public class TeamDungeonTests : IDisposable
     }
 
     [Fact]
-    public void RoomRowJoinsOrTellsWhyNot()
+    public void RoomListRowsJoinOrTellWhyNot()
     {
-        TeamRoomList row = null;
-        TeamRoomList.Create(window, new CMD_G_TeamDuplicateRoom() { iRoomID = 5, iSceneID = 0, iDifficulty = 0, iCount = 1 }, (go) => row = go.GetComponent<TeamRoomList>());
-        Assert.Equal("NO.5  [692A00]幽暗森林[-](1/3)", row.mLabelName.text);
-        UICamera.Click(row.gameObject);
+        WndBase.Create("TeamDuplicate/PanelTeamMap", window, null);
+        PanelTeamMap map = WndBase.GetInstance<PanelTeamMap>();
+        server.Send((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)CMD_GAME.SUB_G_TEAMDUPLICATE_ROOMLIST, Converter.Structs2Bytes(new CMD_G_TeamDuplicateRoom[]
+        {
+            new CMD_G_TeamDuplicateRoom() { iRoomID = 5, iSceneID = 0, iDifficulty = 0, iCount = 1 },
+            new CMD_G_TeamDuplicateRoom() { iRoomID = 6, iSceneID = 0, iDifficulty = 1, iCount = 2 },
+            new CMD_G_TeamDuplicateRoom() { iRoomID = 8, iSceneID = 2, iDifficulty = 0, iCount = 2 },
+        }));
+        RunUntil(() => map.mRoomList.transform.childCount == 3);
+        TeamRoomList[] rows = map.mRoomList.GetComponentsInChildren<TeamRoomList>();
+        Assert.Equal("NO.5  [692A00]幽暗森林[-](1/3)", rows[0].mLabelName.text);
+        Assert.Equal(-80f, rows[1].transform.localPosition.y);
+        UICamera.Click(rows[0].gameObject);
         Assert.Equal(5, Frame<CMD_G_TeamDuplicateAddRoom>(CMD_GAME.SUB_G_TEAMDUPLICATE_ADDROOM).iRoomID);
         Assert.Equal(TeamRoomEnum.JOIN, TeamDuplicateData.mRoomState);
 
-        TeamRoomList locked = null;
-        TeamRoomList.Create(window, new CMD_G_TeamDuplicateRoom() { iRoomID = 6, iSceneID = 0, iDifficulty = 1, iCount = 2 }, (go) => locked = go.GetComponent<TeamRoomList>());
-        UICamera.Click(locked.gameObject);
+        UICamera.Click(rows[1].gameObject);
         Assert.Equal("该场景难度您尚未开启", LastToast());
-
-        TeamRoomList far = null;
-        TeamRoomList.Create(window, new CMD_G_TeamDuplicateRoom() { iRoomID = 8, iSceneID = 2, iDifficulty = 0, iCount = 2 }, (go) => far = go.GetComponent<TeamRoomList>());
-        UICamera.Click(far.gameObject);
+        UICamera.Click(rows[2].gameObject);
         Assert.Equal("该场景您尚未开启", LastToast());
-
         PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData() { iGrade = 12, iStamina = 5 };
-        UICamera.Click(row.gameObject);
+        UICamera.Click(rows[0].gameObject);
         Assert.Equal("体力不足", LastToast());
         PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData() { iGrade = 9, iStamina = 20 };
-        UICamera.Click(row.gameObject);
+        UICamera.Click(rows[0].gameObject);
         Assert.Equal("等级不足", LastToast());
         Assert.Equal(1, Count(CMD_GAME.SUB_G_TEAMDUPLICATE_ADDROOM));
+
+        // With no reward runs left, joining asks first.
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData() { iGrade = 12, iStamina = 20 };
+        server.Send((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)CMD_GAME.SUB_G_TEAMDUPLICATE_FIGHTINGTIMES, BitConverter.GetBytes(0));
+        RunUntil(() => TeamDuplicateData.mRewardCount == 0);
+        UICamera.Click(rows[0].gameObject);
+        Assert.Equal("奖励次数不足，无法获得奖励，是否进入？", Box().lbText.text);
+        UICamera.Click(Box().btnOK);
+        RunUntil(() => Count(CMD_GAME.SUB_G_TEAMDUPLICATE_ADDROOM) == 2);
+        Assert.Equal(2, Count(CMD_GAME.SUB_G_TEAMDUPLICATE_ADDROOM));
     }
 
     [Fact]
