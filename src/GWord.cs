@@ -15,4 +15,19 @@ public static class GWord
         { 3, "防御" },
         { 4, "暴击" },
     };
+
+    /// <summary>
+    /// Enchant names by enchant type.
+    /// </summary>
+    public static Dictionary<int, string> dictEnchantType = new Dictionary<int, string>()
+    {
+        { 1, "武器" },
+        { 2, "护甲" },
+        { 3, "饰品" },
+    };
+
+    /// <summary>
+    /// Names of the enchant positions, first position first.
+    /// </summary>
+    public static List<string> liEnchantIdx = new List<string>() { "一号位", "二号位", "三号位" };
 }
