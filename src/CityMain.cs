@@ -42,7 +42,8 @@ public class CityMain : GameMsgHandler
     }
 
     /// <summary>
-    /// The answers carry the building's ID: an upgrade begun, or sped up or done, which raises the grade.
+    /// The answers carry the building's ID. A begun upgrade gets a free worker (or waits for one);
+    /// a finished one raises the grade and lets its worker go.
     /// </summary>
     public override void HandleNetMsg(CMD_Net_Mes msg)
     {
@@ -54,11 +55,26 @@ public class CityMain : GameMsgHandler
         {
             data.mainState = BuildingMainState.eUpGrading;
             data.fUpGradeEndTime = Time.time + data.InfoBuildingUpgrade.iNeedTime;
+            Worker worker = WorkerMain.GetFreeWorker();
+            if (worker != null)
+                worker.GoToBuilding(data.buildingModel, E_WorkerMainState.eCreateBuild);
+            else
+            {
+                WorkerTaskNode node = new WorkerTaskNode();
+                node.iBuildingID = iBuildingID;
+                node.eState = E_WorkerMainState.eCreateBuild;
+                WorkerMain.SaveWorkTask(node);
+            }
         }
         else if (data.mainState == BuildingMainState.eUpGrading)
         {
             data.mainState = BuildingMainState.eIdle;
             data.iBuildingGrade++;
+            foreach (Worker worker in WorkerMain.m_createdWorker.ToArray())
+            {
+                if (worker.iBuildingID == iBuildingID && worker.mainState == E_WorkerMainState.eCreateBuild)
+                    worker.CompleteWork();
+            }
         }
         if (MasterWnd.Wnd != null)
             MasterWnd.Wnd.UpdateDisplay(null);

@@ -17,6 +17,8 @@ public static class FightTeamStructs
     public static G_CostRewardGroup GetCostRewardGroup(int id)
     {
         G_CostRewardGroup data = new G_CostRewardGroup();
+        data.res = new G_CostRewardItem[0];
+        data.item = new G_CostRewardItem[0];
         ScriptInfo.Get(ref data, "iID", id);
         return data;
     }

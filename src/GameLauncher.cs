@@ -29,6 +29,7 @@ public class GameLauncher : MonoBehaviour
         GameObject city = new GameObject("City");
         NGUITools.AddChild(city).name = "CityEvent";
         NGUITools.AddChild(city).name = "TownItem";
+        city.AddComponent<CityMain>();
 
         gameObject.AddComponent<HandleGameNetMessage>();
         gameObject.AddComponent<PlatformServer>();
@@ -66,5 +67,6 @@ public class GameLauncher : MonoBehaviour
         gameObject.AddComponent<VIPNetMsg>();
         gameObject.AddComponent<MasterMessage>();
         gameObject.AddComponent<ItemNetMsg>();
+        gameObject.AddComponent<EventNetMsg>();
     }
 }

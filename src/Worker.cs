@@ -75,6 +75,7 @@ public class Worker : CityObject
                 }
                 break;
             case E_WorkerMainState.eProductWood:
+            case E_WorkerMainState.eProductFood:
             case E_WorkerMainState.eTrainPet:
                 {
                     switch (m_workerInfo.subState)
@@ -567,12 +568,12 @@ public class Worker : CityObject
     }
 
     /// <summary>
-    /// Returns the event ID read before the fields are cleared, so BreakEvent can save it;
+    /// Returns the event index read before the fields are cleared, so BreakEvent can save it;
     /// EventTimeOut drops it, so a timed-out event is not requeued.
     /// </summary>
     int CancelEvent()
     {
-        int iEvent = m_workerInfo.iEventID;
+        int iEvent = m_workerInfo.iEventIndex;
         m_workerInfo.mainState = E_WorkerMainState.eNoJob;
         m_workerInfo.subState = E_WorkerSubState.eNon;
         m_workerInfo.iEventID = 0;

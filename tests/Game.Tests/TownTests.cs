@@ -34,14 +34,22 @@ public class TownTests : IDisposable
     static GameServer City(int iDiamond)
     {
         new GameObject("PanelUI 1 Window");
+        Child(new GameObject("Anchor"), "PanelUI 3 Toast");
         PlayerData.MyData = new PlayerData();
         PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iDiamond = iDiamond };
         GameServer server = new GameServer(0);
         HandleGameNetMessage.Connect("127.0.0.1", server.Port);
         GameObject city = new GameObject("City");
+        Child(city, "CityEvent");
         city.AddComponent<HandleGameNetMessage>();
         city.AddComponent<CityMain>();
+        city.AddComponent<EventNetMsg>();
         Host.RunFrame();
+        BuildingManager.m_townType = BuildingManager.TownType.Own;
+        PlayerData.GlobalData = new PlayerData();
+        WorkerMain.m_createdWorker.Clear();
+        while (WorkerMain.GetAndDeleteSavedEvent() != 0) { }
+        while (WorkerMain.GetAndDeleteWorkTask().eState != E_WorkerMainState.eNoJob) { }
         return server;
     }
 
@@ -392,6 +400,78 @@ public class TownTests : IDisposable
             Assert.Equal(2f, pole.transform.localScale.y);
             Assert.Single(server.Received);
             ActivitiesData.Clear();
+        }
+    }
+
+    static Worker NewWorker()
+    {
+        Worker worker = null;
+        Worker.CreateWorker(E_WorkerType.eNomal, (GameObject go) => { worker = go.GetComponent<Worker>(); });
+        return worker;
+    }
+
+    static void SendEvent(GameServer server, CMD_GAME main, CMD_GAME sub, int iIndex, int iAward, int iType)
+    {
+        server.Send((uint)main, (uint)sub, Converter.Struct2Bytes(new CMD_G_Event { iEventIndex = iIndex, iAwardID = iAward, iType = iType }));
+    }
+
+    static CMD_G_ApplyEventAward Claim(GameServer server)
+    {
+        Frame f = server.WaitFor((uint)CMD_GAME.MAIN_G_EVENT_CITY, (uint)CMD_GAME.SUB_G_APPLY_AWARD_EVENT);
+        return Converter.Bytes2Struct<CMD_G_ApplyEventAward>(f.Payload);
+    }
+
+    static string[] Awards()
+    {
+        AwardItem[] items = GameObject.Find("City/CityEvent").GetComponentsInChildren<AwardItem>();
+        return Array.ConvertAll(items, a => a.m_spIcon.spriteName + a.m_lbNum.text);
+    }
+
+    [Fact]
+    public void WorkerAppearsWandersAndBuildsThenTakesTheWaitingWork()
+    {
+        using (GameServer server = City(0))
+        {
+            Worker worker = NewWorker();
+            Assert.Equal("Worker", worker.name);
+            Assert.Equal("City/CityEvent", "City/" + worker.transform.parent.name);
+            Assert.Same(worker, WorkerMain.m_createdWorker[0]);
+
+            // Tapped while idle it complains and runs off to another tile.
+            int iFrom = worker.iCurMapID;
+            UICamera.Click(worker.gameObject);
+            Assert.Equal("又想抓我干苦力，快逃啊！", GameObject.Find("Anchor/PanelUI 3 Toast").GetComponentInChildren<Toast>().m_lbText.text);
+            Assert.NotEqual(iFrom, worker.iCurMapID);
+            Host.RunFor(15f);
+            Assert.Equal(E_WorkerMainState.eNoJob, worker.mainState);
+
+            // An upgrade begins: the free worker runs there and builds, with dust and sound.
+            BuildingDataInfo smithy = Building(5, 3, 3);
+            smithy.buildingModel.m_iMapID = 40;
+            smithy.buildingModel.m_productPosition = new Vector3(100f, 50f, 0f);
+            BuildingDataInfo wall = Building(6, 3, 3);
+            wall.buildingModel.m_iMapID = 41;
+            server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, Converter.Int2Bytes(5));
+            NetworkTests.RunUntil(() => worker.mainState == E_WorkerMainState.eCreateBuild);
+            Assert.Equal(5, worker.iBuildingID);
+            Assert.Equal(40, worker.iCurMapID);
+            NetworkTests.RunUntil(() => worker.m_effectAir.activeSelf);
+            Assert.Equal(E_WorkerSubState.eCreateBuild, worker.subState);
+            Assert.Equal(new Vector3(100f, 50f, 5f), worker.transform.localPosition);
+            Assert.NotNull(GameObject.Find("Audio_build"));
+            // Then it shuffles along the spot (0, +10, ...) and builds again at each place.
+            NetworkTests.RunUntil(() => worker.transform.localPosition.x > 100f);
+            NetworkTests.RunUntil(() => worker.m_effectAir.activeSelf);
+            Assert.Equal(new Vector3(110f, 49f, 4.9f), worker.transform.localPosition);
+
+            // A second upgrade waits for a worker; when the first is done, the worker takes it.
+            server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, Converter.Int2Bytes(6));
+            NetworkTests.RunUntil(() => wall.mainState == BuildingMainState.eUpGrading);
+            server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_UPGRADE_BUILD_FINISH, Converter.Int2Bytes(5));
+            NetworkTests.RunUntil(() => worker.iBuildingID == 6);
+            Assert.Equal(E_WorkerMainState.eCreateBuild, worker.mainState);
+            Assert.Equal(41, worker.iCurMapID);
+            Assert.False(worker.m_effectAir.activeSelf);
         }
     }
 }

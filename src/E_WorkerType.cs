@@ -1,0 +1,4 @@
+public enum E_WorkerType
+{
+    eNomal = 0,
+}
