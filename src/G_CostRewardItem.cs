@@ -1,8 +1,0 @@
-/// <summary>
-/// One resource or item of a reward group and its count.
-/// </summary>
-public struct G_CostRewardItem
-{
-    public int iID;
-    public int iNum;
-}
