@@ -6,6 +6,27 @@ public class WndEnemyInfo : MasterWnd
 {
     public static bool bExit;
 
+    /// <summary>
+    /// The diamonds the selected stage costs to enter (negative, like the master's changes).
+    /// </summary>
+    public static int m_DiamondNum;
+
+    /// <summary>
+    /// Enters the selected stage's battle, the way the story does, once the diamonds cover its
+    /// cost; otherwise offers the recharge.
+    /// </summary>
+    public static void CheckBattle()
+    {
+        if (TownMain.GetMasterInfo().iDiamond + m_DiamondNum < 0)
+        {
+            PopUpWindow.PopUpDiamondAskBuy();
+            return;
+        }
+        BattleMain.m_BattleType = BattleMain.BattleType.Scene;
+        BattleMain.m_bMultiplayerBattle = false;
+        Loading.LoadLevel("Battle");
+    }
+
     protected override void OnDestroy()
     {
         base.OnDestroy();

@@ -1,4 +1,5 @@
 using System.IO;
+using Servers;
 using UnityEngine;
 using Xunit;
 
@@ -102,6 +103,60 @@ public class WindowTests
         Host.RunFor(0.2f);
         Assert.True(wnd == null);
         Assert.Null(WndBase.GetInstance<TestWindow>());
+    }
+
+    static MessageBox Box()
+    {
+        GameObject go = GameObject.Find("MessageBox(Clone)");
+        return go != null ? go.GetComponent<MessageBox>() : null;
+    }
+
+    static void ClickOK()
+    {
+        UICamera.Click(Box().btnOK);
+        Host.RunFrame();
+    }
+
+    [Fact]
+    public void PopUpWindowPromptsSendTheirConfirmToTheLastStartedWindow()
+    {
+        Roots();
+        // Before any PopUpWindow has started the prompt has no target: OK only closes it.
+        PopUpWindow.PopUpDiamondAskBuy();
+        Assert.Equal("您的钻石不足，是否进行充值?", Box().lbText.text);
+        ClickOK();
+        Assert.Null(Box());
+        Assert.Null(MasterWnd.Wnd);
+
+        new GameObject("Popup").AddComponent<PopUpWindow>();
+        Host.RunFrame();
+        PopUpWindow.PopUpDiamondAskBuy();
+        ClickOK();
+        Assert.Equal("WndCharge", MasterWnd.Wnd.name);
+
+        using (GameServer game = new GameServer(0))
+        {
+            HandleGameNetMessage.Connect("127.0.0.1", game.Port);
+            PlayerInfo.m_dwGameID = 42;
+            PopUpWindow.PopUpStaminaAskBuy(-20);
+            Assert.Equal("体力不足，是否花费20个钻石购买60点体力？", Box().lbText.text);
+            ClickOK();
+            Frame f = game.WaitFor((uint)CMD_GAME.MAIN_G_MARKET_EVENT_CITY, (uint)CMD_GAME.SUB_G_MARKET_BUY_STATMINA);
+            CMD_G_BuyStatmina sent = Converter.Bytes2Struct<CMD_G_BuyStatmina>(f.Payload);
+            Assert.Equal(42u, sent.dwUserID);
+            Assert.Equal(-20, sent.iDiamod);
+        }
+
+        // The fee confirm enters the battle, which loads the battle level.
+        PlayerData.MyData = new PlayerData();
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { iDiamond = 100 };
+        WndEnemyInfo.m_DiamondNum = -30;
+        PopUpWindow.PopUpDiamonFee();
+        Assert.Equal("需要花费30钻石进入副本？", Box().lbText.text);
+        ClickOK();
+        Assert.Equal("Battle", Loading.NextLevelName);
+        Loading.NextLevelName = string.Empty;
+        PlayerData.MyData = null;
     }
 
     static Unit MakeUnit(string name, string bg, string text)
