@@ -24,6 +24,7 @@ public class TeamDungeonTests : IDisposable
         GameObject net = new GameObject("Net");
         net.AddComponent<HandleGameNetMessage>();
         net.AddComponent<TeamDuplicateNetMsg>();
+        net.AddComponent<ClanNetMsg>();
         Host.RunFrame();
         PlayerInfo.m_dwGameID = 7;
         PlayerData.MyData = new PlayerData();
@@ -307,6 +308,21 @@ public class TeamDungeonTests : IDisposable
         RunUntil(() => !button.GetComponent<BoxCollider>().enabled);
         Assert.Equal("已邀请", button.Find("Label").GetComponent<UILabel>().text);
 
+        // The clan tab asks for the clan's members first and lists those online.
+        SocialData.mClan.Clear();
+        UICamera.Click(wnd.mButtonsUp[(int)SocialType.InviteTeamFighting]);
+        Assert.Equal("bt_huang", wnd.mButtonsUp[1].transform.Find("Background").GetComponent<UISprite>().spriteName);
+        Assert.NotNull(server.WaitFor((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)CMD_GAME.SUB_G_FIGHTTEAM_MEMBER));
+        server.Send((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)CMD_GAME.SUB_G_FIGHTTEAM_MEMBER, Converter.Structs2Bytes(new CMD_G_FightTeamMember[]
+        {
+            new CMD_G_FightTeamMember() { dwUserID = 7, cNickName = "阿明", iStatus = 1 },
+            new CMD_G_FightTeamMember() { dwUserID = 30, cNickName = "Zed", iStatus = 1 },
+            new CMD_G_FightTeamMember() { dwUserID = 31, cNickName = "Kai" },
+        }));
+        RunUntil(() => wnd.mUserList.transform.Find("30") != null);
+        Host.RunFrames(3);
+        Assert.Equal(1, wnd.mUserList.transform.childCount);
+
         UICamera.Click(wnd.mButtonsUp[(int)SocialType.InviteAuto]);
         Assert.Equal(7u, Frame<CMD_G_TeamDuplicateAutoMatch>(CMD_GAME.SUB_G_TEAMDUPLICATE_AUTOMATCH).dwUserID);
         Host.RunFrame();
@@ -317,11 +333,16 @@ public class TeamDungeonTests : IDisposable
     public void AutoMatchIsRefusedForAFullRoom()
     {
         SendRoom(9, 0, 1, 7, 7, 8, 9);
+        GuideArrow arrow = new GameObject("GuideArrow").AddComponent<GuideArrow>();
         WndInvite.Show(9, 0, 1, window);
         WndInvite wnd = WndBase.GetInstance<WndInvite>();
         Host.RunFrame();
+        Assert.False(arrow.gameObject.activeSelf);
         UICamera.Click(wnd.mButtonsUp[(int)SocialType.InviteAuto]);
         Assert.Equal("房间人数已满，无法自动匹配", LastToast());
         Assert.Equal(0, Count(CMD_GAME.SUB_G_TEAMDUPLICATE_AUTOMATCH));
+        // The closed window gives the guide arrow back.
+        Host.RunFrame();
+        Assert.True(arrow.gameObject.activeSelf);
     }
 }
