@@ -474,4 +474,143 @@ public class TownTests : IDisposable
             Assert.False(worker.m_effectAir.activeSelf);
         }
     }
+
+    [Fact]
+    public void WorkerEventShowsItsIconAndTheChosenRewardIsClaimedAndShown()
+    {
+        using (GameServer server = City(0))
+        {
+            GuidePrompt.PromptPanel = new GameObject("PromptList");
+            Worker worker = NewWorker();
+            SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_EVENT, 7, 0, EventNetMsg.EVENT_TYPE_WORKER);
+            NetworkTests.RunUntil(() => worker.mainState == E_WorkerMainState.eEvent);
+            Assert.Equal(101, worker.iEventID);
+            Assert.Equal("icon_hungry", worker.strEventIcon);
+            Assert.True(worker.m_headState.gameObject.activeSelf);
+            Assert.Equal("icon_hungry", worker.m_headState.m_spIcon.spriteName);
+            Assert.Equal("工人事件", GuidePrompt.PromptPanel.GetComponentInChildren<UILabel>().text);
+
+            // The bubble asks the hermit's question; the second answer claims award 1 of event index 7.
+            UICamera.Click(worker.m_headState.m_spIcon.gameObject);
+            SelectBox box = Open<SelectBox>();
+            Assert.Equal("隐士", box.lbTitle.text);
+            Assert.Equal("饿得走不动了，给点吃的吧？", box.lbText.text);
+            Assert.Equal("给他金币", box.lbChoice2.text);
+            Host.RunFrame();
+            Assert.Null(GuidePrompt.PromptPanel.GetComponentInChildren<UILabel>());
+            UICamera.Click(box.btnChoice2);
+            CMD_G_ApplyEventAward claim = Claim(server);
+            Assert.Equal(77u, claim.dwUserID);
+            Assert.Equal(7, claim.iEventIndex);
+            Assert.Equal(1, claim.iAwardID);
+            Assert.Equal(2, claim.iType);
+
+            SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_AWARD_EVENT, 7, 1, EventNetMsg.EVENT_TYPE_WORKER);
+            NetworkTests.RunUntil(() => worker.mainState == E_WorkerMainState.eNoJob);
+            Assert.Equal(new[] { "res_4+50", "res_10+5", "item_2001+1" }, Awards());
+            Assert.False(worker.m_headState.gameObject.activeSelf);
+            Host.RunFor(2f);
+            Assert.Empty(Awards());
+        }
+    }
+
+    [Fact]
+    public void WorkerEventWaitsForAFreeWorkerAndAResumedEventKeepsItsIndex()
+    {
+        using (GameServer server = City(0))
+        {
+            Worker worker = NewWorker();
+            BuildingDataInfo smithy = Building(5, 3, 3);
+            smithy.buildingModel.m_iMapID = 40;
+            worker.GoToBuilding(smithy.buildingModel, E_WorkerMainState.eCreateBuild);
+            SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_EVENT, 7, 0, EventNetMsg.EVENT_TYPE_WORKER);
+            NetworkTests.RunUntil(() => WorkerMain.GetAndDeleteSavedEvent() == 7);
+            Assert.Equal(E_WorkerMainState.eCreateBuild, worker.mainState);
+
+            // The event goes back to the worker once its work is done.
+            WorkerMain.SaveWorkerEvent(7);
+            worker.CompleteWork();
+            Assert.Equal(E_WorkerMainState.eEvent, worker.mainState);
+            Assert.Equal(101, worker.iEventID);
+
+            // Sent off to work, it keeps the event's index for later, and claims with it.
+            worker.CancelEventToWorker(smithy.buildingModel, E_WorkerMainState.eCreateBuild);
+            Assert.Equal(E_WorkerMainState.eCreateBuild, worker.mainState);
+            worker.CompleteWork();
+            Assert.Equal(101, worker.iEventID);
+            UICamera.Click(worker.gameObject);
+            UICamera.Click(Open<SelectBox>().btnChoice1);
+            Assert.Equal(7, Claim(server).iEventIndex);
+
+            // A timed-out event is dropped, not saved.
+            SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_TIMEOUT_EVENT, 7, 0, EventNetMsg.EVENT_TYPE_WORKER);
+            NetworkTests.RunUntil(() => worker.mainState == E_WorkerMainState.eNoJob);
+            Assert.Equal(0, WorkerMain.GetAndDeleteSavedEvent());
+        }
+    }
+
+    [Fact]
+    public void WorkerInARivalTownIsKidnappedOnAClick()
+    {
+        using (GameServer server = City(0))
+        {
+            Worker worker = NewWorker();
+            BuildingManager.m_townType = BuildingManager.TownType.SpiteVisit;
+            PlayerData.GlobalData[36] = new CMD_G_EnterTown_Others_Suc { dwUserID = 99, cUserName = new byte[32], iLevel = 12, iOccupation = 2 };
+            UICamera.Click(worker.gameObject);
+            CMD_G_SeekKidnapApply req = Converter.Bytes2Struct<CMD_G_SeekKidnapApply>(server.WaitFor((uint)CMD_GAME.MAIN_G_SEEK, (uint)CMD_GAME.SUB_G_SEEK_KIDNAP_APPLY).Payload);
+            Assert.Equal(77u, req.dwUserID);
+            Assert.Equal(99u, req.dwDstUserID);
+            Assert.Equal(2, req.iType);
+            Assert.Equal(12, VisitNetMsg.m_iBattleLevel);
+            BuildingManager.m_townType = BuildingManager.TownType.Own;
+        }
+    }
+
+    [Fact]
+    public void ChestAppearsAtASpotAsksTheQuestionAndShowsItsAward()
+    {
+        using (GameServer server = City(0))
+        {
+            Treasure.ClearTreasureData();
+            PlayerData.GlobalData[PlayerData.DYN_VALUE.VT_REWARD, 600] = new CMD_G_ActiveRewardUpdate { iRewardID = 600,
+                aResID = new[] { 1, 0, 0, 0 }, aResNum = new[] { 300, 0, 0, 0 }, aItemID = new int[4], aItemNum = new int[4] };
+            SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_EVENT, 3, 0, EventNetMsg.EVENT_TYPE_TREASURE);
+            NetworkTests.RunUntil(() => Treasure.GetEventTreasure(301) != null);
+            Treasure chest = Treasure.GetEventTreasure(301);
+            Assert.Equal("icon_baoxiang_1", chest.m_sprite.spriteName);
+            Assert.Equal(new Vector3(101.1004f, 350.4415f, 0f), chest.transform.localPosition);
+            // The same event again makes no second chest.
+            Treasure.UpdateTreasure();
+            Assert.Single(GameObject.Find("City/CityEvent").GetComponentsInChildren<Treasure>());
+
+            UICamera.Click(chest.gameObject);
+            UICamera.Click(Open<SelectBox>().btnChoice1);
+            CMD_G_ApplyEventAward claim = Claim(server);
+            Assert.Equal(3, claim.iEventIndex);
+            Assert.Equal(0, claim.iAwardID);
+            Assert.Equal(4, claim.iType);
+
+            SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_AWARD_EVENT, 3, 0, EventNetMsg.EVENT_TYPE_TREASURE);
+            NetworkTests.RunUntil(() => Awards().Length > 0);
+            Assert.Equal(new[] { "res_1+300" }, Awards());
+            Assert.Equal("baoxiang_2", chest.m_sprite.spriteName);
+            Assert.False(chest.GetComponent<Collider>().enabled);
+            Assert.Null(Treasure.GetEventTreasure(301));
+            Treasure.UpdateTreasure();
+            Host.RunFor(3.1f);
+            Assert.True(chest == null);
+            Assert.Empty(GameObject.Find("City/CityEvent").GetComponentsInChildren<Treasure>());
+
+            // A chest whose event times out goes away.
+            SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_EVENT, 3, 0, EventNetMsg.EVENT_TYPE_TREASURE);
+            NetworkTests.RunUntil(() => Treasure.GetEventTreasure(301) != null);
+            chest = Treasure.GetEventTreasure(301);
+            SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_TIMEOUT_EVENT, 3, 0, EventNetMsg.EVENT_TYPE_TREASURE);
+            NetworkTests.RunUntil(() => chest == null);
+            Assert.True(chest == null);
+            Treasure.UpdateTreasure();
+            Assert.Null(Treasure.GetEventTreasure(301));
+        }
+    }
 }
