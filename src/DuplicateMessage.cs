@@ -6,6 +6,9 @@ public class DuplicateMessage
 {
     public static bool flagBattle;
 
+    /// <summary>Whether the dungeon map opens again when the player comes back from town.</summary>
+    public static bool m_ReOpen;
+
     public static void LoadBattle()
     {
         flagBattle = true;

@@ -9,4 +9,8 @@ public class DuplicateScenario : WndBase
     public static GameObject EnemyMap;
     public static XMap<int, SceneInfoEx[]> mSceneInfoEx = new XMap<int, SceneInfoEx[]>();
     public static int sceneSelectID;
+    public static int iDifficultyCur;
+
+    /// <summary>The half-stars earned in the entered world.</summary>
+    public static int starNumCur;
 }

@@ -52,5 +52,6 @@ public class GameLauncher : MonoBehaviour
         gameObject.AddComponent<ActivitiesNetMsg>();
         gameObject.AddComponent<MasterMessage>();
         gameObject.AddComponent<ItemNetMsg>();
+        gameObject.AddComponent<DuplicateNetMsg>();
     }
 }

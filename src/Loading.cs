@@ -12,4 +12,10 @@ public class Loading : MonoBehaviour
         NextLevelName = name;
         Application.LoadLevel("Loading");
     }
+
+    /// <summary>The music of a level, loaded before the level is.</summary>
+    public static AudioClip PreloadSceneMusic(string name)
+    {
+        return AssetBundleLoader.LoadAudio("Audio/Music/" + name);
+    }
 }

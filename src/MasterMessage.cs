@@ -32,4 +32,26 @@ public class MasterMessage : MonoBehaviour
     {
         HandleGameNetMessage.SendNetData(new byte[0], CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_FORGE_EQUIP_CONFIRM);
     }
+
+    /// <summary>
+    /// Claims today's sign-in reward.
+    /// </summary>
+    void SendRequestSignInReward(int index)
+    {
+        CMD_G_SignReward cmd = new CMD_G_SignReward();
+        cmd.dwUserID = PlayerInfo.m_dwGameID;
+        cmd.iIndex = index;
+        HandleGameNetMessage.SendNetData(Converter.Struct2Bytes(cmd), CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_SIGN_REWARD);
+    }
+
+    /// <summary>
+    /// Buys stamina for the diamonds given.
+    /// </summary>
+    void SendBuyStamina(int diamond)
+    {
+        CMD_G_BuyStatmina cmd = new CMD_G_BuyStatmina();
+        cmd.dwUserID = PlayerInfo.m_dwGameID;
+        cmd.iDiamod = diamond;
+        HandleGameNetMessage.SendNetData(Converter.Struct2Bytes(cmd), CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_BUY_STATMINA);
+    }
 }

@@ -24,8 +24,8 @@ public class RewardList : MonoBehaviour {
 		mLabelText.text = txt;
 		Bounds textSize = NGUIMath.CalculateRelativeWidgetBounds(mLabelText.transform);
 		// Dragging is turned on only when the scaled text is at least as tall as the panel's clip
-		// height (clipRange.z).
-		if((textSize.size.y * mLabelText.transform.localScale.y) < mPanel.clipRange.z)
+		// height (clipRange.w).
+		if((textSize.size.y * mLabelText.transform.localScale.y) < mPanel.clipRange.w)
 			mDragPanelContents.enabled = false;
 		else
 			mDragPanelContents.enabled = true;

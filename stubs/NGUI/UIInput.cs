@@ -7,5 +7,10 @@ public class UIInput : MonoBehaviour
 
     public string text { get { return label.text; } }
 
+    void Awake()
+    {
+        if (label == null) label = GetComponentInChildren<UILabel>();
+    }
+
     public bool selected { get { return UICamera.selectedObject == gameObject; } }
 }

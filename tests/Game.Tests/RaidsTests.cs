@@ -1,0 +1,253 @@
+using System;
+using Servers;
+using UnityEngine;
+using Xunit;
+
+public class RaidsTests : IDisposable
+{
+    readonly GameServer m_Server = new GameServer(0);
+    readonly GameObject m_Root;
+
+    public RaidsTests()
+    {
+        Host.Reset();
+        PlayerData.MyData = new PlayerData();
+        PlayerInfo.m_dwGameID = 7;
+        DuplicateData.mTrusteeship.RaidClose();
+        WndTrusteeship.mIsUpdate = false;
+        DuplicateWorldMap.entryWorldSceneID = 0;
+        DuplicateScenario.sceneSelectID = 0;
+        // The roots and handlers as GameLauncher makes them, connected to this test's server.
+        m_Root = new GameObject("UI Root (2D)");
+        GameObject anchor = NGUITools.AddChild(m_Root);
+        anchor.name = "Anchor";
+        NGUITools.AddChild(anchor).name = "PanelUI 1 Window";
+        NGUITools.AddChild(anchor).name = "PanelUI 3 Toast";
+        GameObject launcher = new GameObject("GameLauncher");
+        launcher.AddComponent<HandleGameNetMessage>();
+        launcher.AddComponent<MasterMessage>();
+        launcher.AddComponent<DuplicateNetMsg>();
+        HandleGameNetMessage.Connect("127.0.0.1", m_Server.Port);
+        Host.RunFrame();
+    }
+
+    public void Dispose()
+    {
+        Host.Reset();
+        m_Server.Dispose();
+        PlayerData.MyData = null;
+    }
+
+    void Send<T>(CMD_GAME sub, T data) where T : struct
+    {
+        m_Server.Send((uint)CMD_GAME.MAIN_G_DUPLICATE_EVENT, (uint)sub, Converter.Struct2Bytes(data));
+    }
+
+    byte[] Sent(CMD_GAME main, CMD_GAME sub)
+    {
+        Frame f = m_Server.WaitFor((uint)main, (uint)sub);
+        Assert.NotNull(f);
+        return f.Payload;
+    }
+
+    string LastToast()
+    {
+        Toast[] toasts = m_Root.GetComponentsInChildren<Toast>();
+        return toasts.Length == 0 ? null : toasts[toasts.Length - 1].m_lbText.text;
+    }
+
+    void Confirm()
+    {
+        MessageBox box = m_Root.GetComponentInChildren<MessageBox>();
+        UICamera.Click(box.btnOK);
+    }
+
+    static CMD_G_RaidsReward Run(int num, int gold, int item, int count)
+    {
+        CMD_G_RaidsReward r = new CMD_G_RaidsReward { iRaidsNum = num, iGold = gold, iExperience = gold / 2, iGoods = new int[16], iGoodsCount = new int[16] };
+        r.iGoods[0] = item;
+        r.iGoodsCount[0] = count;
+        return r;
+    }
+
+    // The raid window as the stage window opens it, for a player with this much stamina.
+    WndTrusteeship Open(int stamina)
+    {
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 7, iStamina = stamina };
+        MasterWnd.Create("Duplicate/WndEnemyInfo");
+        Host.RunFrame();
+        UICamera.Click(((WndEnemyInfo)MasterWnd.Wnd).mButtonRaids);
+        Host.RunFrame();
+        return (WndTrusteeship)MasterWnd.Wnd;
+    }
+
+    [Fact]
+    public void RaidRunsShowsEachRewardSpeedsUpAndEnds()
+    {
+        WndTrusteeship wnd = Open(20);
+        Assert.Equal("扫荡[ff5400]青草坡[-]关卡", wnd.mLabelName.text);
+        Assert.Equal("史莱姆X2\n哥布林X1[-]", wnd.mLabelEnemyInfo.text);
+        // 20 stamina pays for 3 runs of 6.
+        Assert.Equal("3", wnd.mInputNum.label.text);
+        Assert.Equal("18", wnd.mLabelStamina.text);
+        UICamera.Click(wnd.mButtonMinus);
+        Assert.Equal("00:10:00[ffb400](每关耗时五分钟)[-]", wnd.mLabelTime.text);
+        UICamera.Click(wnd.mButtonTrusteeship);
+        Assert.Equal(Converter.Struct2Bytes(new CMD_G_DuplicateRaids { dwUserID = 7, iRaidsCount = 2 }), Sent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_DUPLICATE_RAIDS));
+
+        Send(CMD_GAME.SUB_G_RAIDS_SUC, new CMD_G_DuplicateRaids { dwUserID = 7, iRaidsCount = 2 });
+        NetworkTests.RunUntil(() => wnd.mGoReward.activeSelf);
+        Assert.False(wnd.mGoReady.activeSelf);
+        Assert.Equal("正在进行第1次扫荡......\\n[333333][-]", wnd.mRewardList.mLabelText.text);
+        Host.RunFor(2f);
+        Assert.StartsWith("剩余时间：[ffffff]00:09:5", wnd.mLabelDelayTime.text);
+
+        Send(CMD_GAME.SUB_G_RAIDS_REWARD, Run(1, 100, 1001, 2));
+        NetworkTests.RunUntil(() => DuplicateData.mTrusteeship.mCurrentNum == 1);
+        Host.RunFrame();
+        string log = wnd.mRewardList.mLabelText.text;
+        Assert.StartsWith("第1次扫荡完成\\n[333333][-]", log);
+        Assert.Contains("【[30FF00]铁剑[-]】X2\n", log);
+        Assert.EndsWith("正在进行第2次扫荡......\\n[333333][-]", log);
+        Assert.Equal("[fee7b3]已经扫荡 [-]1[fee7b3] 次[-]", wnd.mLabelNum.text);
+        Assert.Equal("累计金钱：[ffffff]100[-]", wnd.mLabelGold.text);
+
+        // Speeding up: the server names the price, the player pays it.
+        UICamera.Click(wnd.mButtonDiamond);
+        Assert.Equal(Converter.Struct2Bytes(new CMD_G_RaidsSpeedDiamod { dwUserID = 7 }), Sent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_RAIDS_SPEED_DIAMOD));
+        CMD_G_RaidsSpeedDiamod price = new CMD_G_RaidsSpeedDiamod { dwUserID = 7, iDiamod = 20 };
+        Send(CMD_GAME.SUB_G_RAIDS_SPEED_DIAMOD, price);
+        NetworkTests.RunUntil(() => m_Root.GetComponentInChildren<MessageBox>() != null);
+        Confirm();
+        Assert.Equal(Converter.Struct2Bytes(price), Sent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_RAIDS_SPEED));
+        Send(CMD_GAME.SUB_G_RAIDS_SPEED_INFO, price);
+        Send(CMD_GAME.SUB_G_RAIDS_REWARD, Run(2, 50, 0, 0));
+        NetworkTests.RunUntil(() => wnd.mButtonGoBack.activeSelf);
+        Assert.Equal("[FF9625]累计通关： 2/2", wnd.mLabelTime.text);
+        Assert.Equal("累计金钱：[ffffff]150[-]", wnd.mLabelGold.text);
+        Assert.False(wnd.mButtonDiamond.activeSelf);
+
+        UICamera.Click(wnd.mButtonGoBack);
+        Assert.Null(MasterWnd.Wnd);
+        Assert.Equal(TrusteeshipState.NULL, DuplicateData.mTrusteeship.mState);
+    }
+
+    [Fact]
+    public void StoppingARunningRaidAsksFirstThenTellsTheServer()
+    {
+        WndTrusteeship wnd = Open(20);
+        Send(CMD_GAME.SUB_G_RAIDS_SUC, new CMD_G_DuplicateRaids { iRaidsCount = 3 });
+        NetworkTests.RunUntil(() => wnd.mGoReward.activeSelf);
+        UICamera.Click(wnd.transform.Find("_Collider").gameObject);
+        Assert.Same(wnd, MasterWnd.Wnd);
+        Confirm();
+        Assert.Null(MasterWnd.Wnd);
+        Assert.Equal(Converter.Struct2Bytes(new CMD_G_RaidsFail { dwUserID = 7 }), Sent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUG_G_RAIDS_FAIL));
+        Assert.Equal(TrusteeshipState.NULL, DuplicateData.mTrusteeship.mState);
+    }
+
+    [Fact]
+    public void ARaidFailingOnTheServerStopsItWithANote()
+    {
+        WndTrusteeship wnd = Open(20);
+        Send(CMD_GAME.SUB_G_RAIDS_SUC, new CMD_G_DuplicateRaids { iRaidsCount = 3 });
+        NetworkTests.RunUntil(() => wnd.mGoReward.activeSelf);
+        Send(CMD_GAME.SUG_G_RAIDS_FAIL, new CMD_G_RaidsFail());
+        NetworkTests.RunUntil(() => wnd.mButtonGoBack.activeSelf);
+        Assert.Equal("扫荡失败", LastToast());
+        Assert.Equal("[FF9625]累计通关： 0/3", wnd.mLabelTime.text);
+    }
+
+    [Fact]
+    public void ACountStaminaCannotPayForOffersStaminaInstead()
+    {
+        // Two purchases today: the third costs 2 x 10 + 10 diamonds.
+        PlayerData.MyData[DATATYPE.DAILY_QUEST, 100] = new CMD_G_DailyQuestData { iCurrent = 2 };
+        WndTrusteeship wnd = Open(5);
+        Assert.Equal("0", wnd.mInputNum.label.text);
+        UICamera.Click(wnd.mButtonTrusteeship);
+        Assert.Equal("扫荡次数不能为0", LastToast());
+
+        // A typed count applies when the field loses focus; with no stamina nothing typed below 1 counts.
+        wnd.mInputNum.gameObject.AddComponent<BoxCollider>();
+        UICamera.Click(wnd.mInputNum.gameObject);
+        Host.RunFrame();
+        wnd.mInputNum.label.text = "x";
+        UICamera.selectedObject = null;
+        Host.RunFrame();
+        Assert.Equal("0", wnd.mInputNum.label.text);
+
+        UICamera.Click(wnd.mButtonAdd);
+        UICamera.Click(wnd.mButtonTrusteeship);
+        MessageBox box = m_Root.GetComponentInChildren<MessageBox>();
+        Assert.Equal("购买体力", box.lbTitle.text);
+        Assert.Contains("体力不足，是否花费30个钻石", box.lbText.text);
+        Confirm();
+        Assert.Equal(Converter.Struct2Bytes(new CMD_G_BuyStatmina { dwUserID = 7, iDiamod = 30 }), Sent(CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_BUY_STATMINA));
+        Assert.Null(m_Server.WaitFor((uint)CMD_GAME.MAIN_G_DUPLICATE_EVENT, (uint)CMD_GAME.SUB_G_DUPLICATE_RAIDS, 200));
+    }
+
+    [Fact]
+    public void RewardListDragsOnlyWhenTheTextIsTallerThanItsPanel()
+    {
+        RewardList list = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/RewardList", m_Root).GetComponent<RewardList>();
+        // A wide, low panel: 400 across, 100 high, with 20-high lines.
+        list.mPanel.clipRange = new Vector4(0, 0, 400, 100);
+        list.mLabelText.transform.localScale = new Vector3(20, 20, 1);
+        list.SetText("a\nb\nc");
+        Assert.False(list.mDragPanelContents.enabled);
+        list.SetText("a\nb\nc\nd\ne\nf");
+        Assert.True(list.mDragPanelContents.enabled);
+    }
+
+    [Fact]
+    public void SignInCalendarShowsThePastTodayAndLaterDaysAndClaimsToday()
+    {
+        PlayerData.MyData[(int)PlayerDataType.SignIn] = new CMD_G_DailyLogin { iCurrent = 3 };
+        MasterWnd.CreateNew("WndDaily");
+        Host.RunFrames(2);
+        SignInEntry[] days = ((WndDaily)MasterWnd.Wnd).entries;
+        Assert.Equal("已签到", days[0].goMark.GetComponentInChildren<UILabel>().text);
+        Assert.False(days[1].btnSignIn.gameObject.activeSelf);
+        Assert.Equal("icon_baoxiang1", days[2].spIcon.spriteName);
+        Assert.Equal("bt_lv", days[2].btnSignIn.target.spriteName);
+        Assert.Equal("icon_baoxiang3", days[3].spIcon.spriteName);
+        Assert.Equal("bt_hui", days[3].btnSignIn.target.spriteName);
+
+        UICamera.Click(days[3].btnSignIn.gameObject);
+        Assert.Equal("只能领取今天的奖励", LastToast());
+        UICamera.Click(days[2].btnSignIn.gameObject);
+        Assert.Equal(Converter.Struct2Bytes(new CMD_G_SignReward { dwUserID = 7 }), Sent(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_SIGN_REWARD));
+
+        PlayerData.MyData[(int)PlayerDataType.SignIn] = new CMD_G_DailyLogin { iCurrent = 3, bReward = 1 };
+        MasterWnd.Wnd.UpdateDisplay(null);
+        Assert.Equal("已领取", days[2].goMark.GetComponentInChildren<UILabel>().text);
+    }
+
+    [Fact]
+    public void QuestRowShowsProgressAndRewardAndTogglesWhenSelected()
+    {
+        GameObject list = NGUITools.AddChild(m_Root);
+        list.AddComponent<UIDraggablePanel>();
+        QuestEntry[] rows = new QuestEntry[2];
+        for (int i = 0; i < 2; i++)
+        {
+            rows[i] = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/QuestEntry", list).GetComponent<QuestEntry>();
+            rows[i].Back.spriteName = "win_xiaokuang";
+        }
+        // No target from the server takes the table's 3; progress past it is held at 3.
+        rows[0].Init(new CMD_G_DailyQuestData { iQuestID = 1, iCurrent = 5 });
+        Assert.Equal("扫荡\n完成副本扫荡\n3/3(活跃度+10)", rows[0].lbQuest.text);
+        Assert.Equal("mi_5", rows[0].spIcon.spriteName);
+        rows[1].Init(new CMD_G_DailyQuestData { iQuestID = 1, iCurrent = 1, iFinish = 2 });
+        Assert.Equal("扫荡\n完成副本扫荡\n1/2(活跃度+10)", rows[1].lbQuest.text);
+        Host.RunFrame();
+        Assert.Same(list.GetComponent<UIDraggablePanel>(), rows[0].GetComponent<UIDragPanelContents>().draggablePanel);
+
+        UICamera.Click(rows[0].gameObject);
+        Assert.Equal("win_huangtiao", rows[0].Back.spriteName);
+        UICamera.Click(rows[1].gameObject);
+        Assert.Equal("win_xiaokuang", rows[0].Back.spriteName);
+        Assert.Equal("win_huangtiao", rows[1].Back.spriteName);
+    }
+}
