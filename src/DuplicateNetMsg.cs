@@ -1,13 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// The dungeon's messages from the game server: the raid's start, run rewards, failure and
-/// speed-up, stored in DuplicateData for the raid window.
+/// The dungeon's messages from the game server: the star chests claimed, and the raid's start,
+/// run rewards, failure and speed-up, stored in DuplicateData for the world map and the raid window.
 /// </summary>
 public class DuplicateNetMsg : GameMsgHandler
 {
     void Start()
     {
+        RegisterNetEvent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_REWARD_INFO);
         RegisterNetEvent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_RAIDS_SUC);
         RegisterNetEvent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_RAIDS_REWARD);
         RegisterNetEvent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUG_G_RAIDS_FAIL);
@@ -20,6 +21,11 @@ public class DuplicateNetMsg : GameMsgHandler
         RaidsData raids = DuplicateData.mTrusteeship;
         switch ((CMD_GAME)msg.dwSubID)
         {
+        case CMD_GAME.SUB_G_REWARD_INFO:
+            CMD_G_GetReward info = Converter.Bytes2Struct<CMD_G_GetReward>(msg.byteData);
+            DuplicateData.mRewardInfo[info.iWorldSceneID] = info.iRewardID;
+            Reward.isUpdate = true;
+            return;
         case CMD_GAME.SUB_G_RAIDS_SUC:
             CMD_G_DuplicateRaids raid = Converter.Bytes2Struct<CMD_G_DuplicateRaids>(msg.byteData);
             raids.RaidClose();

@@ -54,4 +54,12 @@ public class MasterMessage : MonoBehaviour
         cmd.iDiamod = diamond;
         HandleGameNetMessage.SendNetData(Converter.Struct2Bytes(cmd), CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_BUY_STATMINA);
     }
+
+    void SendDismissClan()
+    {
+        CMD_G_FightTeamQuery cmd = new CMD_G_FightTeamQuery();
+        cmd.dwUserID = PlayerInfo.m_dwGameID;
+        cmd.dwFTID = ClanData.MyData.GetData<CMD_G_FightTeamBase>(2).dwFTID;
+        ClanEventSender.Sender.SendClanMessage<CMD_G_FightTeamQuery>(cmd, CMD_GAME.SUB_G_FIGHTTEAM_DISBAND);
+    }
 }

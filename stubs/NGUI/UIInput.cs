@@ -5,7 +5,7 @@ public class UIInput : MonoBehaviour
 {
     public UILabel label;
 
-    public string text { get { return label.text; } }
+    public string text { get { return label.text; } set { label.text = value; } }
 
     void Awake()
     {

@@ -250,4 +250,76 @@ public class RaidsTests : IDisposable
         Assert.Equal("win_xiaokuang", rows[0].Back.spriteName);
         Assert.Equal("win_huangtiao", rows[1].Back.spriteName);
     }
+
+    [Fact]
+    public void StarChestOpensWithEnoughStarsClaimsAndMovesOn()
+    {
+        DuplicateScenario.starNumCur = 6;
+        Reward chest = AssetBundleLoader.AddChild("DynamicPrefabs/Duplicate/Reward", m_Root).GetComponent<Reward>();
+        chest.boxCollider = chest.GetComponent<BoxCollider>();
+        Host.RunFrame();
+        Transform spin = chest.transform.Find("Child/rotate1");
+        // None claimed yet: the first chest wants 6 half-stars.
+        Send(CMD_GAME.SUB_G_REWARD_INFO, new CMD_G_GetReward { iRewardID = -1 });
+        NetworkTests.RunUntil(() => chest.labelStar.text == "3/3");
+        Assert.Equal("icon_baoxiang1", chest.sprite.spriteName);
+        Assert.True(spin.parent.gameObject.activeSelf);
+        Host.RunFrame();
+        Assert.NotEqual(Quaternion.identity, spin.localRotation);
+        UICamera.Click(chest.gameObject);
+        Assert.Equal(Converter.Struct2Bytes(new CMD_G_GetReward { dwUserID = 7, iRewardID = 0 }), Sent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_GET_REWARD));
+
+        // Claimed: the next chest wants 12, closed and not clickable.
+        Send(CMD_GAME.SUB_G_REWARD_INFO, new CMD_G_GetReward { iRewardID = 0 });
+        NetworkTests.RunUntil(() => chest.labelStar.text == "3/6");
+        Assert.Equal("icon_baoxiang2", chest.sprite.spriteName);
+        Assert.False(chest.boxCollider.enabled);
+        Assert.False(spin.parent.gameObject.activeSelf);
+        Assert.False(chest.labelTips.gameObject.activeSelf);
+
+        // Every chest claimed.
+        Send(CMD_GAME.SUB_G_REWARD_INFO, new CMD_G_GetReward { iRewardID = 1 });
+        NetworkTests.RunUntil(() => chest.labelStar.text == "3/--");
+        Assert.True(chest.labelTips.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void RelicChestsOpenOncePerKindForHelpersOnly()
+    {
+        ClanData.MyData = new ClanData();
+        ClanData.m_bTimeBoss = false;
+        VIPData.SetVIPInfo(0, 0);
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 7 };
+        ClanData.MyData[2] = new CMD_G_FightTeamBase { dwFTID = 9 };
+        ClanData.MyData[(int)FightTeamDataType.MemberInfo, 8] = new CMD_G_FightTeamMember { dwUserID = 8, cNickName = "阿飞" };
+        ClanData.MyData[(int)FightTeamDataType.HelpSummonResult] = new CMD_G_FightTeamHelpSummonInfo { dwHelpSummonID = new uint[] { 8, 0, 0, 0, 0, 0 } };
+        RelicRewardEntry[] chests = new RelicRewardEntry[7];
+        for (int i = 0; i < 7; i++)
+        {
+            chests[i] = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/RelicRewardEntry", m_Root).GetComponent<RelicRewardEntry>();
+            chests[i].index = i;
+        }
+        chests[6].type = RelicRewardEntry.TYPE.VIP;
+        chests[0].dwPlayer = 8;
+        Assert.Equal("阿飞", chests[0].lbName.text);
+        UICamera.Click(chests[0].gameObject);
+        Assert.Equal("这个宝箱已经被打开了！", LastToast());
+        UICamera.Click(chests[2].gameObject);
+        Assert.Equal("您没有参加本次挑战，不能打开宝箱", LastToast());
+
+        ClanData.MyData[(int)FightTeamDataType.HelpSummonResult] = new CMD_G_FightTeamHelpSummonInfo { dwHelpSummonID = new uint[] { 8, 7, 0, 0, 0, 0 } };
+        UICamera.Click(chests[2].gameObject);
+        Assert.Equal(Converter.Struct2Bytes(new CMD_G_FightTeamSummonReward { dwFTID = 9, dwUserID = 7, iChestIndex = 2, iUserIndex = 1 }), Sent(CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_REWARD));
+        ClanData.MyData[(int)FightTeamDataType.SummonInfo, 2] = new FightTeamSummonItem { dwUserID = 7, iChestIndex = 2 };
+        UICamera.Click(chests[3].gameObject);
+        Assert.Equal("您已经领取了一个普通宝箱", LastToast());
+        UICamera.Click(chests[6].gameObject);
+        Assert.Equal("您不是VIP，不能领取VIP宝箱", LastToast());
+
+        // The timed boss keeps its own chests and needs no helper place.
+        ClanData.m_bTimeBoss = true;
+        UICamera.Click(chests[3].gameObject);
+        ClanData.m_bTimeBoss = false;
+        Assert.Equal(Converter.Struct2Bytes(new CMD_G_FTTimeBossReward { dwUserID = 7, iIndex = 3 }), Sent(CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_REWARD));
+    }
 }
