@@ -27,4 +27,19 @@ public static class GWord
         { 10, "战绩" },
         { 12, "文明度" },
     };
+
+    /// <summary>
+    /// Enchant names by enchant type.
+    /// </summary>
+    public static Dictionary<int, string> dictEnchantType = new Dictionary<int, string>()
+    {
+        { 1, "武器" },
+        { 2, "护甲" },
+        { 3, "饰品" },
+    };
+
+    /// <summary>
+    /// Names of the enchant positions, first position first.
+    /// </summary>
+    public static List<string> liEnchantIdx = new List<string>() { "一号位", "二号位", "三号位" };
 }
