@@ -41,7 +41,7 @@ public class MasterMessage : MonoBehaviour
         CMD_G_SignReward cmd = new CMD_G_SignReward();
         cmd.dwUserID = PlayerInfo.m_dwGameID;
         cmd.iIndex = index;
-        HandleGameNetMessage.SendNetData(Converter.Struct2Bytes(cmd), CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_SIGN_REWARD);
+        HandleGameNetMessage.SendNetData(Converter.Struct2Bytes(cmd), CMD_GAME.MAIN_G_DAILY_EVENT, CMD_GAME.SUB_G_SIGN_REWARD);
     }
 
     /// <summary>
@@ -53,6 +53,17 @@ public class MasterMessage : MonoBehaviour
         cmd.dwUserID = PlayerInfo.m_dwGameID;
         cmd.iDiamod = diamond;
         HandleGameNetMessage.SendNetData(Converter.Struct2Bytes(cmd), CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_BUY_STATMINA);
+    }
+
+    /// <summary>
+    /// Claims the reward of a daily activity tier (1-based).
+    /// </summary>
+    void SendRequestDailyReward(int iLevel)
+    {
+        CMD_G_DailyReward cmd = new CMD_G_DailyReward();
+        cmd.dwUserID = PlayerInfo.m_dwGameID;
+        cmd.iLevel = iLevel;
+        HandleGameNetMessage.SendNetData(Converter.Struct2Bytes(cmd), CMD_GAME.MAIN_G_DAILY_EVENT, CMD_GAME.SUB_G_DAILY_REWARD);
     }
 
     void SendDismissClan()

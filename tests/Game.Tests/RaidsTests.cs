@@ -217,7 +217,7 @@ public class RaidsTests : IDisposable
         UICamera.Click(days[3].btnSignIn.gameObject);
         Assert.Equal("只能领取今天的奖励", LastToast());
         UICamera.Click(days[2].btnSignIn.gameObject);
-        Assert.Equal(Converter.Struct2Bytes(new CMD_G_SignReward { dwUserID = 7 }), Sent(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_SIGN_REWARD));
+        Assert.Equal(Converter.Struct2Bytes(new CMD_G_SignReward { dwUserID = 7 }), Sent(CMD_GAME.MAIN_G_DAILY_EVENT, CMD_GAME.SUB_G_SIGN_REWARD));
 
         PlayerData.MyData[(int)PlayerDataType.SignIn] = new CMD_G_DailyLogin { iCurrent = 3, bReward = 1 };
         MasterWnd.Wnd.UpdateDisplay(null);
@@ -225,30 +225,28 @@ public class RaidsTests : IDisposable
     }
 
     [Fact]
-    public void QuestRowShowsProgressAndRewardAndTogglesWhenSelected()
+    public void QuestRowsShowProgressAndRewardAndToggleWhenSelected()
     {
-        GameObject list = NGUITools.AddChild(m_Root);
-        list.AddComponent<UIDraggablePanel>();
-        QuestEntry[] rows = new QuestEntry[2];
-        for (int i = 0; i < 2; i++)
-        {
-            rows[i] = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/QuestEntry", list).GetComponent<QuestEntry>();
-            rows[i].Back.spriteName = "win_xiaokuang";
-        }
-        // No target from the server takes the table's 3; progress past it is held at 3.
-        rows[0].Init(new CMD_G_DailyQuestData { iQuestID = 1, iCurrent = 5 });
-        Assert.Equal("扫荡\n完成副本扫荡\n3/3(活跃度+10)", rows[0].lbQuest.text);
-        Assert.Equal("mi_5", rows[0].spIcon.spriteName);
-        rows[1].Init(new CMD_G_DailyQuestData { iQuestID = 1, iCurrent = 1, iFinish = 2 });
-        Assert.Equal("扫荡\n完成副本扫荡\n1/2(活跃度+10)", rows[1].lbQuest.text);
-        Host.RunFrame();
-        Assert.Same(list.GetComponent<UIDraggablePanel>(), rows[0].GetComponent<UIDragPanelContents>().draggablePanel);
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { iGrade = 10 };
+        PlayerData.MyData[DATATYPE.DAILY] = new CMD_G_ActiveData { bReward = new byte[5] };
+        // Progress past the target is held at it; no target from the server takes the table's.
+        PlayerData.MyData[DATATYPE.DAILY_QUEST, 1] = new CMD_G_DailyQuestData { iQuestID = 1, iCurrent = 7, iFinish = 5 };
+        PlayerData.MyData[DATATYPE.DAILY_QUEST, 2] = new CMD_G_DailyQuestData { iQuestID = 2, iCurrent = 1 };
+        MasterWnd.CreateNew("WndActive", null, null);
+        Host.RunFrames(3);
+        MasterActive wnd = MasterWnd.GetInstance<MasterActive>();
+        QuestEntry first = wnd.pnClip.transform.Find("1").GetComponent<QuestEntry>();
+        QuestEntry second = wnd.pnClip.transform.Find("2").GetComponent<QuestEntry>();
+        Assert.Equal("击败敌人\n击败5个敌人\n5/5(活跃度+10)", first.lbQuest.text);
+        Assert.Equal("收获\n收获3次\n1/3(活跃度+5)", second.lbQuest.text);
+        Assert.Equal("mi_2", second.spIcon.spriteName);
 
-        UICamera.Click(rows[0].gameObject);
-        Assert.Equal("win_huangtiao", rows[0].Back.spriteName);
-        UICamera.Click(rows[1].gameObject);
-        Assert.Equal("win_xiaokuang", rows[0].Back.spriteName);
-        Assert.Equal("win_huangtiao", rows[1].Back.spriteName);
+        first.Back.spriteName = second.Back.spriteName = "win_xiaokuang";
+        UICamera.Click(first.gameObject);
+        Assert.Equal("win_huangtiao", first.Back.spriteName);
+        UICamera.Click(second.gameObject);
+        Assert.Equal("win_xiaokuang", first.Back.spriteName);
+        Assert.Equal("win_huangtiao", second.Back.spriteName);
     }
 
     [Fact]
