@@ -29,6 +29,7 @@ public class GameLauncher : MonoBehaviour
         GameObject city = new GameObject("City");
         NGUITools.AddChild(city).name = "CityEvent";
         NGUITools.AddChild(city).name = "TownItem";
+        city.AddComponent<CityMain>();
 
         gameObject.AddComponent<HandleGameNetMessage>();
         gameObject.AddComponent<PlatformServer>();
@@ -67,5 +68,6 @@ public class GameLauncher : MonoBehaviour
         gameObject.AddComponent<MasterMessage>();
         gameObject.AddComponent<ItemNetMsg>();
         gameObject.AddComponent<DuplicateNetMsg>();
+        gameObject.AddComponent<EventNetMsg>();
     }
 }
