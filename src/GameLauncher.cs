@@ -68,6 +68,7 @@ public class GameLauncher : MonoBehaviour
         gameObject.AddComponent<VIPNetMsg>();
         gameObject.AddComponent<MasterMessage>();
         gameObject.AddComponent<ItemNetMsg>();
+        gameObject.AddComponent<DuplicateNetMsg>();
         gameObject.AddComponent<EventNetMsg>();
     }
 }
