@@ -172,8 +172,7 @@ public class LBArenaItem : MonoBehaviour
 		{
 			UIFloatMenu.Instance.Show();
 		}
-		// These run before the asynchronous atlas load finishes on the first click, when Instance
-		// is still null.
+		// The atlas load calls back before it returns, so on the first click the menu exists here.
 		UIFloatMenu.Instance.onSelectionChange = new UIFloatMenu.OnSelectionChange(this.OnSelectionChange);
 		UIFloatMenu.Instance.target = base.gameObject;
 
