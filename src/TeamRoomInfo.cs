@@ -52,6 +52,7 @@ public class TeamRoomInfo : TeamScene
         }
         else
         {
+            Destroy(mButtonScene.GetComponent<UIButtonMessage>());
             mSpriteFrame.transform.localScale = new Vector3(mSpriteFrame.transform.localScale.x, 50f, 0);
         }
     }

@@ -216,6 +216,13 @@ public class TeamDungeonTests : IDisposable
         Assert.Equal(TeamRoomEnum.EMPTY, TeamDuplicateData.mRoomState);
         Assert.Equal("NO.9  [692A00]熔岩洞窟[-]", header.mLabelName.text);
         Assert.Same(room, WndBase.GetInstance<PanelTeamRoom>());
+
+        // Once the room has passed to another owner, the scene button opens nothing.
+        SendRoom(9, 1, 0, 8, 7, 8);
+        Host.RunFrame();
+        Assert.False(header.mLabelTips.gameObject.activeSelf);
+        UICamera.Click(header.mButtonScene);
+        Assert.Equal(TeamRoomEnum.EMPTY, TeamDuplicateData.mRoomState);
     }
 
     TeamUserSlot[] Seats()
