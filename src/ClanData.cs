@@ -12,6 +12,12 @@ public class ClanData : PlayerData
     /// <summary>Time.time when the timed boss's state (slot 15) came.</summary>
     public static float m_TimeBossSystem;
 
+    /// <summary>The clan's id (slot 2).</summary>
+    public uint ClanID
+    {
+        get { return GetData<CMD_G_FightTeamBase>(2).dwFTID; }
+    }
+
     /// <summary>Whether the user leads this clan (slot 2).</summary>
     public bool IsClanLeader(uint userID)
     {

@@ -17,6 +17,18 @@ public static class GWord
     };
 
     /// <summary>
+    /// Resource names by resource id.
+    /// </summary>
+    public static Dictionary<int, string> dictResType = new Dictionary<int, string>()
+    {
+        { 1, "金币" },
+        { 2, "钻石" },
+        { 4, "粮食" },
+        { 10, "战绩" },
+        { 12, "文明度" },
+    };
+
+    /// <summary>
     /// Enchant names by enchant type.
     /// </summary>
     public static Dictionary<int, string> dictEnchantType = new Dictionary<int, string>()

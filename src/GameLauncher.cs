@@ -64,9 +64,11 @@ public class GameLauncher : MonoBehaviour
         gameObject.AddComponent<TeamDuplicateNetMsg>();
         gameObject.AddComponent<ClanNetMsg>();
         gameObject.AddComponent<ActivitiesNetMsg>();
+        gameObject.AddComponent<ChatNetMsg>();
         gameObject.AddComponent<VIPNetMsg>();
         gameObject.AddComponent<MasterMessage>();
         gameObject.AddComponent<ItemNetMsg>();
+        gameObject.AddComponent<DuplicateNetMsg>();
         gameObject.AddComponent<EventNetMsg>();
     }
 }

@@ -130,7 +130,7 @@ public class Reward : MonoBehaviour {
 		G_WorldSceneReward info = new G_WorldSceneReward();
 		ScriptInfo.GetWorldSceneReward(DuplicateWorldMap.entryWorldSceneID + 1, rewordID + 1, ref info);
 		//首次领取奖励描述，拿数据库数据
-		if(PlayerData.GlobalData.hasData(info.iActiveRewardID))
+		if(PlayerData.GlobalData.hasData(105, info.iActiveRewardID))
 		{
 			// Table 105 holds the first-claim reward data keyed by iActiveRewardID.
 			CMD_G_ActiveRewardUpdate rewardInfo = PlayerData.GlobalData.GetData<CMD_G_ActiveRewardUpdate>(105, (long)info.iActiveRewardID);
@@ -180,7 +180,7 @@ public class Reward : MonoBehaviour {
 				{
 					G_ItemBase itemBase = Item.GetBase(costReward.item[i].iID);
 					sb.Append(UILabelEx.Get("\\n道具 +") + 
-					          UILabelEx.Get(Converter.Bytes2String(itemBase.szName))).Append('x').Append(Mathf.Abs(costReward.res[i].iNum));
+					          UILabelEx.Get(Converter.Bytes2String(itemBase.szName))).Append('x').Append(Mathf.Abs(costReward.item[i].iNum));
 				}
 			}
 		}
