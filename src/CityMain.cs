@@ -26,6 +26,7 @@ public class CityMain : GameMsgHandler
         RegisterNetEvent(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC);
         RegisterNetEvent(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_UPGRADE_SPEED_UP_SUC);
         RegisterNetEvent(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_UPGRADE_BUILD_FINISH);
+        RegisterNetEvent(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ENTER_FINISH);
     }
 
     public static void SendBuildingRequest(CMD_GAME sub, int iBuildingID)
@@ -47,6 +48,14 @@ public class CityMain : GameMsgHandler
     /// </summary>
     public override void HandleNetMsg(CMD_Net_Mes msg)
     {
+        // Once in the town, it gets as many workers as the player may have.
+        if (msg.dwSubID == (uint)CMD_GAME.SUB_G_ENTER_FINISH)
+        {
+            int iNew = TownMain.GetMasterInfo().iMaxWorker - WorkerMain.m_createdWorker.Count;
+            for (int i = 0; i < iNew; i++)
+                Worker.CreateWorker(E_WorkerType.eNomal);
+            return;
+        }
         int iBuildingID = Converter.Bytes2Int(msg.byteData);
         BuildingDataInfo data = BuildingManager.GetBuildingData(iBuildingID);
         if (data == null)

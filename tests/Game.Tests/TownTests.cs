@@ -36,7 +36,7 @@ public class TownTests : IDisposable
         new GameObject("PanelUI 1 Window");
         Child(new GameObject("Anchor"), "PanelUI 3 Toast");
         PlayerData.MyData = new PlayerData();
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iDiamond = iDiamond };
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iDiamond = iDiamond, iMaxWorker = 1 };
         GameServer server = new GameServer(0);
         HandleGameNetMessage.Connect("127.0.0.1", server.Port);
         GameObject city = new GameObject("City");
@@ -403,11 +403,12 @@ public class TownTests : IDisposable
         }
     }
 
-    static Worker NewWorker()
+    // The town's workers come when the server says the player is in (one here).
+    static Worker NewWorker(GameServer server)
     {
-        Worker worker = null;
-        Worker.CreateWorker(E_WorkerType.eNomal, (GameObject go) => { worker = go.GetComponent<Worker>(); });
-        return worker;
+        server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_ENTER_FINISH, new byte[0]);
+        NetworkTests.RunUntil(() => WorkerMain.m_createdWorker.Count > 0);
+        return WorkerMain.m_createdWorker[0];
     }
 
     static void SendEvent(GameServer server, CMD_GAME main, CMD_GAME sub, int iIndex, int iAward, int iType)
@@ -432,10 +433,11 @@ public class TownTests : IDisposable
     {
         using (GameServer server = City(0))
         {
-            Worker worker = NewWorker();
+            Worker worker = NewWorker(server);
             Assert.Equal("Worker", worker.name);
             Assert.Equal("City/CityEvent", "City/" + worker.transform.parent.name);
-            Assert.Same(worker, WorkerMain.m_createdWorker[0]);
+            Host.RunFrame();
+            Assert.Single(WorkerMain.m_createdWorker);
 
             // Tapped while idle it complains and runs off to another tile.
             int iFrom = worker.iCurMapID;
@@ -481,7 +483,7 @@ public class TownTests : IDisposable
         using (GameServer server = City(0))
         {
             GuidePrompt.PromptPanel = new GameObject("PromptList");
-            Worker worker = NewWorker();
+            Worker worker = NewWorker(server);
             SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_EVENT, 7, 0, EventNetMsg.EVENT_TYPE_WORKER);
             NetworkTests.RunUntil(() => worker.mainState == E_WorkerMainState.eEvent);
             Assert.Equal(101, worker.iEventID);
@@ -519,7 +521,7 @@ public class TownTests : IDisposable
     {
         using (GameServer server = City(0))
         {
-            Worker worker = NewWorker();
+            Worker worker = NewWorker(server);
             BuildingDataInfo smithy = Building(5, 3, 3);
             smithy.buildingModel.m_iMapID = 40;
             worker.GoToBuilding(smithy.buildingModel, E_WorkerMainState.eCreateBuild);
@@ -554,7 +556,7 @@ public class TownTests : IDisposable
     {
         using (GameServer server = City(0))
         {
-            Worker worker = NewWorker();
+            Worker worker = NewWorker(server);
             BuildingManager.m_townType = BuildingManager.TownType.SpiteVisit;
             PlayerData.GlobalData[36] = new CMD_G_EnterTown_Others_Suc { dwUserID = 99, cUserName = new byte[32], iLevel = 12, iOccupation = 2 };
             UICamera.Click(worker.gameObject);
