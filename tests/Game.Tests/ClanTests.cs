@@ -216,8 +216,16 @@ public class ClanTests : IDisposable
         Assert.Equal(2, wnd.m_goRankList.GetComponentsInChildren<WorldBossRankingList>().Length);
 
         // The reward chests open over the boss, which comes back when they close.
+        ClanData.MyData[(int)FightTeamDataType.TimeBossInfo, 0] = new FightTeamSummonItem { dwUserID = 8, iChestIndex = 0 };
         wnd.SendMessage("OnButtonPrefabWindow", new GameObject("Button - ClanTimeBossReward"));
         Assert.Equal("WndClanTimeBossReward", MasterWnd.Wnd.name);
+        RelicRewardEntry[] chests = MasterWnd.Wnd.GetComponentsInChildren<RelicRewardEntry>();
+        Assert.Equal(12, chests.Length);
+        Assert.Equal("小红", chests[0].lbName.text);
+        UICamera.Click(chests[7].gameObject);
+        Assert.Equal("您不是VIP，不能领取VIP宝箱", LastToast());
+        UICamera.Click(chests[3].gameObject);
+        Assert.Equal(3, Frame<CMD_G_FTTimeBossReward>(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_REWARD).iIndex);
         MasterWnd.Wnd.OnButtonExit(null);
         Host.RunFor(0.5f);
         Assert.NotNull(MasterWnd.GetInstance<ClanWndTimeBoss>());
