@@ -60,7 +60,7 @@ public class ActivitiesMainPanel : MasterWnd
                 {
                     GlobalMethod.RegistObjectMessage(go, gameObject, "ClickActivity");
                 });
-                if (m_iOldActivityType == 0 || !ActivitiesData.HasTypeActivity(m_iOldActivityType))
+                if (m_iOldActivityType == 0)
                 {
                     m_iOldActivityType = i;
                 }
@@ -208,8 +208,8 @@ public class ActivitiesMainPanel : MasterWnd
         {
             data = (aData[0] as ActivitiesData).GetData();    
         }
-        m_lbExplain.text = Converter.Bytes2String(data.cDescript1);
-        m_lbTime.text = Converter.Bytes2String(data.cDescript2);
+        m_lbExplain.text = Converter.RealTrim(System.Text.Encoding.UTF8.GetString(data.cDescript1));
+        m_lbTime.text = Converter.RealTrim(System.Text.Encoding.UTF8.GetString(data.cDescript2));
         GlobalMethod.DestroyChildren(m_obAwardList.transform);
         aData.Sort(SortTestObj2Compare);
 

@@ -294,12 +294,12 @@ public class ClanViewScience : ClanWndView
 		}
 		
 		// Open bless dialogs under Unit.goTemp are refreshed as well.
-		ClanDlgBless bless = Unit.goTemp == null ? null : Unit.goTemp.GetComponentInChildren<ClanDlgBless>();
+		ClanDlgBless bless = Unit.goTemp.GetComponentInChildren<ClanDlgBless>();
 		if(bless)
 			bless.UpdateDisplay();
 
 
-		ClanDlgTeamBless team_bless = Unit.goTemp == null ? null : Unit.goTemp.GetComponentInChildren<ClanDlgTeamBless>();
+		ClanDlgTeamBless team_bless = Unit.goTemp.GetComponentInChildren<ClanDlgTeamBless>();
 		if(team_bless)
 			team_bless.UpdateDisplay();
 	}

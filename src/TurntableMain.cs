@@ -79,12 +79,12 @@ public class TurntableMain : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Indices outside the prizes are rejected; m_iEndIndex * 2 also indexes m_spLights, so that
+    /// Indices past the last prize are rejected; m_iEndIndex * 2 also indexes m_spLights, so that
     /// array needs two lamps per prize.
     /// </summary>
     public void StartRun(int iIndex,float fStartSpeed, TurntableEndFun fun = null)
     {
-        if (iIndex < 0 || iIndex >= m_iItemCount)
+        if (iIndex >= m_iItemCount)
         {
             Debug.LogError("error index = " + iIndex);
             return;

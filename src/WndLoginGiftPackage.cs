@@ -74,14 +74,10 @@ public class WndLoginGiftPackage : MasterWnd {
 
 	public override void UpdateDisplay (object obj)
 	{
-		if (!(obj is CMD_G_ActiveEventDataUpdate))
-			return;
 		CMD_G_ActiveEventDataUpdate data = (CMD_G_ActiveEventDataUpdate)obj;
 		int ID = data.iActiveID;
-		// Only a day of this window is marked as claimed.
+		// The key must already be in the map; the item is then marked as claimed.
 		LoginGitfPackageItem markItem = loginGiftPackageItemList[ID];
-		if (markItem == null)
-			return;
 
 		markItem.label_btn.text = "[ffffff]已领取[-]";
 		markItem.sp_btn.spriteName = "bt_hui";

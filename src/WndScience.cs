@@ -251,7 +251,7 @@ public class WndScience : ClanWndSeek
                 }
             }
         }
-        ClanDlgBless dlg = Unit.goTemp == null ? null : Unit.goTemp.GetComponentInChildren<ClanDlgBless>();
+        ClanDlgBless dlg = Unit.goTemp.GetComponentInChildren<ClanDlgBless>();
         if (dlg)
         {
             dlg.UpdateDisplay();
