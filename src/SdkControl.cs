@@ -97,8 +97,6 @@ public abstract class SdkControl : MonoBehaviour
     public static void Logout() { Instance.sdkLogout(); }
     public static void Exit() { Instance.sdkExit(); }
     public static void SwitchAccount() { Instance.ChangeAccount(); }
-    public static void PayLostFix() { Instance.sdkPayLostFix(); }
-    public static void PayConsume(string order) { Instance.sdkPayConsume(order); }
     public static void RoleUpgrade() { Instance.sdkRoleUpgrade(); }
     public static void SubmitLoginInfo() { Instance.sdkSubmitLoginInfo(); }
 
