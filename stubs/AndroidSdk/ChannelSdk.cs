@@ -18,7 +18,6 @@ namespace AndroidSdk
             public int Rmb;
             public string OrderNo;
             public string Params;
-            public bool Paid;
         }
 
         const string ClassName = "com.unity3d.player.UnityPlayer";

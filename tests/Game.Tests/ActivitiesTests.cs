@@ -1,53 +1,26 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
 using Servers;
 using UnityEngine;
 using Xunit;
 
-public partial class ActivitiesTests : IDisposable
+public partial class ActivitiesTests : TestSetup
 {
-    readonly GameServer m_Server = new GameServer(0);
-    readonly GameObject m_Toasts;
-
-    public ActivitiesTests()
+    public ActivitiesTests() : base(typeof(ActivitiesNetMsg), typeof(VIPNetMsg), typeof(MasterMessage))
     {
-        Host.Reset();
         ActivitiesData.Clear();
         VIPData.SetVIPInfo(0, 0);
         VIPData.SetGiftID(0);
         PlayerData.MyData = new PlayerData();
         PlayerData.GlobalData = new PlayerData();
         PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iDiamond = 100 };
-        // The roots and handlers as GameLauncher makes them, connected to this test's server.
-        GameObject anchor = NGUITools.AddChild(new GameObject("UI Root (2D)"));
-        anchor.name = "Anchor";
-        NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 1 Window";
-        m_Toasts = NGUITools.AddChild<UIPanel>(anchor).gameObject;
-        m_Toasts.name = "PanelUI 3 Toast";
-        GameObject launcher = new GameObject("GameLauncher");
-        launcher.AddComponent<HandleGameNetMessage>();
-        launcher.AddComponent<ActivitiesNetMsg>();
-        launcher.AddComponent<VIPNetMsg>();
-        launcher.AddComponent<MasterMessage>();
-        HandleGameNetMessage.Connect("127.0.0.1", m_Server.Port);
-        Host.RunFrame();
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        Host.Reset();
-        m_Server.Dispose();
+        base.Dispose();
         ActivitiesData.Clear();
         PlayerData.MyData = null;
-    }
-
-    static byte[] Text(string s, int size)
-    {
-        byte[] b = new byte[size];
-        byte[] t = Encoding.UTF8.GetBytes(s);
-        Array.Copy(t, b, t.Length);
-        return b;
     }
 
     internal static G_ActiveEventData Def(int id, int type, float p1, float p2 = 0, string name = "", string d1 = "", string d2 = "")
@@ -72,20 +45,12 @@ public partial class ActivitiesTests : IDisposable
     void Send<T>(CMD_GAME sub, Func<bool> done, params T[] data) where T : struct
     {
         m_Server.Send((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)sub, Converter.Structs2Bytes(data));
-        NetworkTests.RunUntil(done);
+        RunUntil(done);
     }
 
     Frame Request(CMD_GAME sub)
     {
         return m_Server.WaitFor((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)sub);
-    }
-
-    List<string> ToastTexts()
-    {
-        List<string> texts = new List<string>();
-        foreach (Toast t in m_Toasts.GetComponentsInChildren<Toast>())
-            texts.Add(t.m_lbText.text);
-        return texts;
     }
 
     [Fact]
@@ -117,7 +82,7 @@ public partial class ActivitiesTests : IDisposable
         Assert.Same(ActivitiesData.GetByID(202), ActivitiesData.GetFirstDataByType(31));
 
         m_Server.Send((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_ACTIVE_DEL, Converter.Int2Bytes(101));
-        NetworkTests.RunUntil(() => ActivitiesData.GetByID(101) == null);
+        RunUntil(() => ActivitiesData.GetByID(101) == null);
         Assert.Null(ActivitiesData.GetByID(101));
         Assert.True(ActivitiesData.HasTypeActivity(20));
 
@@ -210,8 +175,8 @@ public partial class ActivitiesTests : IDisposable
         Assert.Equal(11, BitConverter.ToInt32(f.Payload, 4));
 
         UICamera.Click(claimed.m_btGet);
-        Assert.Contains("没有达到领取条件！", ToastTexts());
-        Assert.Single(Array.FindAll(m_Server.Received, r => r.Sub == (uint)CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST));
+        Assert.Contains("没有达到领取条件！", Toasts());
+        Assert.Equal(1, Count(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST));
 
         // An unfinished goal shows its go button instead.
         UICamera.Click(Child(panel.m_obActivitiesList, "6"));
@@ -219,7 +184,7 @@ public partial class ActivitiesTests : IDisposable
         Assert.True(level.m_btDone.activeSelf);
         Assert.False(level.m_btGet.activeSelf);
         UICamera.Click(level.m_btDone);
-        Assert.Contains("还需要升 [ff0000]18[-] 级", ToastTexts());
+        Assert.Contains("还需要升 [ff0000]18[-] 级", Toasts());
     }
 
     [Fact]

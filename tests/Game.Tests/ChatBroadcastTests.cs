@@ -35,16 +35,13 @@ public class ChatBroadcastTests
         MasterData.Status = MasterData.MasterStatus.STAT_TOWN;
         using (GameServer game = new GameServer(0))
         {
-            HandleGameNetMessage.Connect("127.0.0.1", game.Port);
-            GameObject go = new GameObject("Net");
-            go.AddComponent<HandleGameNetMessage>();
-            go.AddComponent<ChatNetMsg>();
+            TestSetup.Connect(game, typeof(ChatNetMsg));
             TownChat chat = new GameObject("TownChat").AddComponent<TownChat>();
             chat.m_lbChat = chat.gameObject.AddComponent<UILabel>();
             Host.RunFrame();
 
             game.Send((uint)CMD_GAME.MAIN_G_CHAT_CITY, (uint)CMD_GAME.SUB_G_BROADCAST_CHAT, Encoding.UTF8.GetBytes("{33}<1:9:Bob>{27}\0\0"));
-            NetworkTests.RunUntil(() => !string.IsNullOrEmpty(chat.m_lbChat.text));
+            TestSetup.RunUntil(() => !string.IsNullOrEmpty(chat.m_lbChat.text));
             Assert.Equal("恭喜[005fc1][url=用户|9]Bob[/url][-]上线啦！", chat.m_lbChat.text);
             Assert.Equal(chat.m_lbChat.text, ((WholeChat)ChatInput.wholeChat[ChatInput.wholeChat.Count - 1]).chatTxt);
         }

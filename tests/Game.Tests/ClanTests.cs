@@ -4,27 +4,11 @@ using Servers;
 using UnityEngine;
 using Xunit;
 
-public class ClanTests : IDisposable
+public class ClanTests : TestSetup
 {
-    GameServer server = new GameServer(0);
-    GameObject window;
-
-    // The UI roots, the network, the clan's handler and MasterMessage, as the game's start makes them.
-    public ClanTests()
+    // The clan's handler and MasterMessage, and a clan of two led by the player.
+    public ClanTests() : base(typeof(ClanNetMsg), typeof(MasterMessage))
     {
-        Host.Reset();
-        GameObject root = new GameObject("UI Root (2D)");
-        window = new GameObject("PanelUI 1 Window");
-        window.transform.parent = root.transform;
-        GameObject anchor = new GameObject("Anchor");
-        anchor.transform.parent = root.transform;
-        new GameObject("PanelUI 3 Toast").transform.parent = anchor.transform;
-        HandleGameNetMessage.Connect("127.0.0.1", server.Port);
-        GameObject net = new GameObject("Net");
-        net.AddComponent<HandleGameNetMessage>();
-        net.AddComponent<ClanNetMsg>();
-        net.AddComponent<MasterMessage>();
-        Host.RunFrame();
         PlayerInfo.m_dwGameID = 7;
         PlayerData.MyData = new PlayerData();
         PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData() { dwUserID = 7, iOccupation = 3, iStamina = 50 };
@@ -35,22 +19,11 @@ public class ClanTests : IDisposable
         Unit.goTemp = null;
     }
 
-    public void Dispose()
-    {
-        server.Dispose();
-        Host.Reset();
-    }
-
     T Frame<T>(CMD_GAME sub) where T : struct
     {
-        Frame f = server.WaitFor((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)sub);
+        Frame f = m_Server.WaitFor((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)sub);
         Assert.NotNull(f);
         return Converter.Bytes2Struct<T>(f.Payload);
-    }
-
-    int Count(CMD_GAME sub)
-    {
-        return server.Received.Count(f => f.Sub == (uint)sub);
     }
 
     T Open<T>(string path) where T : MasterWnd
@@ -61,12 +34,6 @@ public class ClanTests : IDisposable
         return MasterWnd.GetInstance<T>();
     }
 
-    string LastToast()
-    {
-        Transform toasts = GameObject.Find("Anchor/PanelUI 3 Toast").transform;
-        return toasts.GetChild(toasts.childCount - 1).GetComponent<Toast>().m_lbText.text;
-    }
-
     [Fact]
     public void ManageTabAsksForMembersListsThemAndGivesTheLeaderHisButtons()
     {
@@ -74,12 +41,12 @@ public class ClanTests : IDisposable
         ClanViewManage wnd = Open<ClanViewManage>("Clan/ClanViewManage");
         Assert.Equal(40u, Frame<CMD_G_FightTeamQuery>(CMD_GAME.SUB_G_FIGHTTEAM_MEMBER).dwFTID);
 
-        server.Send((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)CMD_GAME.SUB_G_FIGHTTEAM_MEMBER, Converter.Structs2Bytes(new CMD_G_FightTeamMember[]
+        m_Server.Send((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)CMD_GAME.SUB_G_FIGHTTEAM_MEMBER, Converter.Structs2Bytes(new CMD_G_FightTeamMember[]
         {
             new CMD_G_FightTeamMember() { dwUserID = 7, cNickName = "阿明", iGrade = 30, iContribution = 500 },
             new CMD_G_FightTeamMember() { dwUserID = 8, cNickName = "小红", iGrade = 25, iContribution = 80, iStatus = 2 },
         }));
-        NetworkTests.RunUntil(() => wnd.pnClip.GetComponentsInChildren<ClanMemberDEntry>().Length == 2);
+        RunUntil(() => wnd.pnClip.GetComponentsInChildren<ClanMemberDEntry>().Length == 2);
         ClanMemberDEntry[] rows = wnd.pnClip.GetComponentsInChildren<ClanMemberDEntry>();
         // The member able to fight comes first.
         ClanMemberDEntry able = rows.Single(r => r.getData().dwUserID == 8);
@@ -93,7 +60,7 @@ public class ClanTests : IDisposable
         Assert.NotNull(wnd.GetComponentInChildren<ClanDlgInvite>());
 
         UICamera.Click(wnd.btnDismiss.gameObject);
-        MessageBox box = window.GetComponentInChildren<MessageBox>();
+        MessageBox box = m_Window.GetComponentInChildren<MessageBox>();
         Assert.Equal("[FF8401]解散战队[-]", box.lbTitle.text);
         UICamera.Click(box.btnOK);
         Assert.Equal(40u, Frame<CMD_G_FightTeamQuery>(CMD_GAME.SUB_G_FIGHTTEAM_DISBAND).dwFTID);
@@ -159,8 +126,8 @@ public class ClanTests : IDisposable
         UICamera.Click(dlg.m_btBless);
         Assert.Equal(2, Frame<CMD_G_FightTeamScienceUp>(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_UP_GRADE).iScienceID);
 
-        server.Send((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_UP_GRADE_SUC, Converter.Struct2Bytes(new NumberScience() { iScienceID = 2, iGrade = 1 }));
-        NetworkTests.RunUntil(() => dlg.m_lbLevel.text == "Lv.1/10");
+        m_Server.Send((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_UP_GRADE_SUC, Converter.Struct2Bytes(new NumberScience() { iScienceID = 2, iGrade = 1 }));
+        RunUntil(() => dlg.m_lbLevel.text == "Lv.1/10");
         Assert.Equal("Lv.1/10", Entry(wnd.pnSci, 2).lbLevel.text);
         Assert.Equal("消耗200贡献值", dlg.m_lbCost.text);
     }
@@ -184,8 +151,8 @@ public class ClanTests : IDisposable
             iBossID = 1, iBossMaxHP = 1000, iCurrentHP = hp, iFTBossTime = 3600, iFTContribute = 30, iFTFood = 50,
             iFightNum = 1, iMemberCount = 3, dwUserID = new uint[] { 8, 7, 0, 0, 0, 0 }, iHurt = new int[] { 150, 250, 0, 0, 0, 0 },
         };
-        server.Send((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)sub, Converter.Struct2Bytes(info));
-        NetworkTests.RunUntil(() => ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(15).iCurrentHP == hp);
+        m_Server.Send((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)sub, Converter.Struct2Bytes(info));
+        RunUntil(() => ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(15).iCurrentHP == hp);
     }
 
     [Fact]
@@ -239,7 +206,7 @@ public class ClanTests : IDisposable
         ClanWndTimeBoss wnd = Open<ClanWndTimeBoss>("WndClanTimeBossBattle");
         Assert.StartsWith("复活剩余时间：02:0", wnd.m_lbBattleCD.text);
         UICamera.Click(wnd.m_btBattle);
-        MessageBox box = window.GetComponentInChildren<MessageBox>();
+        MessageBox box = m_Window.GetComponentInChildren<MessageBox>();
         Assert.Equal("是否消耗20点体力，复活出击？", box.lbText.text);
         Assert.Equal(0, Count(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT));
         UICamera.Click(box.btnOK);

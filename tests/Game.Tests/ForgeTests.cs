@@ -12,18 +12,11 @@ public class TestForgeWnd : ForgeWnd
 
 public class ForgeTests
 {
-    // The UI root the windows open under, as the game's start creates it, and a logged-in player.
+    // The UI roots the windows open under, and a logged-in player.
     static GameObject Roots()
     {
-        Host.Reset();
-        GameObject root = new GameObject("UI Root (2D)");
-        GameObject win = new GameObject("PanelUI 1 Window");
-        win.transform.parent = root.transform;
-        GameObject anchor = new GameObject("Anchor");
-        anchor.transform.parent = root.transform;
-        new GameObject("PanelUI 3 Toast").transform.parent = anchor.transform;
         PlayerData.MyData = new PlayerData();
-        return win;
+        return TestSetup.Roots();
     }
 
     static void Master(int gold)
@@ -43,12 +36,6 @@ public class ForgeTests
         for (int i = 0; i < v.Length; i += 3)
             bytes.AddRange(Converter.Struct2Bytes(new CMD_G_ItemData { iIndex = v[i], iID = v[i + 1], iCount = v[i + 2] }));
         return bytes.ToArray();
-    }
-
-    static string LastToast()
-    {
-        Toast[] toasts = GameObject.Find("Anchor/PanelUI 3 Toast").GetComponentsInChildren<Toast>();
-        return toasts.Length == 0 ? null : toasts[toasts.Length - 1].m_lbText.text;
     }
 
     static EquipDesignWnd OpenDesign()
@@ -71,11 +58,8 @@ public class ForgeTests
         Put(4, 3002, 1);
         using (GameServer game = new GameServer(0))
         {
-            HandleGameNetMessage.Connect("127.0.0.1", game.Port);
+            TestSetup.Connect(game, typeof(ItemNetMsg));
             EquipDesignWnd wnd = OpenDesign();
-            GameObject.Find("GameLauncher").AddComponent<HandleGameNetMessage>();
-            GameObject.Find("GameLauncher").AddComponent<ItemNetMsg>();
-            Host.RunFrame();
             Assert.Equal("合成", wnd.WindowName.text);
             DesignEntry design = wnd.pnDesion.transform.Find("3001").GetComponent<DesignEntry>();
             Assert.Equal(0, design.nTarget);
@@ -84,7 +68,7 @@ public class ForgeTests
             Assert.Null(wnd.pnDesion.transform.Find("3002"));
 
             UICamera.Click(wnd.btnDesign.gameObject);
-            Assert.Equal("请选择一个合成图纸或者符文", LastToast());
+            Assert.Equal("请选择一个合成图纸或者符文", TestSetup.LastToast());
 
             UICamera.Click(design.gameObject);
             Assert.Equal("3/3", wnd.slotMaterials[0].lbCount.text);
@@ -98,21 +82,22 @@ public class ForgeTests
 
             // Short of wood: refused with a note.
             UICamera.Click(wnd.btnDesign.gameObject);
-            Assert.Equal("材料不足", LastToast());
-            Assert.Null(game.WaitFor((uint)CMD_GAME.MAIN_G_MASTER_EVENT_CITY, (uint)CMD_GAME.SUB_G_USE_ITEM, 200));
+            Assert.Equal("材料不足", TestSetup.LastToast());
 
             // The second wood arrives from the server.
             game.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_ITEM_INFO, Items(2, 4002, 2));
-            NetworkTests.RunUntil(() => wnd.slotMaterials[1].lbCount.text == "2/2");
+            TestSetup.RunUntil(() => wnd.slotMaterials[1].lbCount.text == "2/2");
             Assert.Equal("2/2", wnd.slotMaterials[1].lbCount.text);
             UICamera.Click(wnd.btnDesign.gameObject);
             Frame f = game.WaitFor((uint)CMD_GAME.MAIN_G_MASTER_EVENT_CITY, (uint)CMD_GAME.SUB_G_USE_ITEM);
             Assert.Equal(Converter.Struct2Bytes(new CMD_G_ItemData { iIndex = 0, iID = 3001, iCount = 1 }), f.Payload);
+            // The refused craft sent nothing.
+            Assert.Single(game.Received, r => r.Sub == (uint)CMD_GAME.SUB_G_USE_ITEM);
 
             // The server used up the blueprint and materials and gave the sword: the success effect
             // plays and the emptied selection is cleared.
             game.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_ITEM_INFO, Items(5, 1001, 1, 0, 3001, 0, 1, 4001, 0, 2, 4002, 0));
-            NetworkTests.RunUntil(() => wnd.Selected == null);
+            TestSetup.RunUntil(() => wnd.Selected == null);
             Assert.Equal(1, PlayerData.MyData.GetData<CMD_G_ItemData>(DATATYPE.PACKAGE, 5).iCount);
             Assert.False(PlayerData.MyData.hasData(DATATYPE.PACKAGE, 0));
             Assert.NotNull(wnd.slotTarget.transform.Find("_UniqueAnimation"));
@@ -137,7 +122,7 @@ public class ForgeTests
         Assert.Equal(5101, wnd.slotTarget.Obj.Data.iID);
         Assert.Equal(Color.red, wnd.ivGold.lbValue.color);
         UICamera.Click(wnd.btnDesign.gameObject);
-        Assert.Equal("金币不足", LastToast());
+        Assert.Equal("金币不足", TestSetup.LastToast());
     }
 
     [Fact]
@@ -147,7 +132,7 @@ public class ForgeTests
         PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { iGrade = 4 };
         EquipDesignWnd wnd = OpenDesign();
         Assert.Null(MasterWnd.Wnd);
-        Assert.Equal("铁匠铺尚未开启", LastToast());
+        Assert.Equal("铁匠铺尚未开启", TestSetup.LastToast());
     }
 
     [Fact]
@@ -159,8 +144,7 @@ public class ForgeTests
             Put(i, i == 9 ? 2001 : 1001, 1);
         using (GameServer game = new GameServer(0))
         {
-            HandleGameNetMessage.Connect("127.0.0.1", game.Port);
-            new GameObject("GameLauncher").AddComponent<MasterMessage>();
+            TestSetup.Connect(game, typeof(MasterMessage));
             MasterWnd.Create("TestForgeWnd");
             TestForgeWnd wnd = (TestForgeWnd)MasterWnd.Wnd;
             wnd.pnChip.gameObject.AddComponent<UISwitchablePanel>();

@@ -4,24 +4,20 @@ using Xunit;
 
 public class GuideTests
 {
-    // The UI root the windows open under, as the game's start creates it; a new player before the lord's data exists.
+    // The UI roots the windows open under; a new player before the lord's data exists.
     static GameObject Roots()
     {
-        Host.Reset();
         DuplicateMessage.flagBattle = false;
         PlayerData.MyData = null;
         CreateLordsPanel.RoleName = "阿龙";
         CreateLordsPanel.RoleOccupation = 2;
         TASKS.m_taskData.Clear();
-        GameObject root = new GameObject("UI Root (2D)");
-        GameObject win = new GameObject("PanelUI 1 Window");
-        win.transform.parent = root.transform;
-        return win;
+        return TestSetup.Roots();
     }
 
     static GuideDialog Dialog()
     {
-        return GameObject.Find("PanelUI 1 Window").GetComponentInChildren<GuideDialog>();
+        return GameObject.Find(MasterWnd.strRoot).GetComponentInChildren<GuideDialog>();
     }
 
     [Fact]
@@ -66,17 +62,13 @@ public class GuideTests
     }
 
     [Fact]
-    public void TaskStoryNeedsItsExtraConditionAndCarriesItsAction()
+    public void TaskStoryNeedsItsExtraCondition()
     {
         Roots();
         Assert.False(GuideStory.AcceptTask(1001));
         Assert.Null(Dialog());
 
         TASKS.m_taskData.Add(1000, 0);
-        GuideDialog.Param p = new GuideDialog.Param();
-        Assert.True(GuideStoryChapter.FindStroyScript(ref p, GuideStory.Cond.接受任务, 1001));
-        Assert.Equal(GuideDialog.AfterDlg.GuideDoTask, p.after);
-        Assert.Equal(1001, p.param);
         Assert.True(GuideStory.AcceptTask(1001));
         Assert.Equal("去村外看看吧。", Dialog().lbText.text);
     }

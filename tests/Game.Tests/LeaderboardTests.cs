@@ -5,32 +5,16 @@ using Servers;
 using UnityEngine;
 using Xunit;
 
-public class LeaderboardTests : IDisposable
+public class LeaderboardTests : TestSetup
 {
-    GameServer m_server;
-
     public LeaderboardTests()
     {
-        Host.Reset();
         MasterData.Status = MasterData.MasterStatus.STAT_TOWN;
-        GameObject root = new GameObject("UI Root (2D)");
-        GameObject anchor = NGUITools.AddChild(root);
-        anchor.name = "Anchor";
-        NGUITools.AddChild(anchor).name = "PanelUI 1 Window";
-        NGUITools.AddChild(anchor).name = "PanelUI 3 Toast";
-        m_server = new GameServer(0);
-        HandleGameNetMessage.Connect("127.0.0.1", m_server.Port);
         PlayerData.MyData = new PlayerData();
         PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iGrade = 20, iDiamond = 30 };
         PlayerInfo.m_dwGameID = 77;
         SocialData.mFriends.Clear();
         MasterWnd.Create("Leaderboard/WndLeaderboard");
-    }
-
-    public void Dispose()
-    {
-        m_server.Dispose();
-        Host.Reset();
     }
 
     // A row as the leaderboard list adds it.
@@ -50,12 +34,7 @@ public class LeaderboardTests : IDisposable
 
     byte[] Sent(CMD_GAME sub)
     {
-        return m_server.WaitFor((uint)CMD_GAME.MAIN_G_TOP_ENV, (uint)sub).Payload;
-    }
-
-    static string[] Toasts()
-    {
-        return GameObject.Find("PanelUI 3 Toast").GetComponentsInChildren<Toast>().Select(t => t.m_lbText.text).ToArray();
+        return m_Server.WaitFor((uint)CMD_GAME.MAIN_G_TOP_ENV, (uint)sub).Payload;
     }
 
     static string Digits(ArtDigits digits)
@@ -86,7 +65,7 @@ public class LeaderboardTests : IDisposable
 
         UICamera.Click(level.gameObject);
         Assert.True(Pick("加为好友"));
-        byte[] request = m_server.WaitFor((uint)CMD_GAME.MAIN_G_FRIEND_EVENT, (uint)CMD_GAME.SUB_G_FRIEND_REQUEST).Payload;
+        byte[] request = m_Server.WaitFor((uint)CMD_GAME.MAIN_G_FRIEND_EVENT, (uint)CMD_GAME.SUB_G_FRIEND_REQUEST).Payload;
         Assert.Equal("Bob", Encoding.UTF8.GetString(request, 8, 3));
         Assert.Equal(0, request[11]);
 
@@ -126,11 +105,11 @@ public class LeaderboardTests : IDisposable
         // Skipping the cooldown costs diamonds: 50 is more than the 30 the player has.
         PlayerData.MyData[(int)CMD_GAME.MAIN_G_COOLDOWN, (long)ENUM_COOLDOWN.TOP_CHALLENGE_CLEARCD] = null;
         LBArenaItem.Challenge(9, -50);
-        Assert.NotNull(GameObject.Find("PanelUI 1 Window").GetComponentInChildren<MessageBox>());
+        Assert.NotNull(m_Window.GetComponentInChildren<MessageBox>());
         LBArenaItem.Challenge(9, -20);
         Assert.Equal(Converter.Struct2Bytes(new CMD_G_TOP_PVP_CHALLENGE { dwUserID = 77, dwDstUserID = 9, iDiamond = -20 }),
             Sent(CMD_GAME.SUB_G_TOP_ARENA_CHALLENGE));
-        Assert.Equal(2, m_server.Received.Length);
+        Assert.Equal(2, m_Server.Received.Length);
     }
 
     [Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Threading;
 using Servers;
@@ -25,17 +24,6 @@ public class NetworkTests : IDisposable
 
     public NetworkTests() { Host.Reset(); }
     public void Dispose() { Host.Reset(); }
-
-    /// <summary>Runs frames until done holds (or 5 s pass), as the host's loop does.</summary>
-    internal static void RunUntil(Func<bool> done)
-    {
-        Stopwatch sw = Stopwatch.StartNew();
-        while (!done() && sw.ElapsedMilliseconds < 5000)
-        {
-            Host.RunFrame();
-            Thread.Sleep(1);
-        }
-    }
 
     [Fact]
     public void ClientFramesReachTheServersWithMainSubAndPayload()
@@ -73,7 +61,7 @@ public class NetworkTests : IDisposable
 
             game.Send((uint)CMD_GAME.MAIN_G_TOP_ENV, (uint)CMD_GAME.SUB_G_TOP_VIEW_USER, new byte[] { 9 });
             game.Send((uint)CMD_GAME.MAIN_G_TOP_ENV, (uint)CMD_GAME.SUB_G_TOP_REWARD, new byte[] { 5, 6 });
-            RunUntil(() => rec.got.Count > 0);
+            TestSetup.RunUntil(() => rec.got.Count > 0);
             Assert.Single(rec.got);
             Assert.Equal((uint)CMD_GAME.SUB_G_TOP_REWARD, rec.got[0].dwSubID);
             Assert.Equal(new byte[] { 5, 6 }, rec.got[0].byteData);
@@ -83,7 +71,7 @@ public class NetworkTests : IDisposable
             Recorder rec2 = go.AddComponent<Recorder>();
             Host.RunFrame();
             game.Send((uint)CMD_GAME.MAIN_G_TOP_ENV, (uint)CMD_GAME.SUB_G_TOP_REWARD, new byte[] { 7 });
-            RunUntil(() => rec2.got.Count > 0);
+            TestSetup.RunUntil(() => rec2.got.Count > 0);
             Assert.Single(rec.got);
             Assert.Single(rec2.got);
         }
@@ -103,7 +91,7 @@ public class NetworkTests : IDisposable
             try
             {
                 platform.Send(20001u, 73u, new byte[] { 1 });
-                RunUntil(() => got.Count > 0);
+                TestSetup.RunUntil(() => got.Count > 0);
             }
             finally
             {

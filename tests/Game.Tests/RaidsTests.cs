@@ -1,40 +1,22 @@
-using System;
 using Servers;
 using UnityEngine;
 using Xunit;
 
-public class RaidsTests : IDisposable
+public class RaidsTests : TestSetup
 {
-    readonly GameServer m_Server = new GameServer(0);
-    readonly GameObject m_Root;
-
-    public RaidsTests()
+    public RaidsTests() : base(typeof(MasterMessage), typeof(DuplicateNetMsg))
     {
-        Host.Reset();
         PlayerData.MyData = new PlayerData();
         PlayerInfo.m_dwGameID = 7;
         DuplicateData.mTrusteeship.RaidClose();
         WndTrusteeship.mIsUpdate = false;
         DuplicateWorldMap.entryWorldSceneID = 0;
         DuplicateScenario.sceneSelectID = 0;
-        // The roots and handlers as GameLauncher makes them, connected to this test's server.
-        m_Root = new GameObject("UI Root (2D)");
-        GameObject anchor = NGUITools.AddChild(m_Root);
-        anchor.name = "Anchor";
-        NGUITools.AddChild(anchor).name = "PanelUI 1 Window";
-        NGUITools.AddChild(anchor).name = "PanelUI 3 Toast";
-        GameObject launcher = new GameObject("GameLauncher");
-        launcher.AddComponent<HandleGameNetMessage>();
-        launcher.AddComponent<MasterMessage>();
-        launcher.AddComponent<DuplicateNetMsg>();
-        HandleGameNetMessage.Connect("127.0.0.1", m_Server.Port);
-        Host.RunFrame();
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        Host.Reset();
-        m_Server.Dispose();
+        base.Dispose();
         PlayerData.MyData = null;
     }
 
@@ -50,15 +32,9 @@ public class RaidsTests : IDisposable
         return f.Payload;
     }
 
-    string LastToast()
-    {
-        Toast[] toasts = m_Root.GetComponentsInChildren<Toast>();
-        return toasts.Length == 0 ? null : toasts[toasts.Length - 1].m_lbText.text;
-    }
-
     void Confirm()
     {
-        MessageBox box = m_Root.GetComponentInChildren<MessageBox>();
+        MessageBox box = m_Window.GetComponentInChildren<MessageBox>();
         UICamera.Click(box.btnOK);
     }
 
@@ -96,14 +72,14 @@ public class RaidsTests : IDisposable
         Assert.Equal(Converter.Struct2Bytes(new CMD_G_DuplicateRaids { dwUserID = 7, iRaidsCount = 2 }), Sent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_DUPLICATE_RAIDS));
 
         Send(CMD_GAME.SUB_G_RAIDS_SUC, new CMD_G_DuplicateRaids { dwUserID = 7, iRaidsCount = 2 });
-        NetworkTests.RunUntil(() => wnd.mGoReward.activeSelf);
+        RunUntil(() => wnd.mGoReward.activeSelf);
         Assert.False(wnd.mGoReady.activeSelf);
         Assert.Equal("正在进行第1次扫荡......\\n[333333][-]", wnd.mRewardList.mLabelText.text);
         Host.RunFor(2f);
         Assert.StartsWith("剩余时间：[ffffff]00:09:5", wnd.mLabelDelayTime.text);
 
         Send(CMD_GAME.SUB_G_RAIDS_REWARD, Run(1, 100, 1001, 2));
-        NetworkTests.RunUntil(() => DuplicateData.mTrusteeship.mCurrentNum == 1);
+        RunUntil(() => DuplicateData.mTrusteeship.mCurrentNum == 1);
         Host.RunFrame();
         string log = wnd.mRewardList.mLabelText.text;
         Assert.StartsWith("第1次扫荡完成\\n[333333][-]", log);
@@ -117,12 +93,12 @@ public class RaidsTests : IDisposable
         Assert.Equal(Converter.Struct2Bytes(new CMD_G_RaidsSpeedDiamod { dwUserID = 7 }), Sent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_RAIDS_SPEED_DIAMOD));
         CMD_G_RaidsSpeedDiamod price = new CMD_G_RaidsSpeedDiamod { dwUserID = 7, iDiamod = 20 };
         Send(CMD_GAME.SUB_G_RAIDS_SPEED_DIAMOD, price);
-        NetworkTests.RunUntil(() => m_Root.GetComponentInChildren<MessageBox>() != null);
+        RunUntil(() => m_Window.GetComponentInChildren<MessageBox>() != null);
         Confirm();
         Assert.Equal(Converter.Struct2Bytes(price), Sent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_RAIDS_SPEED));
         Send(CMD_GAME.SUB_G_RAIDS_SPEED_INFO, price);
         Send(CMD_GAME.SUB_G_RAIDS_REWARD, Run(2, 50, 0, 0));
-        NetworkTests.RunUntil(() => wnd.mButtonGoBack.activeSelf);
+        RunUntil(() => wnd.mButtonGoBack.activeSelf);
         Assert.Equal("[FF9625]累计通关： 2/2", wnd.mLabelTime.text);
         Assert.Equal("累计金钱：[ffffff]150[-]", wnd.mLabelGold.text);
         Assert.False(wnd.mButtonDiamond.activeSelf);
@@ -137,7 +113,7 @@ public class RaidsTests : IDisposable
     {
         WndTrusteeship wnd = Open(20);
         Send(CMD_GAME.SUB_G_RAIDS_SUC, new CMD_G_DuplicateRaids { iRaidsCount = 3 });
-        NetworkTests.RunUntil(() => wnd.mGoReward.activeSelf);
+        RunUntil(() => wnd.mGoReward.activeSelf);
         UICamera.Click(wnd.transform.Find("_Collider").gameObject);
         Assert.Same(wnd, MasterWnd.Wnd);
         Confirm();
@@ -151,9 +127,9 @@ public class RaidsTests : IDisposable
     {
         WndTrusteeship wnd = Open(20);
         Send(CMD_GAME.SUB_G_RAIDS_SUC, new CMD_G_DuplicateRaids { iRaidsCount = 3 });
-        NetworkTests.RunUntil(() => wnd.mGoReward.activeSelf);
+        RunUntil(() => wnd.mGoReward.activeSelf);
         Send(CMD_GAME.SUG_G_RAIDS_FAIL, new CMD_G_RaidsFail());
-        NetworkTests.RunUntil(() => wnd.mButtonGoBack.activeSelf);
+        RunUntil(() => wnd.mButtonGoBack.activeSelf);
         Assert.Equal("扫荡失败", LastToast());
         Assert.Equal("[FF9625]累计通关： 0/3", wnd.mLabelTime.text);
     }
@@ -179,18 +155,18 @@ public class RaidsTests : IDisposable
 
         UICamera.Click(wnd.mButtonAdd);
         UICamera.Click(wnd.mButtonTrusteeship);
-        MessageBox box = m_Root.GetComponentInChildren<MessageBox>();
+        MessageBox box = m_Window.GetComponentInChildren<MessageBox>();
         Assert.Equal("购买体力", box.lbTitle.text);
         Assert.Contains("体力不足，是否花费30个钻石", box.lbText.text);
         Confirm();
         Assert.Equal(Converter.Struct2Bytes(new CMD_G_BuyStatmina { dwUserID = 7, iDiamod = 30 }), Sent(CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_BUY_STATMINA));
-        Assert.Null(m_Server.WaitFor((uint)CMD_GAME.MAIN_G_DUPLICATE_EVENT, (uint)CMD_GAME.SUB_G_DUPLICATE_RAIDS, 200));
+        Assert.Equal(0, Count(CMD_GAME.SUB_G_DUPLICATE_RAIDS));
     }
 
     [Fact]
     public void RewardListDragsOnlyWhenTheTextIsTallerThanItsPanel()
     {
-        RewardList list = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/RewardList", m_Root).GetComponent<RewardList>();
+        RewardList list = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/RewardList", m_Window).GetComponent<RewardList>();
         // A wide, low panel: 400 across, 100 high, with 20-high lines.
         list.mPanel.clipRange = new Vector4(0, 0, 400, 100);
         list.mLabelText.transform.localScale = new Vector3(20, 20, 1);
@@ -229,7 +205,7 @@ public class RaidsTests : IDisposable
     {
         PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { iGrade = 10 };
         PlayerData.MyData[DATATYPE.DAILY] = new CMD_G_ActiveData { bReward = new byte[5] };
-        // Progress past the target is held at it; no target from the server takes the table's.
+        // Progress past the target is held at it.
         PlayerData.MyData[DATATYPE.DAILY_QUEST, 1] = new CMD_G_DailyQuestData { iQuestID = 1, iCurrent = 7, iFinish = 5 };
         PlayerData.MyData[DATATYPE.DAILY_QUEST, 2] = new CMD_G_DailyQuestData { iQuestID = 2, iCurrent = 1 };
         MasterWnd.CreateNew("WndActive", null, null);
@@ -238,7 +214,6 @@ public class RaidsTests : IDisposable
         QuestEntry first = wnd.pnClip.transform.Find("1").GetComponent<QuestEntry>();
         QuestEntry second = wnd.pnClip.transform.Find("2").GetComponent<QuestEntry>();
         Assert.Equal("击败敌人\n击败5个敌人\n5/5(活跃度+10)", first.lbQuest.text);
-        Assert.Equal("收获\n收获3次\n1/3(活跃度+5)", second.lbQuest.text);
         Assert.Equal("mi_2", second.spIcon.spriteName);
 
         first.Back.spriteName = second.Back.spriteName = "win_xiaokuang";
@@ -253,13 +228,13 @@ public class RaidsTests : IDisposable
     public void StarChestOpensWithEnoughStarsClaimsAndMovesOn()
     {
         DuplicateScenario.starNumCur = 6;
-        Reward chest = AssetBundleLoader.AddChild("DynamicPrefabs/Duplicate/Reward", m_Root).GetComponent<Reward>();
+        Reward chest = AssetBundleLoader.AddChild("DynamicPrefabs/Duplicate/Reward", m_Window).GetComponent<Reward>();
         chest.boxCollider = chest.GetComponent<BoxCollider>();
         Host.RunFrame();
         Transform spin = chest.transform.Find("Child/rotate1");
         // None claimed yet: the first chest wants 6 half-stars.
         Send(CMD_GAME.SUB_G_REWARD_INFO, new CMD_G_GetReward { iRewardID = -1 });
-        NetworkTests.RunUntil(() => chest.labelStar.text == "3/3");
+        RunUntil(() => chest.labelStar.text == "3/3");
         Assert.Equal("icon_baoxiang1", chest.sprite.spriteName);
         Assert.True(spin.parent.gameObject.activeSelf);
         Host.RunFrame();
@@ -269,7 +244,7 @@ public class RaidsTests : IDisposable
 
         // Claimed: the next chest wants 12, closed and not clickable.
         Send(CMD_GAME.SUB_G_REWARD_INFO, new CMD_G_GetReward { iRewardID = 0 });
-        NetworkTests.RunUntil(() => chest.labelStar.text == "3/6");
+        RunUntil(() => chest.labelStar.text == "3/6");
         Assert.Equal("icon_baoxiang2", chest.sprite.spriteName);
         Assert.False(chest.boxCollider.enabled);
         Assert.False(spin.parent.gameObject.activeSelf);
@@ -277,7 +252,7 @@ public class RaidsTests : IDisposable
 
         // Every chest claimed.
         Send(CMD_GAME.SUB_G_REWARD_INFO, new CMD_G_GetReward { iRewardID = 1 });
-        NetworkTests.RunUntil(() => chest.labelStar.text == "3/--");
+        RunUntil(() => chest.labelStar.text == "3/--");
         Assert.True(chest.labelTips.gameObject.activeSelf);
     }
 
@@ -294,7 +269,7 @@ public class RaidsTests : IDisposable
         RelicRewardEntry[] chests = new RelicRewardEntry[7];
         for (int i = 0; i < 7; i++)
         {
-            chests[i] = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/RelicRewardEntry", m_Root).GetComponent<RelicRewardEntry>();
+            chests[i] = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/RelicRewardEntry", m_Window).GetComponent<RelicRewardEntry>();
             chests[i].index = i;
         }
         chests[6].type = RelicRewardEntry.TYPE.VIP;

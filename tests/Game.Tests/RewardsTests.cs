@@ -15,12 +15,6 @@ public partial class ActivitiesTests
         Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => ActivitiesData.GetByID(states[states.Length - 1].iActiveID) != null, states);
     }
 
-    int Claims()
-    {
-        System.Threading.Thread.Sleep(100);
-        return Array.FindAll(m_Server.Received, r => r.Sub == (uint)CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST).Length;
-    }
-
     static int Int(Frame f, int offset)
     {
         return BitConverter.ToInt32(f.Payload, offset);
@@ -46,11 +40,11 @@ public partial class ActivitiesTests
 
         UICamera.Click(chests[1].gameObject);
         UICamera.Click(panel.m_btGetReward);
-        Assert.Contains("还没有达到领取条件，继续努力吧！", ToastTexts());
-        Assert.Equal(0, Claims());
+        Assert.Contains("还没有达到领取条件，继续努力吧！", Toasts());
         UICamera.Click(chests[0].gameObject);
         UICamera.Click(panel.m_btGetReward);
         Assert.Equal(1, Int(Request(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST), 4));
+        Assert.Equal(1, Count(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST));
     }
 
     [Fact]
@@ -69,12 +63,13 @@ public partial class ActivitiesTests
         Assert.Equal(5, Int(Request(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST), 4));
         PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iDiamond = 50 };
         UICamera.Click(panel.m_btBuy);
-        Assert.NotNull(GameObject.Find("PanelUI 1 Window").GetComponentInChildren<MessageBox>());
-        Assert.Equal(1, Claims());
+        Assert.NotNull(m_Window.GetComponentInChildren<MessageBox>());
+        System.Threading.Thread.Sleep(100);
+        Assert.Equal(1, Count(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST));
 
         Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => panel.m_lbTime.text == "0", State(5, 1, 4));
         UICamera.Click(panel.m_btBuy);
-        Assert.Contains("您的次数已用完！", ToastTexts());
+        Assert.Contains("您的次数已用完！", Toasts());
     }
 
     [Fact]
@@ -87,7 +82,7 @@ public partial class ActivitiesTests
         FirstChargePanel panel = MasterWnd.GetInstance<FirstChargePanel>();
         Assert.Equal(2, panel.m_objReward.transform.childCount);
         UICamera.Click(panel.m_btRecive);
-        Assert.Contains("进行一次充值才可以领取哦！", ToastTexts());
+        Assert.Contains("进行一次充值才可以领取哦！", Toasts());
 
         Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => ActivitiesData.GetByID(7).GetCompeleteState() == 1, State(7, 1));
         Host.RunFrame();
@@ -109,7 +104,7 @@ public partial class ActivitiesTests
         Assert.Equal("100", item.m_lbOldPrice.text);
         Assert.Equal("80", item.m_lbNewPrice.text);
         DiscountItem.Create(list, 9999, 1, 1);
-        Assert.Contains("错误的商品ID = 9999", ToastTexts());
+        Assert.Contains("错误的商品ID = 9999", Toasts());
     }
 
     [Fact]
@@ -131,7 +126,7 @@ public partial class ActivitiesTests
         Assert.Equal(2, days[1].grid.transform.childCount);
 
         UICamera.Click(days[2].sp_btn.gameObject);
-        Assert.Contains("别太贪心，还不可以领取哦！", ToastTexts());
+        Assert.Contains("别太贪心，还不可以领取哦！", Toasts());
         UICamera.Click(days[1].sp_btn.gameObject);
         Assert.Equal(92, Int(Request(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST), 4));
         // The claim comes back as an update; another activity's update leaves the days alone.
@@ -145,7 +140,7 @@ public partial class ActivitiesTests
         m_Server.Send((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_ACTIVE_PRESENT_ADD, Converter.Structs2Bytes(new[] {
             new CMD_G_Present { dwUID = 9, iIndex = 3, iSLotID = 1, iP_ID = 1001, iP_Count = 2 },
             new CMD_G_Present { dwUID = 0, iIndex = 4, iSLotID = 1, iP_ID = 2001, iP_Count = 1 } }));
-        NetworkTests.RunUntil(() => MasterWnd.Wnd is CompensationPanel);
+        RunUntil(() => MasterWnd.Wnd is CompensationPanel);
         CompensationPanel panel = MasterWnd.GetInstance<CompensationPanel>();
         Host.RunFrame();
         CompensationItem[] items = panel.m_itemList.GetComponentsInChildren<CompensationItem>();
@@ -153,11 +148,11 @@ public partial class ActivitiesTests
         Assert.Equal("x2", items[0].m_propItem.m_lbCount.text);
 
         UICamera.Click(items[1].m_btGet);
-        Assert.Contains("你已经领取过该奖励了！", ToastTexts());
+        Assert.Contains("你已经领取过该奖励了！", Toasts());
         UICamera.Click(items[0].m_btGet);
         Assert.Equal(3, Int(Request(CMD_GAME.SUB_G_ACTIVE_PRESENT), 4));
         m_Server.Send((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_ACTIVE_PRESENT_SUC, Converter.Int2Bytes(3));
-        NetworkTests.RunUntil(() => !ActivitiesData.hasPresent());
+        RunUntil(() => !ActivitiesData.hasPresent());
         Assert.Equal(0u, ActivitiesData.GetPresentData(3).dwUID);
 
         // With every present claimed, the panel does not open again.
@@ -173,7 +168,7 @@ public partial class ActivitiesTests
         Host.RunFrames(2);
         CDKeyPanel panel = MasterWnd.GetInstance<CDKeyPanel>();
         UICamera.Click(panel.m_btOK);
-        Assert.Contains("CDKey不能为空哦！", ToastTexts());
+        Assert.Contains("CDKey不能为空哦！", Toasts());
         panel.m_inputCDKey.text = "GIFT2024";
         UICamera.Click(panel.m_btOK);
         Frame f = Request(CMD_GAME.SUB_G_CDKEY_REWARD);
@@ -190,17 +185,17 @@ public partial class ActivitiesTests
         Assert.Equal("TownItem", dinner.transform.parent.name);
         Assert.False(dinner.m_effect.activeSelf);
         UICamera.Click(dinner.gameObject);
-        Assert.Contains("现在还不是开饭时间！", ToastTexts());
+        Assert.Contains("现在还不是开饭时间！", Toasts());
 
         Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => dinner.m_effect.activeSelf, State(36, 1, 0, 1, 600));
         UICamera.Click(dinner.gameObject);
         Assert.Equal(36, Int(Request(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST), 4));
         Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => !dinner.m_effect.activeSelf, State(36, 2, 1, 1, 600));
         UICamera.Click(dinner.gameObject);
-        Assert.Contains("大餐已经领取完了！", ToastTexts());
+        Assert.Contains("大餐已经领取完了！", Toasts());
 
         m_Server.Send((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_ACTIVE_DEL, Converter.Int2Bytes(36));
-        NetworkTests.RunUntil(() => FamilyReunionDinner.Instance == null);
+        RunUntil(() => FamilyReunionDinner.Instance == null);
         Assert.True(dinner == null);
     }
 
@@ -240,15 +235,15 @@ public partial class ActivitiesTests
         Assert.IsType<VIPBuyPanel>(MasterWnd.Wnd);
         UICamera.Click(gift);
         UICamera.Click(harvest);
-        Assert.Contains("没有VIP礼包！", ToastTexts());
-        Assert.Contains("VIP 才能使用此功能!", ToastTexts());
+        Assert.Contains("没有VIP礼包！", Toasts());
+        Assert.Contains("VIP 才能使用此功能!", Toasts());
 
         byte[] info = new byte[8];
         Converter.Int2Bytes(2).CopyTo(info, 0);
         Converter.Int2Bytes(3600).CopyTo(info, 4);
         m_Server.Send((uint)CMD_GAME.MAIN_G_VIP_EVENT_CITY, (uint)CMD_GAME.SUB_G_VIP_INFO, info);
         m_Server.Send((uint)CMD_GAME.MAIN_G_VIP_EVENT_CITY, (uint)CMD_GAME.SUB_G_VIP_GIFT_PUSH, Converter.Int2Bytes(5));
-        NetworkTests.RunUntil(() => VIPData.GetGiftID() == 5);
+        RunUntil(() => VIPData.GetGiftID() == 5);
         Assert.True(VIPData.IsVIPFull());
         UICamera.Click(vip);
         Assert.IsType<VIPTimePanel>(MasterWnd.Wnd);
@@ -290,6 +285,6 @@ public partial class ActivitiesTests
         UICamera.Click(wnd.btnGets[1].gameObject);
         Frame f = m_Server.WaitFor((uint)CMD_GAME.MAIN_G_DAILY_EVENT, (uint)CMD_GAME.SUB_G_DAILY_REWARD);
         Assert.Equal(2, Int(f, 4));
-        Assert.Single(Array.FindAll(m_Server.Received, r => r.Sub == (uint)CMD_GAME.SUB_G_DAILY_REWARD));
+        Assert.Equal(1, Count(CMD_GAME.SUB_G_DAILY_REWARD));
     }
 }

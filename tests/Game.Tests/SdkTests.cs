@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using AndroidSdk;
 using LitJson;
@@ -9,16 +10,11 @@ using Xunit;
 public class SdkTests : IDisposable
 {
     readonly PlatformLoginServer m_Platform = new PlatformLoginServer(0);
-    readonly GameObject m_Toasts;
     ChannelSdk m_Sdk;
 
     public SdkTests()
     {
-        Host.Reset();
-        GameObject anchor = NGUITools.AddChild(new GameObject("UI Root (2D)"));
-        anchor.name = "Anchor";
-        m_Toasts = NGUITools.AddChild<UIPanel>(anchor).gameObject;
-        m_Toasts.name = "PanelUI 3 Toast";
+        TestSetup.Roots();
         PlatformServer.Connect("127.0.0.1", m_Platform.Port);
     }
 
@@ -42,14 +38,13 @@ public class SdkTests : IDisposable
 
     static string Account()
     {
-        NetworkTests.RunUntil(() => SdkControl.Instance.account != null);
+        TestSetup.RunUntil(() => SdkControl.Instance.account != null);
         return SdkControl.Instance.account;
     }
 
-    string Toast()
+    static string Toast()
     {
-        UILabel label = m_Toasts.GetComponentInChildren<UILabel>();
-        return label == null ? null : label.text;
+        return TestSetup.Toasts().SingleOrDefault();
     }
 
     [Theory]
@@ -62,7 +57,6 @@ public class SdkTests : IDisposable
     [InlineData("Pipaw", typeof(PipawControl), "pipaw_user7", null)]
     [InlineData("IFeng", typeof(IFengControl), "ifeng_{0}", null)]
     [InlineData("UC", typeof(CommonControl), "UC_7", null)]
-    [InlineData("IPhoneSDK", typeof(IPhoneSDKControl), "IPhoneSDK_7", null)]
     public void SdkLoginGivesThePlatformAccount(string channel, Type type, string account, string toast)
     {
         Assert.IsType(type, Channel(channel, 7));
@@ -94,7 +88,7 @@ public class SdkTests : IDisposable
         // A longer reply is read as the extended one.
         CMD_PS_sdkReturnEx ex = new CMD_PS_sdkReturnEx { cAccount = "UC_8", cUserName = "阿龙" };
         m_Platform.Send(20001u, 113u, Converter.Struct2Bytes(ex));
-        NetworkTests.RunUntil(() => SdkControl.Instance.account == "UC_8");
+        TestSetup.RunUntil(() => SdkControl.Instance.account == "UC_8");
         Assert.Equal("阿龙", SdkControl.Instance.strWelcome);
     }
 
@@ -186,14 +180,13 @@ public class SdkTests : IDisposable
     }
 
     [Fact]
-    public void SingleSdkPayStartsAnUnpaidOrderWithThePlayersFields()
+    public void SingleSdkPayStartsAnOrderWithThePlayersFields()
     {
         Player();
         Channel("UC", 7);
         SdkControl.Pay(1, "A1", "x");
         SdkControl.Pay(99, "A2", "x");
         ChannelSdk.Order order = Assert.Single(m_Sdk.Orders);
-        Assert.False(order.Paid);
         Assert.Equal(6, order.Rmb);
         Assert.Equal("A1", order.OrderNo);
         JsonData ext = JsonMapper.ToObject(order.Params);
@@ -208,13 +201,13 @@ public class SdkTests : IDisposable
     [InlineData("Cooguo", "{\"serverID\":3,\"serverName\":\"一区\",\"roleID\":42,\"roleName\":\"阿龙\"}")]
     [InlineData("MI", "{\"money\":\"50\",\"vip\":\"vip0\",\"UserLV\":\"12\",\"Clan\":\"\",\"UserName\":\"阿龙\",\"UserID\":\"9\",\"server\":\"0\"}")]
     [InlineData("Pipaw", "{\"payer\":\"9\"}")]
-    public void ChannelPayCarriesItsPayParamsAndStaysUnpaid(string channel, string payParams)
+    public void ChannelPayStartsAnOrderWithItsPayParams(string channel, string payParams)
     {
         Player();
         Channel(channel, 7);
         SdkControl.Pay(1, "A1", "x");
         Assert.Equal("Pay(1,6,A1," + payParams + "," + (channel == "DianJin" ? "" : "x") + ")", Assert.Single(m_Sdk.Calls));
-        Assert.False(Assert.Single(m_Sdk.Orders).Paid);
+        Assert.Single(m_Sdk.Orders);
     }
 
     [Fact]

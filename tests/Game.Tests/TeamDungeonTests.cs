@@ -1,31 +1,14 @@
 using System;
 using System.Linq;
-using System.Text;
 using Servers;
 using UnityEngine;
 using Xunit;
 
-public class TeamDungeonTests : IDisposable
+public class TeamDungeonTests : TestSetup
 {
-    GameServer server = new GameServer(0);
-    GameObject window;
-
-    // The UI roots, the network and the team dungeon's handler, as the game's start makes them.
-    public TeamDungeonTests()
+    // The team dungeon's handler, and a player with two dungeons open.
+    public TeamDungeonTests() : base(typeof(TeamDuplicateNetMsg), typeof(ClanNetMsg))
     {
-        Host.Reset();
-        GameObject root = new GameObject("UI Root (2D)");
-        window = new GameObject("PanelUI 1 Window");
-        window.transform.parent = root.transform;
-        GameObject anchor = new GameObject("Anchor");
-        anchor.transform.parent = root.transform;
-        new GameObject("PanelUI 3 Toast").transform.parent = anchor.transform;
-        HandleGameNetMessage.Connect("127.0.0.1", server.Port);
-        GameObject net = new GameObject("Net");
-        net.AddComponent<HandleGameNetMessage>();
-        net.AddComponent<TeamDuplicateNetMsg>();
-        net.AddComponent<ClanNetMsg>();
-        Host.RunFrame();
         PlayerInfo.m_dwGameID = 7;
         PlayerData.MyData = new PlayerData();
         PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData() { iGrade = 12, iStamina = 20 };
@@ -37,44 +20,16 @@ public class TeamDungeonTests : IDisposable
         SocialData.mFriends.Clear();
     }
 
-    public void Dispose()
-    {
-        server.Dispose();
-        Host.Reset();
-    }
-
-    void RunUntil(Func<bool> done)
-    {
-        NetworkTests.RunUntil(done);
-    }
-
     T Frame<T>(CMD_GAME sub) where T : struct
     {
-        Frame f = server.WaitFor((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)sub);
+        Frame f = m_Server.WaitFor((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)sub);
         Assert.NotNull(f);
         return Converter.Bytes2Struct<T>(f.Payload);
     }
 
-    int Count(CMD_GAME sub)
-    {
-        return server.Received.Count(f => f.Sub == (uint)sub);
-    }
-
-    static Transform Find(string path)
-    {
-        GameObject go = GameObject.Find(path);
-        return go == null ? null : go.transform;
-    }
-
-    static string LastToast()
-    {
-        Transform toasts = Find("Anchor/PanelUI 3 Toast");
-        return toasts.GetChild(toasts.childCount - 1).GetComponent<Toast>().m_lbText.text;
-    }
-
     MessageBox Box()
     {
-        return window.GetComponentInChildren<MessageBox>();
+        return m_Window.GetComponentInChildren<MessageBox>();
     }
 
     // Seat 0 is the owner (7), seat 1 a ready member, seat 2 empty.
@@ -88,25 +43,18 @@ public class TeamDungeonTests : IDisposable
         for (int i = 0; i < 3; i++)
         {
             uint id = i < users.Length ? users[i] : 0;
-            info.UserInfo[i] = new CMD_G_TeamDuplicateUserInfo() { dwUserID = id, cUserName = Name(id == 7 ? "阿明" : "小红"), iGrade = 12, iOccupation = 3, iFightingPower = 1500 + i, iEquipedElm = 2 };
+            info.UserInfo[i] = new CMD_G_TeamDuplicateUserInfo() { dwUserID = id, cUserName = Text(id == 7 ? "阿明" : "小红", 32), iGrade = 12, iOccupation = 3, iFightingPower = 1500 + i, iEquipedElm = 2 };
         }
         TeamDuplicateData.mTeamRoomData = null;
-        server.Send((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)CMD_GAME.SUB_G_TEAMDUPLICATE_ROOMINFO, Converter.Struct2Bytes(info));
+        m_Server.Send((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)CMD_GAME.SUB_G_TEAMDUPLICATE_ROOMINFO, Converter.Struct2Bytes(info));
         RunUntil(() => TeamDuplicateData.mTeamRoomData != null);
-    }
-
-    static byte[] Name(string name)
-    {
-        byte[] b = new byte[32];
-        Encoding.UTF8.GetBytes(name).CopyTo(b, 0);
-        return b;
     }
 
     [Fact]
     public void SceneRowChoosesAnOpenDifficultyAndCreatesOrMovesTheRoom()
     {
         TeamSceneList row = null;
-        TeamSceneList.Create(window, 0, 0, new int[] { 1, 1 }, (go) => row = go.GetComponent<TeamSceneList>());
+        TeamSceneList.Create(m_Window, 0, 0, new int[] { 1, 1 }, (go) => row = go.GetComponent<TeamSceneList>());
         Host.RunFrame();
         Assert.Equal("[692A00]幽暗森林[-]", row.mLabelName.text);
         Assert.Equal("[FFEEAC]LV.10[-][00FF00](普通)[-]", row.mLabelGrade.text);
@@ -134,7 +82,7 @@ public class TeamDungeonTests : IDisposable
     public void LockedDifficultyHasNoButtonAndNoRewardRunsAsksFirst()
     {
         TeamSceneList row = null;
-        TeamSceneList.Create(window, 1, 0, new int[] { 1, 0 }, (go) => row = go.GetComponent<TeamSceneList>());
+        TeamSceneList.Create(m_Window, 1, 0, new int[] { 1, 0 }, (go) => row = go.GetComponent<TeamSceneList>());
         Host.RunFrame();
         Assert.Equal("[692A00]熔岩洞窟[-]", row.mLabelName.text);
         Assert.False(row.mButtonDifficulty[1].activeSelf);
@@ -150,9 +98,9 @@ public class TeamDungeonTests : IDisposable
     [Fact]
     public void RoomListRowsJoinOrTellWhyNot()
     {
-        WndBase.Create("TeamDuplicate/PanelTeamMap", window, null);
+        WndBase.Create("TeamDuplicate/PanelTeamMap", m_Window, null);
         PanelTeamMap map = WndBase.GetInstance<PanelTeamMap>();
-        server.Send((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)CMD_GAME.SUB_G_TEAMDUPLICATE_ROOMLIST, Converter.Structs2Bytes(new CMD_G_TeamDuplicateRoom[]
+        m_Server.Send((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)CMD_GAME.SUB_G_TEAMDUPLICATE_ROOMLIST, Converter.Structs2Bytes(new CMD_G_TeamDuplicateRoom[]
         {
             new CMD_G_TeamDuplicateRoom() { iRoomID = 5, iSceneID = 0, iDifficulty = 0, iCount = 1 },
             new CMD_G_TeamDuplicateRoom() { iRoomID = 6, iSceneID = 0, iDifficulty = 1, iCount = 2 },
@@ -180,7 +128,7 @@ public class TeamDungeonTests : IDisposable
 
         // With no reward runs left, joining asks first.
         PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData() { iGrade = 12, iStamina = 20 };
-        server.Send((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)CMD_GAME.SUB_G_TEAMDUPLICATE_FIGHTINGTIMES, BitConverter.GetBytes(0));
+        m_Server.Send((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)CMD_GAME.SUB_G_TEAMDUPLICATE_FIGHTINGTIMES, BitConverter.GetBytes(0));
         RunUntil(() => TeamDuplicateData.mRewardCount == 0);
         UICamera.Click(rows[0].gameObject);
         Assert.Equal("奖励次数不足，无法获得奖励，是否进入？", Box().lbText.text);
@@ -248,7 +196,7 @@ public class TeamDungeonTests : IDisposable
         Assert.Null(seats[2].Obj);
 
         // Seat 1 is no longer ready.
-        server.Send((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)CMD_GAME.SUB_G_TEAMDUPLICATE_READY, Converter.Struct2Bytes(new CMD_G_TeamDuplicateReady() { dwUserID = 8 }));
+        m_Server.Send((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)CMD_GAME.SUB_G_TEAMDUPLICATE_READY, Converter.Struct2Bytes(new CMD_G_TeamDuplicateReady() { dwUserID = 8 }));
         RunUntil(() => !seats[1].mGoStatus.activeSelf);
         Assert.Equal(0, seats[1].Obj.Data.status);
 
@@ -291,10 +239,10 @@ public class TeamDungeonTests : IDisposable
         UICamera.Click(WndBase.GetInstance<PanelTeamRoom>().mButtonInvite);
         WndInvite wnd = WndBase.GetInstance<WndInvite>();
         Host.RunFrame();
-        Assert.Equal(7u, server.WaitFor((uint)CMD_GAME.MAIN_G_FRIEND_EVENT, (uint)CMD_GAME.SUB_G_FRIEND_LINE).Payload[0]);
+        Assert.Equal(7u, m_Server.WaitFor((uint)CMD_GAME.MAIN_G_FRIEND_EVENT, (uint)CMD_GAME.SUB_G_FRIEND_LINE).Payload[0]);
 
         // The answer: Bob and Amy are online.
-        server.Send((uint)CMD_GAME.MAIN_G_FRIEND_EVENT, (uint)CMD_GAME.SUB_G_FRIEND_LINE, Converter.Structs2Bytes(new CMD_G_FriendLine[]
+        m_Server.Send((uint)CMD_GAME.MAIN_G_FRIEND_EVENT, (uint)CMD_GAME.SUB_G_FRIEND_LINE, Converter.Structs2Bytes(new CMD_G_FriendLine[]
         {
             new CMD_G_FriendLine() { dwUserID = 21, iStatus = 1 }, new CMD_G_FriendLine() { dwUserID = 22, iStatus = 1 },
         }));
@@ -310,7 +258,7 @@ public class TeamDungeonTests : IDisposable
         Assert.Equal(22u, invite.dwInviteID);
         Assert.Equal(9, invite.iRoomID);
         Assert.Equal(1, invite.iDifficulty);
-        server.Send((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)CMD_GAME.SUB_G_TEAMDUPLICATE_INVITEINFO, Converter.Struct2Bytes(invite));
+        m_Server.Send((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)CMD_GAME.SUB_G_TEAMDUPLICATE_INVITEINFO, Converter.Struct2Bytes(invite));
         Transform button = amy.GetComponent<InviteList>().mButtons.transform.Find("0");
         RunUntil(() => !button.GetComponent<BoxCollider>().enabled);
         Assert.Equal("已邀请", button.Find("Label").GetComponent<UILabel>().text);
@@ -319,8 +267,8 @@ public class TeamDungeonTests : IDisposable
         SocialData.mClan.Clear();
         UICamera.Click(wnd.mButtonsUp[(int)SocialType.InviteTeamFighting]);
         Assert.Equal("bt_huang", wnd.mButtonsUp[1].transform.Find("Background").GetComponent<UISprite>().spriteName);
-        Assert.NotNull(server.WaitFor((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)CMD_GAME.SUB_G_FIGHTTEAM_MEMBER));
-        server.Send((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)CMD_GAME.SUB_G_FIGHTTEAM_MEMBER, Converter.Structs2Bytes(new CMD_G_FightTeamMember[]
+        Assert.NotNull(m_Server.WaitFor((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)CMD_GAME.SUB_G_FIGHTTEAM_MEMBER));
+        m_Server.Send((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)CMD_GAME.SUB_G_FIGHTTEAM_MEMBER, Converter.Structs2Bytes(new CMD_G_FightTeamMember[]
         {
             new CMD_G_FightTeamMember() { dwUserID = 7, cNickName = "阿明", iStatus = 1 },
             new CMD_G_FightTeamMember() { dwUserID = 30, cNickName = "Zed", iStatus = 1 },
@@ -341,7 +289,7 @@ public class TeamDungeonTests : IDisposable
     {
         SendRoom(9, 0, 1, 7, 7, 8, 9);
         GuideArrow arrow = new GameObject("GuideArrow").AddComponent<GuideArrow>();
-        WndInvite.Show(9, 0, 1, window);
+        WndInvite.Show(9, 0, 1, m_Window);
         WndInvite wnd = WndBase.GetInstance<WndInvite>();
         Host.RunFrame();
         Assert.False(arrow.gameObject.activeSelf);

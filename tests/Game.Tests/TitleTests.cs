@@ -1,37 +1,19 @@
-using System;
-using System.Collections.Generic;
 using Servers;
 using UnityEngine;
 using Xunit;
 
-public class TitleTests : IDisposable
+public class TitleTests : TestSetup
 {
-    readonly GameServer m_Server = new GameServer(0);
-    readonly GameObject m_Toasts;
-
-    public TitleTests()
+    public TitleTests() : base(typeof(TitleNetMsg))
     {
-        Host.Reset();
         PlayerData.MyData = new PlayerData();
         PlayerData.GlobalData = new PlayerData();
         ChatInput.wholeChat.Clear();
-        // The roots and handlers as GameLauncher makes them, connected to this test's server.
-        GameObject anchor = NGUITools.AddChild(new GameObject("UI Root (2D)"));
-        anchor.name = "Anchor";
-        NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 1 Window";
-        m_Toasts = NGUITools.AddChild<UIPanel>(anchor).gameObject;
-        m_Toasts.name = "PanelUI 3 Toast";
-        GameObject launcher = new GameObject("GameLauncher");
-        launcher.AddComponent<HandleGameNetMessage>();
-        launcher.AddComponent<TitleNetMsg>();
-        HandleGameNetMessage.Connect("127.0.0.1", m_Server.Port);
-        Host.RunFrame();
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        Host.Reset();
-        m_Server.Dispose();
+        base.Dispose();
         PlayerData.MyData = null;
     }
 
@@ -62,19 +44,11 @@ public class TitleTests : IDisposable
         return ((CMD_G_TitleList)PlayerData.GlobalData[(int)PQT_Data.Title]).iTitle;
     }
 
-    List<string> ToastTexts()
-    {
-        List<string> texts = new List<string>();
-        foreach (Toast t in m_Toasts.GetComponentsInChildren<Toast>())
-            texts.Add(t.m_lbText.text);
-        return texts;
-    }
-
     MasterTitle OpenWindow()
     {
         MasterWnd.Create("MasterTitle");
         MasterTitle wnd = MasterWnd.GetInstance<MasterTitle>();
-        NetworkTests.RunUntil(() => wnd.ItemMap.Count > 0);
+        RunUntil(() => wnd.ItemMap.Count > 0);
         return wnd;
     }
 
@@ -88,7 +62,7 @@ public class TitleTests : IDisposable
         };
         m_Server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_TITLE_DATA, Converter.Structs2Bytes(data));
         Send(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_TITLE_LIST, List(2, 3));
-        NetworkTests.RunUntil(() => PlayerData.GlobalData[(int)PQT_Data.Title] != null);
+        RunUntil(() => PlayerData.GlobalData[(int)PQT_Data.Title] != null);
 
         Assert.True(Stored(2).bIsUse);
         Assert.Equal(100, Stored(2).iEffectiveTime);
@@ -97,7 +71,7 @@ public class TitleTests : IDisposable
         Assert.Equal(new[] { 2, 3, 0 }, StoredList()[..3]);
 
         Send(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_TITLE_LIST, List(3));
-        NetworkTests.RunUntil(() => StoredList()[0] == 3);
+        RunUntil(() => StoredList()[0] == 3);
         Assert.Equal(new[] { 3, 0 }, StoredList()[..2]);
     }
 
@@ -108,21 +82,21 @@ public class TitleTests : IDisposable
         Own(2, false);
 
         Send(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_TITLE, new CMD_G_ActiveTitle { iTitleID = 3, iLeftTime = 3600 });
-        NetworkTests.RunUntil(() => ToastTexts().Count > 0);
-        Assert.Equal("获得头衔:[2dcf22]富甲一方[-]", ToastTexts()[0]);
+        RunUntil(() => Toasts().Length > 0);
+        Assert.Equal("获得头衔:[2dcf22]富甲一方[-]", Toasts()[0]);
         Assert.Equal("获得头衔:[2dcf22]富甲一方[-]", ((WholeChat)ChatInput.wholeChat[0]).chatTxt);
         Assert.Equal(3600, Stored(3).iEffectiveTime);
         Assert.Equal(new[] { 2, 3, 0 }, StoredList()[..3]);
 
         // A title held already only gets its new time: no announcement, no second list entry.
         Send(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_TITLE, new CMD_G_ActiveTitle { iTitleID = 2, iLeftTime = 50 });
-        NetworkTests.RunUntil(() => Stored(2).iEffectiveTime == 50);
+        RunUntil(() => Stored(2).iEffectiveTime == 50);
         Assert.Single(ChatInput.wholeChat);
         Assert.Equal(new[] { 2, 3, 0 }, StoredList()[..3]);
 
         // The first kill title opens the title window, which lists it.
         Send(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_TITLE, new CMD_G_ActiveTitle { iTitleID = 1, iLeftTime = -1 });
-        NetworkTests.RunUntil(() => MasterWnd.GetInstance<MasterTitle>() != null && MasterWnd.GetInstance<MasterTitle>().ItemMap.Count == 3);
+        RunUntil(() => MasterWnd.GetInstance<MasterTitle>() != null && MasterWnd.GetInstance<MasterTitle>().ItemMap.Count == 3);
         Assert.Equal("[0F6F04]初战告捷[-]", MasterWnd.GetInstance<MasterTitle>().ItemMap[1].lbTitleName.text);
     }
 
@@ -145,7 +119,7 @@ public class TitleTests : IDisposable
         Assert.Equal(Converter.Struct2Bytes(new CMD_G_TitleUse { iTitleID = 3, iType = 1 }), ask.Payload);
 
         Send(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_TITLE_USE_SUC, new CMD_G_TitleUseSuc { iTitleID = 3, iType = 1 });
-        NetworkTests.RunUntil(() => Stored(3).bIsUse);
+        RunUntil(() => Stored(3).bIsUse);
         Assert.False(Stored(2).bIsUse);
         Assert.Equal("[0068E9]富甲一方[-]", held.lbTitleName.text);
         Assert.Equal("[0F6F04]百战之师[-]", worn.lbTitleName.text);
@@ -155,7 +129,7 @@ public class TitleTests : IDisposable
         Assert.True(string.CompareOrdinal(held.name, worn.name) < 0);
 
         Send(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_TITLE_USE_SUC, new CMD_G_TitleUseSuc { iTitleID = 3, iType = 0 });
-        NetworkTests.RunUntil(() => !Stored(3).bIsUse);
+        RunUntil(() => !Stored(3).bIsUse);
         Assert.Equal("[0F6F04]富甲一方[-]", held.lbTitleName.text);
         Assert.False(held.spUse.gameObject.activeSelf);
         Assert.Equal("佩戴", wnd.m_lbUse.text);
@@ -166,8 +140,8 @@ public class TitleTests : IDisposable
     {
         foreach (ENUM_UseTitleFail fail in new[] { ENUM_UseTitleFail.EUT_NOT_ACTIVE, ENUM_UseTitleFail.EUT_DATA_ERROR, ENUM_UseTitleFail.EUT_TO_TIME })
             Send(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_TITLE_USE_FAIL, new CMD_G_TitleUseFail { enFail = fail });
-        NetworkTests.RunUntil(() => ToastTexts().Count == 3);
-        Assert.Equal(new[] { "头衔未激活!", "头衔数据错误!", "头衔时间到期!" }, ToastTexts());
+        RunUntil(() => Toasts().Length == 3);
+        Assert.Equal(new[] { "头衔未激活!", "头衔数据错误!", "头衔时间到期!" }, Toasts());
     }
 
     [Fact]
@@ -179,8 +153,8 @@ public class TitleTests : IDisposable
         MasterTitle wnd = OpenWindow();
 
         Send(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_TITLE_TO_TIME, new CMD_G_TitleToTime { iTitleID = 2 });
-        NetworkTests.RunUntil(() => ToastTexts().Count > 0);
-        Assert.Equal("真可惜,您的百战之师头衔已经失效了!", ToastTexts()[0]);
+        RunUntil(() => Toasts().Length > 0);
+        Assert.Equal("真可惜,您的百战之师头衔已经失效了!", Toasts()[0]);
         Assert.False(PlayerData.MyData.hasData((int)PQT_Data.Title, 2));
         Assert.Equal("[4A4A4A]百战之师[-]", wnd.ItemMap[2].lbTitleName.text);
         Assert.False(wnd.m_btUse.GetComponent<Collider>().enabled);

@@ -232,7 +232,7 @@ public class TownTests : IDisposable
             Assert.Equal(5, req.iBuildingID);
 
             server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_UPGRADE_SPEED_UP_SUC, Converter.Int2Bytes(5));
-            NetworkTests.RunUntil(() => panel == null);
+            TestSetup.RunUntil(() => panel == null);
             Assert.True(panel == null);
             Assert.Null(MasterWnd.Wnd);
             Assert.Equal(BuildingMainState.eIdle, data.mainState);
@@ -288,7 +288,7 @@ public class TownTests : IDisposable
             Assert.True(panel == null);
 
             server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, Converter.Int2Bytes(8));
-            NetworkTests.RunUntil(() => data.mainState == BuildingMainState.eUpGrading);
+            TestSetup.RunUntil(() => data.mainState == BuildingMainState.eUpGrading);
             Assert.Equal(600, data.iUpGradeTimeLeft);
             data.buildingModel.OnClick();
             Assert.IsType<UpgradeSpeedPanel>(MasterWnd.Wnd);
@@ -407,7 +407,7 @@ public class TownTests : IDisposable
     static Worker NewWorker(GameServer server)
     {
         server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_ENTER_FINISH, new byte[0]);
-        NetworkTests.RunUntil(() => WorkerMain.m_createdWorker.Count > 0);
+        TestSetup.RunUntil(() => WorkerMain.m_createdWorker.Count > 0);
         return WorkerMain.m_createdWorker[0];
     }
 
@@ -454,23 +454,23 @@ public class TownTests : IDisposable
             BuildingDataInfo wall = Building(6, 3, 3);
             wall.buildingModel.m_iMapID = 41;
             server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, Converter.Int2Bytes(5));
-            NetworkTests.RunUntil(() => worker.mainState == E_WorkerMainState.eCreateBuild);
+            TestSetup.RunUntil(() => worker.mainState == E_WorkerMainState.eCreateBuild);
             Assert.Equal(5, worker.iBuildingID);
             Assert.Equal(40, worker.iCurMapID);
-            NetworkTests.RunUntil(() => worker.m_effectAir.activeSelf);
+            TestSetup.RunUntil(() => worker.m_effectAir.activeSelf);
             Assert.Equal(E_WorkerSubState.eCreateBuild, worker.subState);
             Assert.Equal(new Vector3(100f, 50f, 5f), worker.transform.localPosition);
             Assert.NotNull(GameObject.Find("Audio_build"));
             // Then it shuffles along the spot (0, +10, ...) and builds again at each place.
-            NetworkTests.RunUntil(() => worker.transform.localPosition.x > 100f);
-            NetworkTests.RunUntil(() => worker.m_effectAir.activeSelf);
+            TestSetup.RunUntil(() => worker.transform.localPosition.x > 100f);
+            TestSetup.RunUntil(() => worker.m_effectAir.activeSelf);
             Assert.Equal(new Vector3(110f, 49f, 4.9f), worker.transform.localPosition);
 
             // A second upgrade waits for a worker; when the first is done, the worker takes it.
             server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, Converter.Int2Bytes(6));
-            NetworkTests.RunUntil(() => wall.mainState == BuildingMainState.eUpGrading);
+            TestSetup.RunUntil(() => wall.mainState == BuildingMainState.eUpGrading);
             server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_UPGRADE_BUILD_FINISH, Converter.Int2Bytes(5));
-            NetworkTests.RunUntil(() => worker.iBuildingID == 6);
+            TestSetup.RunUntil(() => worker.iBuildingID == 6);
             Assert.Equal(E_WorkerMainState.eCreateBuild, worker.mainState);
             Assert.Equal(41, worker.iCurMapID);
             Assert.False(worker.m_effectAir.activeSelf);
@@ -485,7 +485,7 @@ public class TownTests : IDisposable
             GuidePrompt.PromptPanel = new GameObject("PromptList");
             Worker worker = NewWorker(server);
             SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_EVENT, 7, 0, EventNetMsg.EVENT_TYPE_WORKER);
-            NetworkTests.RunUntil(() => worker.mainState == E_WorkerMainState.eEvent);
+            TestSetup.RunUntil(() => worker.mainState == E_WorkerMainState.eEvent);
             Assert.Equal(101, worker.iEventID);
             Assert.Equal("icon_hungry", worker.strEventIcon);
             Assert.True(worker.m_headState.gameObject.activeSelf);
@@ -508,7 +508,7 @@ public class TownTests : IDisposable
             Assert.Equal(2, claim.iType);
 
             SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_AWARD_EVENT, 7, 1, EventNetMsg.EVENT_TYPE_WORKER);
-            NetworkTests.RunUntil(() => worker.mainState == E_WorkerMainState.eNoJob);
+            TestSetup.RunUntil(() => worker.mainState == E_WorkerMainState.eNoJob);
             Assert.Equal(new[] { "res_4+50", "res_10+5", "item_2001+1" }, Awards());
             Assert.False(worker.m_headState.gameObject.activeSelf);
             Host.RunFor(2f);
@@ -526,7 +526,7 @@ public class TownTests : IDisposable
             smithy.buildingModel.m_iMapID = 40;
             worker.GoToBuilding(smithy.buildingModel, E_WorkerMainState.eCreateBuild);
             SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_EVENT, 7, 0, EventNetMsg.EVENT_TYPE_WORKER);
-            NetworkTests.RunUntil(() => WorkerMain.GetAndDeleteSavedEvent() == 7);
+            TestSetup.RunUntil(() => WorkerMain.GetAndDeleteSavedEvent() == 7);
             Assert.Equal(E_WorkerMainState.eCreateBuild, worker.mainState);
 
             // The event goes back to the worker once its work is done.
@@ -546,7 +546,7 @@ public class TownTests : IDisposable
 
             // A timed-out event is dropped, not saved.
             SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_TIMEOUT_EVENT, 7, 0, EventNetMsg.EVENT_TYPE_WORKER);
-            NetworkTests.RunUntil(() => worker.mainState == E_WorkerMainState.eNoJob);
+            TestSetup.RunUntil(() => worker.mainState == E_WorkerMainState.eNoJob);
             Assert.Equal(0, WorkerMain.GetAndDeleteSavedEvent());
         }
     }
@@ -578,7 +578,7 @@ public class TownTests : IDisposable
             PlayerData.GlobalData[PlayerData.DYN_VALUE.VT_REWARD, 600] = new CMD_G_ActiveRewardUpdate { iRewardID = 600,
                 aResID = new[] { 1, 0, 0, 0 }, aResNum = new[] { 300, 0, 0, 0 }, aItemID = new int[4], aItemNum = new int[4] };
             SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_EVENT, 3, 0, EventNetMsg.EVENT_TYPE_TREASURE);
-            NetworkTests.RunUntil(() => Treasure.GetEventTreasure(301) != null);
+            TestSetup.RunUntil(() => Treasure.GetEventTreasure(301) != null);
             Treasure chest = Treasure.GetEventTreasure(301);
             Assert.Equal("icon_baoxiang_1", chest.m_sprite.spriteName);
             Assert.Equal(new Vector3(101.1004f, 350.4415f, 0f), chest.transform.localPosition);
@@ -594,7 +594,7 @@ public class TownTests : IDisposable
             Assert.Equal(4, claim.iType);
 
             SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_AWARD_EVENT, 3, 0, EventNetMsg.EVENT_TYPE_TREASURE);
-            NetworkTests.RunUntil(() => Awards().Length > 0);
+            TestSetup.RunUntil(() => Awards().Length > 0);
             Assert.Equal(new[] { "res_1+300" }, Awards());
             Assert.Equal("baoxiang_2", chest.m_sprite.spriteName);
             Assert.False(chest.GetComponent<Collider>().enabled);
@@ -606,10 +606,10 @@ public class TownTests : IDisposable
 
             // A chest whose event times out goes away.
             SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_EVENT, 3, 0, EventNetMsg.EVENT_TYPE_TREASURE);
-            NetworkTests.RunUntil(() => Treasure.GetEventTreasure(301) != null);
+            TestSetup.RunUntil(() => Treasure.GetEventTreasure(301) != null);
             chest = Treasure.GetEventTreasure(301);
             SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_TIMEOUT_EVENT, 3, 0, EventNetMsg.EVENT_TYPE_TREASURE);
-            NetworkTests.RunUntil(() => chest == null);
+            TestSetup.RunUntil(() => chest == null);
             Assert.True(chest == null);
             Treasure.UpdateTreasure();
             Assert.Null(Treasure.GetEventTreasure(301));

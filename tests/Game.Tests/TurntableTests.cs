@@ -1,38 +1,23 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using Servers;
 using UnityEngine;
 using Xunit;
 
-public class TurntableTests : IDisposable
+public class TurntableTests : TestSetup
 {
-    GameServer m_server;
     UILabel m_townChat;
 
-    public TurntableTests()
+    public TurntableTests() : base(typeof(ActivitiesNetMsg))
     {
-        Host.Reset();
         MasterData.Status = MasterData.MasterStatus.STAT_TOWN;
         Toast.ClearQueue();
         typeof(TurntablePanel).GetField("m_oldTurntable", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         VIPData.SetVIPInfo(0, 0);
-        GameObject root = new GameObject("UI Root (2D)");
-        GameObject anchor = NGUITools.AddChild(root);
-        anchor.name = "Anchor";
-        NGUITools.AddChild(anchor).name = "PanelUI 1 Window";
-        NGUITools.AddChild(anchor).name = "PanelUI 3 Toast";
         GameObject chat = new GameObject("TownChat");
         m_townChat = chat.AddComponent<UILabel>();
         chat.AddComponent<TownChat>().m_lbChat = m_townChat;
-
-        m_server = new GameServer(0);
-        HandleGameNetMessage.Connect("127.0.0.1", m_server.Port);
-        GameObject net = new GameObject("Net");
-        net.AddComponent<HandleGameNetMessage>();
-        net.AddComponent<ActivitiesNetMsg>();
-        Host.RunFrame();
 
         PlayerData.MyData = new PlayerData();
         SetMaster(20, 1000);
@@ -43,10 +28,9 @@ public class TurntableTests : IDisposable
             () => TurntableData.FindTurnTableByType(3) != null && TurntableData.FindTurnTableByType(2).GetLeftTime() == 2);
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        m_server.Dispose();
-        Host.Reset();
+        base.Dispose();
         MasterData.Status = MasterData.MasterStatus.STAT_TOWN;
     }
 
@@ -71,21 +55,14 @@ public class TurntableTests : IDisposable
 
     void Push(CMD_GAME sub, byte[] data, Func<bool> taken)
     {
-        m_server.Send((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)sub, data);
-        NetworkTests.RunUntil(taken);
+        m_Server.Send((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)sub, data);
+        RunUntil(taken);
         Assert.True(taken());
-    }
-
-    static string[] Toasts()
-    {
-        return GameObject.Find("PanelUI 3 Toast").GetComponentsInChildren<Toast>().Select(t => t.m_lbText.text).ToArray();
     }
 
     static CMD_G_TurntableBroadcast Win(string name, int type, int id, int count)
     {
-        byte[] nick = new byte[32];
-        Encoding.UTF8.GetBytes(name).CopyTo(nick, 0);
-        return new CMD_G_TurntableBroadcast { cNickName = nick, reward = new G_NomalValue { iType = type, iID = id, iCount = count } };
+        return new CMD_G_TurntableBroadcast { cNickName = Text(name, 32), reward = new G_NomalValue { iType = type, iID = id, iCount = count } };
     }
 
     TurntablePanel Open()
@@ -177,7 +154,7 @@ public class TurntableTests : IDisposable
         PlayerData.MyData[DATATYPE.PACKAGE, 1] = null;
         panel.ClickRun();
         Assert.Equal(new[] { "敬请期待~~", "需要领主等级 [ff0000]30级开启！", "您的次数已用完！", "您的金币不足！", "请到商城购买幸运袋子获得幸运石" }, Toasts());
-        Assert.Empty(m_server.Received);
+        Assert.Empty(m_Server.Received);
     }
 
     [Fact]
@@ -189,11 +166,11 @@ public class TurntableTests : IDisposable
         UICamera.Notify(drag, "OnPress", true);
         Host.SetInput(Vector3.zero, false, 1f);
         Host.RunFrames(2);
-        Assert.Empty(m_server.Received);
+        Assert.Empty(m_Server.Received);
         UICamera.Notify(drag, "OnPress", false);
         Host.SetInput(Vector3.zero, false, 1f);
         Host.RunFrame();
-        Frame draw = m_server.WaitFor((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_TURNTABLE_DRAW);
+        Frame draw = m_Server.WaitFor((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_TURNTABLE_DRAW);
         Assert.Equal(2, BitConverter.ToInt32(draw.Payload, 4));
         Assert.Equal(MasterData.MasterStatus.STAT_TURNTABLE, MasterData.Status);
 
@@ -221,13 +198,13 @@ public class TurntableTests : IDisposable
     {
         TurntablePanel panel = Open();
         panel.ClickRun();
-        m_server.WaitFor((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_TURNTABLE_DRAW);
+        m_Server.WaitFor((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_TURNTABLE_DRAW);
         Push(CMD_GAME.SUB_G_TURNTABLE_NO_TIMES, new byte[0], () => Toasts().Length > 0);
         Assert.Equal(new[] { "您的次数已用完！" }, Toasts());
         Assert.Equal(MasterData.MasterStatus.STAT_TOWN, MasterData.Status);
         Host.SetInput(Vector3.zero, false, -1f);
-        NetworkTests.RunUntil(() => m_server.Received.Length > 1);
-        Assert.Equal(2, m_server.Received.Length);
+        RunUntil(() => m_Server.Received.Length > 1);
+        Assert.Equal(2, m_Server.Received.Length);
     }
 
     [Fact]

@@ -19,18 +19,6 @@ public class TestWindow : WndBase
 
 public class WindowTests
 {
-    // The UI roots, as the game's start (GameLauncher) creates them.
-    static void Roots()
-    {
-        Host.Reset();
-        GameObject root = new GameObject("UI Root (2D)");
-        root.AddComponent<UIRoot>();
-        GameObject anchor = NGUITools.AddChild(root);
-        anchor.name = "Anchor";
-        NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 1 Window";
-        NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 3 Toast";
-    }
-
     static GameObject Child(GameObject parent, string name)
     {
         GameObject go = new GameObject(name);
@@ -41,7 +29,7 @@ public class WindowTests
     [Fact]
     public void MasterWnd2KeepsOneWindowAndItsExitsCloseIt()
     {
-        Roots();
+        TestSetup.Roots();
         MasterWnd2.Create("Test/TestWnd2");
         TestWnd2 first = (TestWnd2)MasterWnd2.InstanceEx;
         Assert.Equal("TestWnd2", first.name);
@@ -80,8 +68,7 @@ public class WindowTests
     [Fact]
     public void UIWindowOpensThenItsMaskClosesIt()
     {
-        Roots();
-        WndBase.Create("Test/TestWindow", GameObject.Find("PanelUI 1 Window"), go =>
+        WndBase.Create("Test/TestWindow", TestSetup.Roots(), go =>
         {
             TestWindow w = go.GetComponent<TestWindow>();
             w.blockType = UIWindow.BlockType.Cancel;
@@ -120,7 +107,7 @@ public class WindowTests
     [Fact]
     public void PopUpWindowPromptsSendTheirConfirmToTheLastStartedWindow()
     {
-        Roots();
+        TestSetup.Roots();
         // Before any PopUpWindow has started the prompt has no target: OK only closes it.
         PopUpWindow.PopUpDiamondAskBuy();
         Assert.Equal("您的钻石不足，是否进行充值?", Box().lbText.text);
@@ -231,7 +218,7 @@ public class WindowTests
     [Fact]
     public void ActiveNocticeShowsTheFirstAnnouncementAndClosesFromButtonOrOutside()
     {
-        Roots();
+        TestSetup.Roots();
         PlayerData.GlobalData[(int)GlobalDataType.AnnouncementInfo] = null;
         PlayerData.GlobalData[(int)GlobalDataType.AnnouncementInfo, 1] = new CMD_G_Announcement { cContent = "今晚停服维护" };
         PlayerData.GlobalData[(int)GlobalDataType.AnnouncementInfo, 2] = new CMD_G_Announcement { cContent = "新活动" };
@@ -257,7 +244,7 @@ public class WindowTests
     [Fact]
     public void OpeningAWindowClosesTheOpenOneAndLastWindowComesBack()
     {
-        Roots();
+        TestSetup.Roots();
         MasterWnd.Create("ActiveNoctice");
         MasterWnd notice = MasterWnd.Wnd;
         MasterWnd.Create("WndCharge", null, go => MasterWnd.lastWindow = "ActiveNoctice");
@@ -305,12 +292,13 @@ public class WindowTests
         Host.Reset();
         byte[] png = new byte[33];
         new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R', 0, 0, 0, 3, 0, 0, 0, 2 }.CopyTo(png, 0);
-        string path = Path.Combine(Path.GetTempPath(), "pngloader_test.png");
+        string path = Path.GetTempFileName();
         File.WriteAllBytes(path, png);
         Texture2D tex = new Texture2D(1, 1);
         PngLoader loader = new GameObject("Loader").AddComponent<PngLoader>();
         loader.StartCoroutine(PngLoader.LoadImgFile(new System.Uri(path).AbsoluteUri, tex));
-        NetworkTests.RunUntil(() => tex.width == 3);
+        TestSetup.RunUntil(() => tex.width == 3);
+        File.Delete(path);
         Assert.Equal(3, tex.width);
         Assert.Equal(2, tex.height);
     }
