@@ -33,18 +33,14 @@ public class TownTests : IDisposable
     // joined to a game server stand-in.
     static GameServer City(int iDiamond)
     {
-        new GameObject("PanelUI 1 Window");
-        Child(new GameObject("Anchor"), "PanelUI 3 Toast");
+        TestSetup.Roots();
         PlayerData.MyData = new PlayerData();
         PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iDiamond = iDiamond, iMaxWorker = 1 };
-        GameServer server = new GameServer(0);
-        HandleGameNetMessage.Connect("127.0.0.1", server.Port);
         GameObject city = new GameObject("City");
         Child(city, "CityEvent");
-        city.AddComponent<HandleGameNetMessage>();
         city.AddComponent<CityMain>();
-        city.AddComponent<EventNetMsg>();
-        Host.RunFrame();
+        GameServer server = new GameServer(0);
+        TestSetup.Connect(server, typeof(EventNetMsg));
         BuildingManager.m_townType = BuildingManager.TownType.Own;
         PlayerData.GlobalData = new PlayerData();
         WorkerMain.m_createdWorker.Clear();
