@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -8,8 +7,6 @@ using UnityEngine;
 /// </summary>
 public class IconEntry : Unit
 {
-    static Dictionary<GameObject, Stack<IconEntry>> s_pool = new Dictionary<GameObject, Stack<IconEntry>>();
-
     public UISprite spIcon;
     public UILabel lbCount;
 
@@ -17,20 +14,8 @@ public class IconEntry : Unit
 
     public static IconEntry CreatePooled(GameObject parent, GameObject prefab, ValueType data)
     {
-        IconEntry entry = null;
-        Stack<IconEntry> pool;
-        if (s_pool.TryGetValue(prefab, out pool))
-        {
-            while (pool.Count > 0 && !entry)
-                entry = pool.Pop();
-        }
-        if (entry)
-        {
-            entry.cachedTransform.parent = parent.transform;
-            entry.cachedTransform.localScale = Vector3.one;
-            entry.gameObject.SetActive(true);
-        }
-        else
+        IconEntry entry = UnitPool<IconEntry>.Take(parent, prefab);
+        if (!entry)
         {
             entry = NGUITools.AddChild(parent, prefab).GetComponent<IconEntry>();
             entry.mPrefab = prefab;
@@ -41,11 +26,7 @@ public class IconEntry : Unit
 
     public void DestroyPooled()
     {
-        gameObject.SetActive(false);
-        Stack<IconEntry> pool;
-        if (!s_pool.TryGetValue(mPrefab, out pool))
-            s_pool[mPrefab] = pool = new Stack<IconEntry>();
-        pool.Push(this);
+        UnitPool<IconEntry>.Put(this, mPrefab);
     }
 
     void Init(ValueType data)

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -8,8 +7,6 @@ using UnityEngine;
 public class ItemSlot : MSlot
 {
     public const string PATH = "DynamicPrefabs/UIUnit/ItemSlot";
-
-    static Dictionary<GameObject, Stack<ItemSlot>> s_pool = new Dictionary<GameObject, Stack<ItemSlot>>();
 
     GameObject mPrefab;
 
@@ -36,20 +33,8 @@ public class ItemSlot : MSlot
 
     public static ItemSlot CreatePooled<T>(GameObject parent, GameObject prefab, CMD_G_ItemData data) where T : ItemSlot
     {
-        ItemSlot slot = null;
-        Stack<ItemSlot> pool;
-        if (s_pool.TryGetValue(prefab, out pool))
-        {
-            while (pool.Count > 0 && !slot)
-                slot = pool.Pop();
-        }
-        if (slot)
-        {
-            slot.cachedTransform.parent = parent.transform;
-            slot.cachedTransform.localScale = Vector3.one;
-            slot.gameObject.SetActive(true);
-        }
-        else
+        ItemSlot slot = UnitPool<ItemSlot>.Take(parent, prefab);
+        if (!slot)
         {
             slot = NGUITools.AddChild(parent, prefab).GetComponent<T>();
             slot.mPrefab = prefab;
@@ -60,10 +45,6 @@ public class ItemSlot : MSlot
 
     public void DestroyPooled()
     {
-        gameObject.SetActive(false);
-        Stack<ItemSlot> pool;
-        if (!s_pool.TryGetValue(mPrefab, out pool))
-            s_pool[mPrefab] = pool = new Stack<ItemSlot>();
-        pool.Push(this);
+        UnitPool<ItemSlot>.Put(this, mPrefab);
     }
 }
