@@ -28,22 +28,25 @@ public class ClanScience : Unit
 
     public void Init(int scienceID)
     {
-        mData = scienceID;
-        mPreview = false;
-        G_FightTeamBless bless = new G_FightTeamBless();
-        FightTeamStructs.G_GetFightTeamBless(scienceID, ref bless);
-        lbName.text = UILabelEx.Get(ChatInput.BytesToString(bless.cName));
-        lbLevel.text = "Lv." + GetGrade(scienceID, bless.iAdditionType) + "/" + bless.iMaxGrade;
+        Show(scienceID, false);
     }
 
+    /// <summary>
+    /// For a player without a clan: the blessing at level 0.
+    /// </summary>
     public void InitByPreview(int scienceID)
     {
+        Show(scienceID, true);
+    }
+
+    void Show(int scienceID, bool preview)
+    {
         mData = scienceID;
-        mPreview = true;
+        mPreview = preview;
         G_FightTeamBless bless = new G_FightTeamBless();
         FightTeamStructs.G_GetFightTeamBless(scienceID, ref bless);
         lbName.text = UILabelEx.Get(ChatInput.BytesToString(bless.cName));
-        lbLevel.text = "Lv.0/" + bless.iMaxGrade;
+        lbLevel.text = "Lv." + (preview ? 0 : GetGrade(scienceID, bless.iAdditionType)) + "/" + bless.iMaxGrade;
     }
 
     void OnClick()
