@@ -1,9 +1,5 @@
 using System;
-using System.Buffers.Binary;
 using System.IO;
-using System.IO.Compression;
-using System.Linq;
-using System.Text;
 using Servers;
 using UnityEngine;
 using Xunit;
@@ -110,7 +106,7 @@ public class TownTests : IDisposable
         probe.m_sprite.atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
         // A 64×64 image, transparent left of x = 20 and opaque from there on.
         Texture2D texture = new Texture2D(2, 2);
-        Assert.True(texture.LoadImage(Png(64, 64, (x, y) => x < 20 ? (byte)0 : (byte)255)));
+        Assert.True(texture.LoadImage(TestImages.Png(64, 64, (x, y) => x < 20 ? (byte)0 : (byte)255)));
         probe.m_sprite.atlas.texture = texture;
         probe.m_targetCamera = GameObject.Find("Camera").GetComponent<Camera>();
         Host.RunFrame();
@@ -128,47 +124,6 @@ public class TownTests : IDisposable
         Assert.Contains("chlick!", transparent.ToString());
         Assert.DoesNotContain("chlick!", opaque.ToString());
         Assert.EndsWith("1" + Environment.NewLine, opaque.ToString());
-    }
-
-    // An RGBA PNG whose alpha the function gives for each pixel (x from the left, y from the top).
-    static byte[] Png(int w, int h, Func<int, int, byte> alpha)
-    {
-        MemoryStream raw = new MemoryStream();
-        using (ZLibStream z = new ZLibStream(raw, CompressionLevel.Fastest, true))
-        {
-            for (int y = 0; y < h; y++)
-            {
-                z.WriteByte(0);
-                for (int x = 0; x < w; x++)
-                    z.Write(new byte[] { 200, 100, 50, alpha(x, y) });
-            }
-        }
-        MemoryStream png = new MemoryStream();
-        png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
-        void Chunk(string type, byte[] body)
-        {
-            byte[] head = Encoding.ASCII.GetBytes(type);
-            png.Write(BitConverter.GetBytes(BinaryPrimitives.ReverseEndianness(body.Length)));
-            png.Write(head);
-            png.Write(body);
-            uint crc = 0xFFFFFFFF;
-            foreach (byte b in head.Concat(body))
-            {
-                crc ^= b;
-                for (int k = 0; k < 8; k++)
-                    crc = (crc >> 1) ^ (0xEDB88320 & (uint)-(int)(crc & 1));
-            }
-            png.Write(BitConverter.GetBytes(BinaryPrimitives.ReverseEndianness(~crc)));
-        }
-        byte[] ihdr = new byte[13];
-        BinaryPrimitives.WriteInt32BigEndian(ihdr, w);
-        BinaryPrimitives.WriteInt32BigEndian(ihdr.AsSpan(4), h);
-        ihdr[8] = 8;
-        ihdr[9] = 6;
-        Chunk("IHDR", ihdr);
-        Chunk("IDAT", raw.ToArray());
-        Chunk("IEND", new byte[0]);
-        return png.ToArray();
     }
 
     [Fact]

@@ -303,8 +303,7 @@ public class WindowTests
     public void PngLoaderFillsTheTextureFromTheUrl()
     {
         Host.Reset();
-        byte[] png = new byte[33];
-        new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R', 0, 0, 0, 3, 0, 0, 0, 2 }.CopyTo(png, 0);
+        byte[] png = TestImages.Png(3, 2, (x, y) => 255);
         string path = Path.Combine(Path.GetTempPath(), "pngloader_test.png");
         File.WriteAllBytes(path, png);
         Texture2D tex = new Texture2D(1, 1);
