@@ -94,22 +94,32 @@ public class TownTests : IDisposable
     }
 
     [Fact]
-    public void MyColliderReportsATapOnATransparentPixel()
+    public void MyColliderTellsATransparentPixelFromAnOpaqueOne()
     {
         GameObject root = UiRoot();
         MyCollider probe = Child(root, "Probe").AddComponent<MyCollider>();
         probe.m_sprite = Child(probe.gameObject, "Sprite").AddComponent<UISprite>();
         probe.m_sprite.atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
-        probe.m_sprite.atlas.texture = new Texture2D(64, 64);
+        // A 64×64 image, transparent left of x = 20 and opaque from there on.
+        Texture2D texture = new Texture2D(2, 2);
+        Assert.True(texture.LoadImage(TestImages.Png(64, 64, (x, y) => x < 20 ? (byte)0 : (byte)255)));
+        probe.m_sprite.atlas.texture = texture;
         probe.m_targetCamera = GameObject.Find("Camera").GetComponent<Camera>();
         Host.RunFrame();
 
         TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try { Tap(490f, 330f); }
+        StringWriter transparent = new StringWriter(), opaque = new StringWriter();
+        try
+        {
+            Console.SetOut(transparent);
+            Tap(490f, 330f); // pixel (10, 10)
+            Console.SetOut(opaque);
+            Tap(510f, 340f); // pixel (30, 20)
+        }
         finally { Console.SetOut(console); }
-        Assert.Contains("chlick!", log.ToString());
+        Assert.Contains("chlick!", transparent.ToString());
+        Assert.DoesNotContain("chlick!", opaque.ToString());
+        Assert.EndsWith("1" + Environment.NewLine, opaque.ToString());
     }
 
     [Fact]
