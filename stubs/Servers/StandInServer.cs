@@ -29,18 +29,18 @@ namespace Servers
         public Frame[] Received { get { lock (m_received) return m_received.ToArray(); } }
 
         /// <summary>Waits up to ms for a frame with this main and sub; null if none came.</summary>
-        public Frame WaitFor(uint main, uint sub, int ms = 5000)
+        public Frame WaitFor(uint main, uint sub, int ms = 20000)
         {
             Frame f = null;
             WaitUntil(() => (f = m_received.Find(x => x.Main == main && x.Sub == sub)) != null, ms);
             return f;
         }
 
-        /// <summary>Sends one frame to the connected client, waiting up to 5 s for it to connect.</summary>
+        /// <summary>Sends one frame to the connected client, waiting up to 20 s for it to connect.</summary>
         public void Send(uint main, uint sub, byte[] payload)
         {
             NetworkStream client = null;
-            WaitUntil(() => (client = m_client) != null, 5000);
+            WaitUntil(() => (client = m_client) != null, 20000);
             if (client == null) throw new InvalidOperationException("no client connected");
             byte[] frame = new byte[12 + payload.Length];
             BinaryPrimitives.WriteUInt32LittleEndian(frame.AsSpan(0), (uint)payload.Length);

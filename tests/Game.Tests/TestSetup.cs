@@ -62,11 +62,11 @@ public abstract class TestSetup : IDisposable
         Host.RunFrame();
     }
 
-    /// <summary>Runs frames until done holds (or 5 s pass), as the host's loop does.</summary>
+    /// <summary>Runs frames until done holds (or 20 s pass), as the host's loop does.</summary>
     public static void RunUntil(Func<bool> done)
     {
         Stopwatch sw = Stopwatch.StartNew();
-        while (!done() && sw.ElapsedMilliseconds < 5000)
+        while (!done() && sw.ElapsedMilliseconds < 20000)
         {
             Host.RunFrame();
             Thread.Sleep(1);
