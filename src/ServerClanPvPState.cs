@@ -4,5 +4,4 @@
 public enum ServerClanPvPState
 {
     Close,  ///未开启
-    Open,   ///进行中
 }
