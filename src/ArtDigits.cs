@@ -7,7 +7,6 @@ public class ArtDigits : Number
     {
         Left,
         Middle,
-        Right,
     }
 
     public enum EEffect
@@ -25,7 +24,7 @@ public class ArtDigits : Number
         string s = value.ToString();
         SetValue(s);
         float span = width * (s.Length - 1);
-        float shift = align == EAlign.Left ? 0 : align == EAlign.Middle ? -span / 2 : -span;
+        float shift = align == EAlign.Left ? 0 : -span / 2;
         for (int i = 0; i < s.Length; i++)
             mDigits[i].cachedTransform.localPosition += new Vector3(shift, 0, 0);
     }

@@ -1,8 +1,7 @@
 /// <summary>
-/// eNomal: the worker runs to the building; eAtOnce: it is put there at once.
+/// eNomal: the worker runs to the building.
 /// </summary>
 public enum E_GoToWorkType
 {
     eNomal = 0,
-    eAtOnce,
 }

@@ -1,6 +1,5 @@
 /// <summary>A world boss: the monster group that makes it.</summary>
 public struct G_BossBase
 {
-    public int iID;
     public uint iMonsterGroupID;
 }

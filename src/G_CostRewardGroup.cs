@@ -3,7 +3,6 @@
 /// </summary>
 public struct G_CostRewardGroup
 {
-    public int iID;
     public int iItemGroup1;
     public G_CostRewardValue[] res;
     public G_CostRewardValue[] item;

@@ -4,7 +4,6 @@
 /// </summary>
 public struct G_FightTeamBless
 {
-    public int iID;
     public byte[] cName;
     public int iAdditionType;
     public int iAdditionObj;

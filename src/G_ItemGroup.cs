@@ -3,6 +3,5 @@
 /// </summary>
 public struct G_ItemGroup
 {
-    public int iID;
     public int[] aItemID;
 }

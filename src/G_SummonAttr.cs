@@ -3,7 +3,5 @@
 /// </summary>
 public struct G_SummonAttr
 {
-    public int iMemberCount;
-    public int iType;
     public int iAttrID;
 }

@@ -17,17 +17,15 @@ public static class GuideConfig
     }
 
     /// <summary>
-    /// A dungeon stage and difficulty to take the player to.
+    /// A dungeon stage to take the player to.
     /// </summary>
     public class InfoDungeon
     {
         public int iSceneID;
-        public int iDifficulty;
 
         public InfoDungeon(int iSceneID, int iDifficulty, bool bFlag, bool bCamp)
         {
             this.iSceneID = iSceneID;
-            this.iDifficulty = iDifficulty;
         }
     }
 

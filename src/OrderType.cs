@@ -1,8 +1,7 @@
 /// <summary>
-/// Who issues a purchase's order number: the game server (ByCP) or the channel SDK (BySDK).
+/// Who issues a purchase's order number: the game server (ByCP).
 /// </summary>
 public enum OrderType
 {
     ByCP,
-    BySDK,
 }
