@@ -17,9 +17,6 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) { Invoke(methodName, args); }
         public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Convert<ReturnType>(Invoke(methodName, args)); }
-        public void CallStatic(string methodName, params object[] args) { Invoke(methodName, args); }
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Convert<ReturnType>(Invoke(methodName, args)); }
-        public FieldType Get<FieldType>(string fieldName) { return Convert<FieldType>(Read(fieldName)); }
         public FieldType GetStatic<FieldType>(string fieldName) { return Convert<FieldType>(Read(fieldName)); }
 
         public void Dispose() { }

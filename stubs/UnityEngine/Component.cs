@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine's Component: a part of a GameObject.
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -11,13 +9,11 @@ namespace UnityEngine
         public Transform transform { get { return m_gameObject.transform; } }
 
         public T GetComponent<T>() where T : Component { return m_gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
         public T GetComponentInChildren<T>() where T : Component { return m_gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() where T : Component { return m_gameObject.GetComponentsInChildren<T>(); }
 
         public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
         public void SendMessage(string methodName, SendMessageOptions options) { m_gameObject.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
     }
 }

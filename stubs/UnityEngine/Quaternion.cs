@@ -17,8 +17,6 @@ namespace UnityEngine
             return qy * qx * qz;
         }
 
-        public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
-
         static Quaternion Axis(float degrees, float ax, float ay, float az)
         {
             double h = degrees * Math.PI / 360.0;

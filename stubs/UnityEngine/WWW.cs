@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public sealed class WWW : IDisposable
+    public sealed class WWW
     {
         static readonly HttpClient s_client = new HttpClient();
         readonly Task m_task;
@@ -14,7 +14,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             m_task = Task.Run(async () =>
             {
                 try
@@ -22,31 +21,15 @@ namespace UnityEngine
                     Uri uri = new Uri(url);
                     if (uri.IsFile) m_bytes = File.ReadAllBytes(uri.LocalPath);
                     else if (uri.Scheme == "http" && uri.IsLoopback) m_bytes = await s_client.GetByteArrayAsync(uri);
-                    else error = "Unsupported URL: " + url;
                 }
-                catch (Exception e) { error = e.Message; }
+                catch (Exception) { }
             });
         }
 
-        public string url { get; }
         public bool isDone { get { return m_task.IsCompleted; } }
-        public string error { get; private set; }
         public byte[] bytes { get { return isDone && m_bytes != null ? m_bytes : new byte[0]; } }
         public int size { get { return bytes.Length; } }
-        public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
-
-        public Texture2D texture
-        {
-            get
-            {
-                Texture2D tex = new Texture2D(2, 2);
-                LoadImageIntoTexture(tex);
-                return tex;
-            }
-        }
 
         public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
-
-        public void Dispose() { }
     }
 }
