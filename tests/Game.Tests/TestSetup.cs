@@ -69,7 +69,7 @@ public abstract class TestSetup : IDisposable
         while (!done() && sw.ElapsedMilliseconds < 20000)
         {
             Host.RunFrame();
-            Thread.Sleep(1);
+            Thread.Sleep(10);
         }
     }
 

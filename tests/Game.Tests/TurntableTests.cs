@@ -174,9 +174,10 @@ public class TurntableTests : TestSetup
         Assert.Equal(2, BitConverter.ToInt32(draw.Payload, 4));
         Assert.Equal(MasterData.MasterStatus.STAT_TURNTABLE, MasterData.Status);
 
-        Push(CMD_GAME.SUB_G_TURNTABLE_REWARD, Converter.Struct2Bytes(new CMD_G_TurntableReward { iTurntableID = 2, iRewardIndex = 3 }),
-            () => panel.m_turntable.IsRuning());
-        Push(CMD_GAME.SUB_G_TURNTABLE_BROADCAST, Converter.Struct2Bytes(Win("Me", 2, 5201, 40)), () => TurntableData.GetBroadcast().Contains("Me"));
+        // Both go out together, so that the spin has not ended by the time the broadcast is taken.
+        m_Server.Send((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_TURNTABLE_REWARD, Converter.Struct2Bytes(new CMD_G_TurntableReward { iTurntableID = 2, iRewardIndex = 3 }));
+        Push(CMD_GAME.SUB_G_TURNTABLE_BROADCAST, Converter.Struct2Bytes(Win("Me", 2, 5201, 40)),
+            () => panel.m_turntable.IsRuning() && TurntableData.GetBroadcast().Contains("Me"));
         // The town's chat line waits for the spin's end.
         Assert.True(string.IsNullOrEmpty(m_townChat.text));
         for (int i = 0; i < 3000 && panel.m_turntable.IsRuning(); i++)
