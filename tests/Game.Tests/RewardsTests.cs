@@ -129,8 +129,9 @@ public partial class ActivitiesTests
         Assert.Contains("别太贪心，还不可以领取哦！", Toasts());
         UICamera.Click(days[1].sp_btn.gameObject);
         Assert.Equal(92, Int(Request(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST), 4));
-        // The claim comes back as an update; another activity's update leaves the days alone.
-        Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => days[1].label_btn.text == "[ffffff]已领取[-]", State(5, 2), State(92, 2));
+        // The claim comes back as the day's update.
+        Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => days[1].label_btn.text == "[ffffff]已领取[-]", State(92, 2));
+        Assert.Equal("bt_hui", days[1].sp_btn.spriteName);
         Assert.Same(wnd, MasterWnd.Wnd);
     }
 

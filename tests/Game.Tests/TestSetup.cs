@@ -62,15 +62,17 @@ public abstract class TestSetup : IDisposable
         Host.RunFrame();
     }
 
-    /// <summary>Runs frames until done holds (or 20 s pass), as the host's loop does.</summary>
+    /// <summary>Runs frames until done holds, as the host's loop does; fails if it does not within 20 s.</summary>
     public static void RunUntil(Func<bool> done)
     {
         Stopwatch sw = Stopwatch.StartNew();
-        while (!done() && sw.ElapsedMilliseconds < 20000)
+        bool ok;
+        while (!(ok = done()) && sw.ElapsedMilliseconds < 20000)
         {
             Host.RunFrame();
             Thread.Sleep(10);
         }
+        Assert.True(ok, "timed out");
     }
 
     /// <summary>The texts of the toasts shown, oldest first.</summary>
