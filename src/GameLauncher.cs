@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using LitJson;
 using UnityEngine;
@@ -17,7 +16,7 @@ public class GameLauncher : MonoBehaviour
 
     private void Awake()
     {
-        m_Setting = JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data/settings.json")));
+        m_Setting = JsonMapper.ToObject(File.ReadAllText(Application.dataPath + "/settings.json"));
         IsDebug = (bool)m_Setting["IsDebug"];
 
         GameObject root = new GameObject("UI Root (2D)");

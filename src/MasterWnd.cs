@@ -131,13 +131,7 @@ public class MasterWnd : BaseWnd
     /// </summary>
     protected void CheckSmithyFunc()
     {
-        G_ValueRange open = new G_ValueRange();
-        ScriptInfo.GetValueRange(901, ref open);
-        if (TownMain.GetMasterInfo().iGrade < open.fMinVal)
-        {
-            Toast.Show(UILabelEx.Get("铁匠铺尚未开启"), null, Toast.PATH);
-            OnButtonExit(null);
-        }
+        CheckFuncOpen(901, "铁匠铺尚未开启");
     }
 
     /// <summary>
@@ -146,11 +140,16 @@ public class MasterWnd : BaseWnd
     /// </summary>
     protected void CheckDailyFunc()
     {
+        CheckFuncOpen(902, "日常活动尚未开启");
+    }
+
+    void CheckFuncOpen(int valueRangeID, string note)
+    {
         G_ValueRange open = new G_ValueRange();
-        ScriptInfo.GetValueRange(902, ref open);
+        ScriptInfo.GetValueRange(valueRangeID, ref open);
         if (TownMain.GetMasterInfo().iGrade < open.fMinVal)
         {
-            Toast.Show(UILabelEx.Get("日常活动尚未开启"), null, Toast.PATH);
+            Toast.Show(UILabelEx.Get(note), null, Toast.PATH);
             OnButtonExit(null);
         }
     }

@@ -29,17 +29,21 @@ public static class ScriptInfo
             yield return rows[i];
     }
 
-    /// <summary>The first row whose key columns (name, value pairs) all match.</summary>
+    /// <summary>Whether the row's key columns (name, value pairs) all match.</summary>
+    static bool Matches(JsonData row, object[] keys)
+    {
+        for (int i = 0; i < keys.Length; i += 2)
+            if (!row.ContainsKey((string)keys[i]) || (int)row[(string)keys[i]] != (int)keys[i + 1])
+                return false;
+        return true;
+    }
+
+    /// <summary>The first row whose key columns all match.</summary>
     static JsonData Row(string table, object[] keys)
     {
         foreach (JsonData row in Rows(table))
-        {
-            bool match = true;
-            for (int i = 0; i < keys.Length && match; i += 2)
-                match = row.ContainsKey((string)keys[i]) && (int)row[(string)keys[i]] == (int)keys[i + 1];
-            if (match)
+            if (Matches(row, keys))
                 return row;
-        }
         return null;
     }
 
@@ -90,10 +94,7 @@ public static class ScriptInfo
         {
             if (n >= ids.Length)
                 break;
-            bool match = true;
-            for (int i = 0; i < keys.Length && match; i += 2)
-                match = (int)row[(string)keys[i]] == (int)keys[i + 1];
-            if (match && Array.IndexOf(ids, (int)row[column], 0, n) < 0)
+            if (Matches(row, keys) && Array.IndexOf(ids, (int)row[column], 0, n) < 0)
                 ids[n++] = (int)row[column];
         }
         return n;

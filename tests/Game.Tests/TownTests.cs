@@ -239,7 +239,6 @@ public class TownTests : IDisposable
 
             server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_UPGRADE_SPEED_UP_SUC, Converter.Int2Bytes(5));
             TestSetup.RunUntil(() => panel == null);
-            Assert.True(panel == null);
             Assert.Null(MasterWnd.Wnd);
             Assert.Equal(BuildingMainState.eIdle, data.mainState);
             Assert.Equal(4, data.iBuildingGrade);
@@ -616,7 +615,6 @@ public class TownTests : IDisposable
             chest = Treasure.GetEventTreasure(301);
             SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_TIMEOUT_EVENT, 3, 0, EventNetMsg.EVENT_TYPE_TREASURE);
             TestSetup.RunUntil(() => chest == null);
-            Assert.True(chest == null);
             Treasure.UpdateTreasure();
             Assert.Null(Treasure.GetEventTreasure(301));
         }
