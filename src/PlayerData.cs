@@ -36,12 +36,12 @@ public class PlayerData
     {
         get
         {
-            XMap<long, ValueType> dict = m_slots[type] as XMap<long, ValueType>;
+            XMap<long, ValueType> dict = Map(type);
             return dict == null ? null : dict[key];
         }
         set
         {
-            XMap<long, ValueType> dict = m_slots[type] as XMap<long, ValueType>;
+            XMap<long, ValueType> dict = Map(type);
             if (value == null)
             {
                 if (dict != null)
@@ -54,10 +54,15 @@ public class PlayerData
         }
     }
 
+    XMap<long, ValueType> Map(int type)
+    {
+        return m_slots[type] as XMap<long, ValueType>;
+    }
+
     /// <summary>The map of a slot, or an empty map (not stored) when the slot holds none.</summary>
     public XMap<long, ValueType> GetDict(int type)
     {
-        XMap<long, ValueType> dict = m_slots[type] as XMap<long, ValueType>;
+        XMap<long, ValueType> dict = Map(type);
         return dict == null ? new XMap<long, ValueType>() : dict;
     }
 
@@ -81,14 +86,13 @@ public class PlayerData
 
     public bool hasData(int type)
     {
-        object o = m_slots[type];
-        XMap<long, ValueType> dict = o as XMap<long, ValueType>;
-        return dict != null ? dict.Count > 0 : o != null;
+        XMap<long, ValueType> dict = Map(type);
+        return dict != null ? dict.Count > 0 : m_slots[type] != null;
     }
 
     public bool hasData(int type, long key)
     {
-        XMap<long, ValueType> dict = m_slots[type] as XMap<long, ValueType>;
+        XMap<long, ValueType> dict = Map(type);
         return dict != null && dict.ContainsKey(key);
     }
 
