@@ -6,7 +6,7 @@ using UnityEngine;
 public class UILabel : UIWidget
 {
     public UIFont font;
-    string mText = "";
+    [SerializeField] string mText = "";
 
     public string text
     {

@@ -192,7 +192,7 @@ namespace UnityEngine
             Resources.s_loaded.Clear();
         }
 
-        // Copies a hierarchy: new objects, the same components, fields copied with references inside it mapped to the copies.
+        // Copies a hierarchy: new objects, the same components, serialized fields copied with references inside it mapped to the copies.
         internal static GameObject Clone(GameObject original)
         {
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -228,14 +228,27 @@ namespace UnityEngine
             return go;
         }
 
+        // Copies what Unity serializes: the engine's own state, and a script's public and [SerializeField] fields of a kind
+        // Unity keeps; the copy's other fields stay as its constructor made them.
         static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
         {
             for (Type type = src.GetType(); type != typeof(Component); type = type.BaseType)
             {
                 if (type == typeof(MonoBehaviour)) continue;
+                bool engine = type.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(dst, Remap(f.GetValue(src), map));
+                    if (engine ? !typeof(Delegate).IsAssignableFrom(f.FieldType)
+                        : (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsNotSerialized && Serialized(f.FieldType))
+                        f.SetValue(dst, Remap(f.GetValue(src), map));
             }
+        }
+
+        // Numbers, enums, strings, object references, the engine's structs, and arrays and lists of them.
+        static bool Serialized(Type t)
+        {
+            if (t.IsArray) return Serialized(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serialized(t.GetGenericArguments()[0]);
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || (t.IsValueType && t.Assembly == typeof(Object).Assembly);
         }
 
         static object Remap(object value, Dictionary<Object, Object> map)

@@ -29,13 +29,13 @@ public class TownTests : IDisposable
         return root;
     }
 
-    // The window root, the player (user 77 with the diamonds given), and the city's controller
-    // joined to a game server stand-in.
-    static GameServer City(int iDiamond)
+    // The window root, the player (user 77 with the diamonds and workers given), and the city's
+    // controller joined to a game server stand-in.
+    static GameServer City(int iDiamond, int iMaxWorker = 1)
     {
         TestSetup.Roots();
         PlayerData.MyData = new PlayerData();
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iDiamond = iDiamond, iMaxWorker = 1 };
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iDiamond = iDiamond, iMaxWorker = iMaxWorker };
         GameObject city = new GameObject("City");
         Child(city, "CityEvent");
         city.AddComponent<CityMain>();
@@ -479,6 +479,23 @@ public class TownTests : IDisposable
             Assert.Equal(E_WorkerMainState.eCreateBuild, worker.mainState);
             Assert.Equal(41, worker.iCurMapID);
             Assert.False(worker.m_effectAir.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void TwoWorkersGoToTwoBuildings()
+    {
+        using (GameServer server = City(0, 2))
+        {
+            NewWorker(server);
+            Building(5, 3, 3).buildingModel.m_iMapID = 40;
+            BuildingDataInfo wall = Building(6, 3, 3);
+            wall.buildingModel.m_iMapID = 41;
+            server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, Converter.Int2Bytes(5));
+            server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, Converter.Int2Bytes(6));
+            TestSetup.RunUntil(() => wall.mainState == BuildingMainState.eUpGrading);
+            Assert.Equal(5, WorkerMain.m_createdWorker[0].iBuildingID);
+            Assert.Equal(6, WorkerMain.m_createdWorker[1].iBuildingID);
         }
     }
 
