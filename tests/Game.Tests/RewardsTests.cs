@@ -48,6 +48,19 @@ public partial class ActivitiesTests
     }
 
     [Fact]
+    public void AccumulateChargeListsChestsInTheOrderTheyCameAfterADeletion()
+    {
+        Reward(2, 2, 30);
+        Load(new[] { Def(1, 20, 100), Def(2, 20, 300), Def(3, 20, 600), Def(4, 20, 900) }, State(1, 2, 150), State(2, 0, 150));
+        m_Server.Send((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_ACTIVE_DEL, Converter.Int2Bytes(1));
+        Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => ActivitiesData.GetByID(4) != null, State(3, 0, 150), State(4, 0, 150));
+        AccumulateChargePanel.Create(20);
+        Host.RunFrame();
+        AccumulateChargePanel panel = MasterWnd.GetInstance<AccumulateChargePanel>();
+        Assert.Equal(new[] { "00000002", "00000003", "00000004" }, panel.m_objTreasureList.GetComponentsInChildren<AccumulateActivityItem>().Select(c => c.name));
+    }
+
+    [Fact]
     public void GiftBagIsBoughtWithEnoughDiamondsOnly()
     {
         Reward(5, 1, 5000);
