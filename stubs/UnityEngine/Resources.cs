@@ -14,6 +14,7 @@ namespace UnityEngine
             public string script { get; set; }
             public Dictionary<string, string> children { get; set; }
             public Dictionary<string, int> arrays { get; set; }
+            public Dictionary<string, string> fields { get; set; }
         }
 
         internal static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
@@ -79,6 +80,15 @@ namespace UnityEngine
                     }
                     if (go != root) Fill(go, entry.arrays ?? new Dictionary<string, int>(), 1);
                 }
+            // A field of the root's script that points at the root or one of its children.
+            if (entry.fields != null)
+                foreach (KeyValuePair<string, string> field in entry.fields)
+                    foreach (Component c in root.m_components)
+                    {
+                        FieldInfo f = c.GetType().GetField(field.Key);
+                        GameObject go = field.Value.Length == 0 ? root : Child(root.transform, field.Value);
+                        if (f != null) f.SetValue(c, f.FieldType == typeof(GameObject) ? go : go.GetComponent(f.FieldType));
+                    }
             Fill(root, entry.arrays ?? new Dictionary<string, int>(), 0);
             return root;
         }

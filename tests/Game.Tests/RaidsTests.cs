@@ -229,7 +229,6 @@ public class RaidsTests : TestSetup
     {
         DuplicateScenario.starNumCur = 6;
         Reward chest = AssetBundleLoader.AddChild("DynamicPrefabs/Duplicate/Reward", m_Window).GetComponent<Reward>();
-        chest.boxCollider = chest.GetComponent<BoxCollider>();
         Host.RunFrame();
         Transform spin = chest.transform.Find("Child/rotate1");
         // None claimed yet: the first chest wants 6 half-stars.
@@ -247,6 +246,9 @@ public class RaidsTests : TestSetup
         RunUntil(() => chest.labelStar.text == "3/6");
         Assert.Equal("icon_baoxiang2", chest.sprite.spriteName);
         Assert.False(chest.boxCollider.enabled);
+        UICamera.Click(chest.gameObject);
+        System.Threading.Thread.Sleep(100);
+        Assert.Equal(1, Count(CMD_GAME.SUB_G_GET_REWARD));
         Assert.False(spin.parent.gameObject.activeSelf);
         Assert.False(chest.labelTips.gameObject.activeSelf);
 
