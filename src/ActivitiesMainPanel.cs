@@ -47,7 +47,8 @@ public class ActivitiesMainPanel : MasterWnd
     private void InitActiveType()
     {
         // All types from 1 to eCushionPrize are checked except ePlusCredits; the first type that
-        // exists becomes the default selection when none is remembered.
+        // exists becomes the default selection when none is remembered or the remembered one has
+        // no activities left.
         for (int i = 1; i <= (int)ActivitiesType.eCushionPrize; i++)
         {
             if (i == (int)ActivitiesType.ePlusCredits)
@@ -60,7 +61,7 @@ public class ActivitiesMainPanel : MasterWnd
                 {
                     GlobalMethod.RegistObjectMessage(go, gameObject, "ClickActivity");
                 });
-                if (m_iOldActivityType == 0)
+                if (m_iOldActivityType == 0 || !ActivitiesData.HasTypeActivity(m_iOldActivityType))
                 {
                     m_iOldActivityType = i;
                 }
@@ -126,13 +127,13 @@ public class ActivitiesMainPanel : MasterWnd
         {
             data = activeData.GetData();
             
-            // The lookup result is not used; an item ID of 0 afterwards counts as a bad item.
-            ScriptInfo.GetItemBase((int)data.fProperty1, ref item);
-            if (item.iID == 0)
+            // A good item gets a row with its table price and the activity's price (fProperty2).
+            if (!ScriptInfo.GetItemBase((int)data.fProperty1, ref item))
             {
                 Toast.Show("错误的物品ID = " + (int)data.fProperty1, null, "DynamicPrefabs/UIToast/Toast");
                 continue;
             }
+            DiscountItem.Create(m_goldsList, item.iID, item.iPrice, (int)data.fProperty2);
         }
 
         m_goldsList.GetComponent<MyGrid>().SetUpdate();

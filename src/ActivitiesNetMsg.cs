@@ -29,6 +29,7 @@ public class ActivitiesNetMsg : GameMsgHandler
     private void Start()
     {
         Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_INFO_UPDATE, ActiveInfoUpdate);
+        Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_REWARD_UPDATE, ActiveRewardUpdate);
         Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, ActiveUpdate);
         Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_DEL, ActiveDel);
         Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_PRESENT_ADD, PresentAdd);
@@ -123,6 +124,17 @@ public class ActivitiesNetMsg : GameMsgHandler
         }
     }
 
+    /// <summary>
+    /// 活动奖励，奖励显示按iRewardID读取
+    /// </summary>
+    private void ActiveRewardUpdate(CMD_Net_Mes netData)
+    {
+        foreach (CMD_G_ActiveRewardUpdate reward in Converter.Bytes2Structs<CMD_G_ActiveRewardUpdate>(netData.byteData, 0))
+        {
+            PlayerData.GlobalData[PlayerData.DYN_VALUE.VT_REWARD, reward.iRewardID] = reward;
+        }
+    }
+
     private void ActiveUpdate(CMD_Net_Mes netData)
     {
         foreach (CMD_G_ActiveEventDataUpdate info in Converter.Bytes2Structs<CMD_G_ActiveEventDataUpdate>(netData.byteData, 0))
@@ -158,9 +170,19 @@ public class ActivitiesNetMsg : GameMsgHandler
     {
         ActivityButtonList.UpdateDisplay();
         FamilyReunionDinner.UpdateDinner();
-        if (MasterWnd.Wnd != null)
+        MasterWnd wnd = MasterWnd.Wnd;
+        // 登录礼包只取自己那几天的更新，其余活动窗口取全部更新和删除
+        if (wnd is WndLoginGiftPackage)
         {
-            MasterWnd.Wnd.UpdateDisplay(obj);
+            ActivitiesData data = obj == null ? null : ActivitiesData.GetByID(((CMD_G_ActiveEventDataUpdate)obj).iActiveID);
+            if (data != null && data.GetActivityType() == (int)ActivitiesData.E_Activty_Type.eLoginGift1)
+            {
+                wnd.UpdateDisplay(obj);
+            }
+        }
+        else if (wnd is ActivitiesMainPanel || wnd is AccumulateChargePanel || wnd is BuyGiftBagPanel || wnd is FirstChargePanel)
+        {
+            wnd.UpdateDisplay(obj);
         }
     }
 

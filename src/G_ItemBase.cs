@@ -7,6 +7,7 @@ public struct G_ItemBase
     public int iLevel;
     public int iQuality;
     public int iIcon;
+    public int iPrice;
     public byte[] szName;
     public byte[] szDesc;
 }

@@ -1,15 +1,56 @@
 using UnityEngine;
 
 /// <summary>
-/// The master module's requests to the game server: windows send them by name through Send.
+/// The master module's requests to the game server: windows send them by name through Send. It
+/// also takes the daily activeness replies into the player's data and the activeness window.
 /// </summary>
-public class MasterMessage : MonoBehaviour
+public class MasterMessage : GameMsgHandler
 {
     public static MasterMessage Instance;
 
     void Awake()
     {
         Instance = this;
+    }
+
+    void Start()
+    {
+        RegisterNetEvent(CMD_GAME.MAIN_G_SYNC_DATA, CMD_GAME.SUB_G_ACTIVE_DATA);
+        RegisterNetEvent(CMD_GAME.MAIN_G_DAILY_EVENT, CMD_GAME.SUB_G_ACTIVE_UPGRADE_SUC);
+        RegisterNetEvent(CMD_GAME.MAIN_G_DAILY_EVENT, CMD_GAME.SUB_G_DAILY_REWARD_SUC);
+        RegisterNetEvent(CMD_GAME.MAIN_G_SYNC_DATA, CMD_GAME.SUB_G_DAILY_QUEST);
+        RegisterNetEvent(CMD_GAME.MAIN_G_DAILY_EVENT, CMD_GAME.SUB_G_DAILY_QUEST_INFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_DAILY_EVENT, CMD_GAME.SUB_G_DAILY_QUEST_FINISH);
+    }
+
+    public override void HandleNetMsg(CMD_Net_Mes netData)
+    {
+        MasterActive wnd = MasterWnd.GetInstance<MasterActive>();
+        switch ((CMD_GAME)netData.dwSubID)
+        {
+            case CMD_GAME.SUB_G_ACTIVE_DATA:
+            case CMD_GAME.SUB_G_ACTIVE_UPGRADE_SUC:
+                CMD_G_ActiveData active = Converter.Bytes2Struct<CMD_G_ActiveData>(netData.byteData);
+                PlayerData.MyData[DATATYPE.DAILY] = active;
+                if (wnd != null)
+                    wnd.UpdateDisplay(active);
+                break;
+            case CMD_GAME.SUB_G_DAILY_REWARD_SUC:
+                // The tier just claimed (1-based); bReward is the stored record's own array.
+                int iLevel = Converter.Bytes2Int(netData.byteData);
+                PlayerData.MyData.GetData<CMD_G_ActiveData>(DATATYPE.DAILY).bReward[iLevel - 1] = 1;
+                if (wnd != null)
+                    wnd.UpdateDisplay(iLevel);
+                break;
+            default:
+                foreach (CMD_G_DailyQuestData quest in Converter.Bytes2Structs<CMD_G_DailyQuestData>(netData.byteData, 0))
+                {
+                    PlayerData.MyData[DATATYPE.DAILY_QUEST, quest.iQuestID] = quest;
+                    if (wnd != null)
+                        wnd.UpdateDisplay(quest);
+                }
+                break;
+        }
     }
 
     public static void Send(string method, object arg)

@@ -34,11 +34,11 @@ public partial class ActivitiesTests : TestSetup
         return new CMD_G_ActiveEventDataUpdate { iActiveID = id, iActiveStatus = status, iActiveQuanity = quantity, iTimeStatus = timeStatus, iTime = time };
     }
 
-    internal static void Reward(int id, int resId, int resNum, int itemId = 0, int itemNum = 0)
+    void Reward(int id, int resId, int resNum, int itemId = 0, int itemNum = 0)
     {
-        PlayerData.GlobalData[PlayerData.DYN_VALUE.VT_REWARD, id] = new CMD_G_ActiveRewardUpdate { iRewardID = id,
-            aResID = new[] { resId, 0, 0, 0 }, aResNum = new[] { resNum, 0, 0, 0 },
-            aItemID = new[] { itemId, 0, 0, 0 }, aItemNum = new[] { itemNum, 0, 0, 0 } };
+        Send(CMD_GAME.SUB_G_ACTIVE_REWARD_UPDATE, () => PlayerData.GlobalData[PlayerData.DYN_VALUE.VT_REWARD, id] != null,
+            new CMD_G_ActiveRewardUpdate { iRewardID = id, aResID = new[] { resId, 0, 0, 0 }, aResNum = new[] { resNum, 0, 0, 0 },
+            aItemID = new[] { itemId, 0, 0, 0 }, aItemNum = new[] { itemNum, 0, 0, 0 } });
     }
 
     /// <summary>The server stand-in sends the records; frames run until done holds.</summary>
@@ -154,6 +154,19 @@ public partial class ActivitiesTests : TestSetup
     }
 
     [Fact]
+    public void MainPanelReopensOnTheFirstTypeWhenTheRememberedOneHasEnded()
+    {
+        LoadGoals();
+        ActivitiesMainPanel.Create();
+        UICamera.Click(Child(MasterWnd.GetInstance<ActivitiesMainPanel>().m_obActivitiesList, "6"));
+        MasterWnd.Wnd.OnButtonExit(null);
+        m_Server.Send((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_ACTIVE_DEL, Converter.Int2Bytes(21));
+        RunUntil(() => ActivitiesData.GetByID(21) == null);
+        ActivitiesMainPanel.Create();
+        Assert.Equal("充值送好礼", MasterWnd.GetInstance<ActivitiesMainPanel>().m_lbExplain.text);
+    }
+
+    [Fact]
     public void AwardItemShowsProgressAndRewardsAndClaimsOnlyAClaimableGoal()
     {
         LoadGoals();
@@ -238,5 +251,13 @@ public partial class ActivitiesTests : TestSetup
         Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => online.m_time.gameObject.activeSelf == false, State(1, 1, 600));
         UICamera.Click(online.gameObject);
         Assert.Equal(1, BitConverter.ToInt32(Request(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST).Payload, 4));
+
+        // The dragon balls and the month card open their windows.
+        Send(CMD_GAME.SUB_G_ACTIVE_INFO_UPDATE, () => ActivitiesData.rewardsEx.Count == 6, Def(5, 40, 0), Def(6, 3, 0));
+        Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => list.m_btList.ContainsKey(3), State(5, 0), State(6, 0));
+        UICamera.Click(((ActivityButton)list.m_btList[40]).gameObject);
+        Assert.Equal("WndDragonBall", MasterWnd.Wnd.name);
+        UICamera.Click(((ActivityButton)list.m_btList[3]).gameObject);
+        Assert.Equal("MonthCardWnd", MasterWnd.Wnd.name);
     }
 }

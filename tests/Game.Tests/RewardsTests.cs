@@ -94,17 +94,19 @@ public partial class ActivitiesTests
     }
 
     [Fact]
-    public void DiscountItemShowsTheGoodsAndBothPrices()
+    public void DiscountTypeListsEachGoodWithBothPrices()
     {
-        GameObject list = new GameObject("List");
-        DiscountItem.Create(list, 1001, 100, 80);
-        DiscountItem item = list.GetComponentInChildren<DiscountItem>();
+        Load(new[] { Def(71, 37, 1001, 80, "", "", "限时三天"), Def(72, 37, 9999, 1) }, State(71, 0), State(72, 0));
+        ActivitiesMainPanel.Create();
+        ActivitiesMainPanel panel = MasterWnd.GetInstance<ActivitiesMainPanel>();
+        DiscountItem item = panel.m_goldsList.GetComponentInChildren<DiscountItem>();
+        Assert.Single(panel.m_goldsList.GetComponentsInChildren<DiscountItem>());
         Assert.Equal("1001", item.name);
         Assert.Equal("铁剑", item.m_lbName.text);
         Assert.Equal("100", item.m_lbOldPrice.text);
         Assert.Equal("80", item.m_lbNewPrice.text);
-        DiscountItem.Create(list, 9999, 1, 1);
-        Assert.Contains("错误的商品ID = 9999", Toasts());
+        Assert.Equal("限时三天", panel.m_lbDiscountTime.text);
+        Assert.Contains("错误的物品ID = 9999", Toasts());
     }
 
     [Fact]
@@ -133,6 +135,8 @@ public partial class ActivitiesTests
         Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => days[1].label_btn.text == "[ffffff]已领取[-]", State(92, 2));
         Assert.Equal("bt_hui", days[1].sp_btn.spriteName);
         Assert.Same(wnd, MasterWnd.Wnd);
+        // Another activity's update is not the window's, and the day after it still arrives.
+        Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => ActivitiesData.GetByID(93).GetCompeleteState() == 1, State(5, 2), State(93, 1));
     }
 
     [Fact]
@@ -258,10 +262,10 @@ public partial class ActivitiesTests
     public void DailyActivenessShowsTheTiersAndQuestsAndClaimsAReachedTier()
     {
         PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iGrade = 10 };
-        PlayerData.MyData[DATATYPE.DAILY] = new CMD_G_ActiveData { iActive = 45, iLevel = 2, bReward = new byte[] { 1, 0, 0, 0, 0 } };
-        PlayerData.MyData[DATATYPE.DAILY_QUEST, 1] = new CMD_G_DailyQuestData { iQuestID = 1, iCurrent = 3 };
-        PlayerData.GlobalData[GDATATYPE.DAILY_PARTICULR_REWARD, 901] = new CMD_G_ActiveRewardUpdate { iRewardID = 901,
-            aResID = new[] { 2, 0, 0, 0 }, aResNum = new[] { 50, 0, 0, 0 }, aItemID = new int[4], aItemNum = new int[4] };
+        m_Server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_ACTIVE_DATA,
+            Converter.Struct2Bytes(new CMD_G_ActiveData { iActive = 45, iLevel = 2, bReward = new byte[] { 1, 0, 0, 0, 0 } }));
+        m_Server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_DAILY_QUEST, Converter.Struct2Bytes(new CMD_G_DailyQuestData { iQuestID = 1, iCurrent = 3 }));
+        Reward(901, 2, 50);
         MasterWnd.CreateNew("WndActive", null, null);
         Host.RunFrames(3);
         MasterActive wnd = MasterWnd.GetInstance<MasterActive>();
@@ -287,5 +291,15 @@ public partial class ActivitiesTests
         Frame f = m_Server.WaitFor((uint)CMD_GAME.MAIN_G_DAILY_EVENT, (uint)CMD_GAME.SUB_G_DAILY_REWARD);
         Assert.Equal(2, Int(f, 4));
         Assert.Equal(1, Count(CMD_GAME.SUB_G_DAILY_REWARD));
+
+        // The server's replies: the tier claimed, a quest's progress, the new activeness.
+        m_Server.Send((uint)CMD_GAME.MAIN_G_DAILY_EVENT, (uint)CMD_GAME.SUB_G_DAILY_REWARD_SUC, Converter.Int2Bytes(2));
+        m_Server.Send((uint)CMD_GAME.MAIN_G_DAILY_EVENT, (uint)CMD_GAME.SUB_G_DAILY_QUEST_INFO, Converter.Struct2Bytes(new CMD_G_DailyQuestData { iQuestID = 1, iCurrent = 4 }));
+        m_Server.Send((uint)CMD_GAME.MAIN_G_DAILY_EVENT, (uint)CMD_GAME.SUB_G_ACTIVE_UPGRADE_SUC,
+            Converter.Struct2Bytes(new CMD_G_ActiveData { iActive = 65, iLevel = 2, bReward = new byte[] { 1, 1, 0, 0, 0 } }));
+        RunUntil(() => wnd.lbActive.text == "[019fda](65/100)[-]");
+        Assert.True(wnd.goMarks[1].activeSelf);
+        Assert.False(wnd.btnGets[1].gameObject.activeSelf);
+        Assert.Contains("4/5", quests[0].lbQuest.text);
     }
 }
