@@ -211,6 +211,28 @@ public class SdkTests : IDisposable
     }
 
     [Fact]
+    public void AChargeEntryClickPaysTheGameServersOrderAndCreditsNothing()
+    {
+        Player();
+        Channel("IFeng", 7);
+        using (GameServer game = new GameServer(0))
+        {
+            TestSetup.Connect(game, typeof(VIPNetMsg));
+            ChargeWnd.Create();
+            Transform entry = GameObject.Find("WndCharge/m_grid/1").transform;
+            Assert.Equal("￥6", entry.Find("lbPrice").GetComponent<UILabel>().text);
+            Assert.Equal("60+6钻石", entry.Find("lbDiamond").GetComponent<UILabel>().text);
+            UICamera.Click(entry.gameObject);
+            Assert.Equal(1, BitConverter.ToInt32(game.WaitFor(30400u, 14100u).Payload, 0));
+
+            game.Send(30400u, 14103u, BitConverter.GetBytes(1).Concat(TestSetup.Text("CP0001", 64)).ToArray());
+            TestSetup.RunUntil(() => m_Sdk.Orders.Count > 0);
+            Assert.Equal("Pay(1,6,CP0001,,)", Assert.Single(m_Sdk.Calls));
+            Assert.Equal(50, TownMain.GetMasterInfo().iDiamond);
+        }
+    }
+
+    [Fact]
     public void RoleReportsCarryThePlayersFields()
     {
         Player();
