@@ -7,7 +7,7 @@ using Xunit;
 
 public class LeaderboardTests : TestSetup
 {
-    public LeaderboardTests()
+    public LeaderboardTests() : base(typeof(TopNetMsg))
     {
         MasterData.Status = MasterData.MasterStatus.STAT_TOWN;
         PlayerData.MyData = new PlayerData();
@@ -139,6 +139,23 @@ public class LeaderboardTests : TestSetup
         LBPlunderItem fourth = Row<LBPlunderItem>();
         fourth.SetData(8, 3, "Cy", 20, 1, 200, "Wolves");
         Assert.Null(fourth.GetComponentInChildren<LeaderboardItemSlot>());
+    }
+
+    [Fact]
+    public void TheRewardReplyMarksTheClaimingSlotClaimed()
+    {
+        PlayerData.MyData[(int)CMD_GAME.MAIN_G_TOP_ENV, (int)ENUM_RANKING_LIST_TYPE.PLUNDER] =
+            new CMD_G_RankingListStatus { iType = ENUM_RANKING_LIST_TYPE.PLUNDER };
+        LBPlunderItem mine = Row<LBPlunderItem>();
+        mine.SetData(77, 0, "Me", 20, 1, 321, "Wolves");
+        LeaderboardItemSlot slot = mine.GetComponentInChildren<LeaderboardItemSlot>();
+        UISprite icon = slot.Obj.transform.Find("Icon").GetComponent<UISprite>();
+        Assert.NotEqual("gd_436", icon.spriteName);
+        slot.gameObject.AddComponent<BoxCollider>();
+        UICamera.Click(slot.gameObject);
+        Sent(CMD_GAME.SUB_G_TOP_REWARD);
+        m_Server.Send((uint)CMD_GAME.MAIN_G_TOP_ENV, (uint)CMD_GAME.SUB_G_TOP_REWARD_SUC, new byte[0]);
+        RunUntil(() => icon.spriteName == "gd_436");
     }
 
     [Fact]
