@@ -60,7 +60,7 @@ public class RelicRewardEntry : Unit
 
             var dwUserID = PlayerData.MyData.UserID;
             int iUserIndex = -1;
-            int iNormalChestIndex = 0;
+            int iNormalChestIndex = -1;
             int iVIPChestIndex = 0;
 
             // 检查是否已领取过宝箱
@@ -79,13 +79,12 @@ public class RelicRewardEntry : Unit
                 }
             }
 
-            // A claim with index zero leaves its counter at zero, so it does not block a second
-            // normal claim.
+            // -1 means no normal claim yet: a claim of chest 0 blocks a second normal claim too.
             if (index < VIP_CHEST)
             {
                 // 宝箱索引小于6，代表普通宝箱
                 // 检查过是否已领取过普通宝箱
-                if (iNormalChestIndex != 0)
+                if (iNormalChestIndex != -1)
                     throw new ToastException(UILabelEx.Get("您已经领取了一个普通宝箱"));
             }
             else

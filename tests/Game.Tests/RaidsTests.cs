@@ -273,17 +273,17 @@ public class RaidsTests : TestSetup
             chests[i].index = i;
         }
         chests[6].type = RelicRewardEntry.TYPE.VIP;
-        chests[0].dwPlayer = 8;
-        Assert.Equal("阿飞", chests[0].lbName.text);
-        UICamera.Click(chests[0].gameObject);
+        chests[1].dwPlayer = 8;
+        Assert.Equal("阿飞", chests[1].lbName.text);
+        UICamera.Click(chests[1].gameObject);
         Assert.Equal("这个宝箱已经被打开了！", LastToast());
-        UICamera.Click(chests[2].gameObject);
+        UICamera.Click(chests[0].gameObject);
         Assert.Equal("您没有参加本次挑战，不能打开宝箱", LastToast());
 
         ClanData.MyData[(int)FightTeamDataType.HelpSummonResult] = new CMD_G_FightTeamHelpSummonInfo { dwHelpSummonID = new uint[] { 8, 7, 0, 0, 0, 0 } };
-        UICamera.Click(chests[2].gameObject);
-        Assert.Equal(Converter.Struct2Bytes(new CMD_G_FightTeamSummonReward { dwFTID = 9, dwUserID = 7, iChestIndex = 2, iUserIndex = 1 }), Sent(CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_REWARD));
-        ClanData.MyData[(int)FightTeamDataType.SummonInfo, 2] = new FightTeamSummonItem { dwUserID = 7, iChestIndex = 2 };
+        UICamera.Click(chests[0].gameObject);
+        Assert.Equal(Converter.Struct2Bytes(new CMD_G_FightTeamSummonReward { dwFTID = 9, dwUserID = 7, iChestIndex = 0, iUserIndex = 1 }), Sent(CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_REWARD));
+        ClanData.MyData[(int)FightTeamDataType.SummonInfo, 0] = new FightTeamSummonItem { dwUserID = 7, iChestIndex = 0 };
         UICamera.Click(chests[3].gameObject);
         Assert.Equal("您已经领取了一个普通宝箱", LastToast());
         UICamera.Click(chests[6].gameObject);
