@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text.Json;
+using System.Text.Json.Serialization;
 
 namespace UnityEngine
 {
@@ -14,7 +15,11 @@ namespace UnityEngine
             public string script { get; set; }
             public Dictionary<string, string> children { get; set; }
             public Dictionary<string, int> arrays { get; set; }
+            public Dictionary<string, Dictionary<string, JsonElement>> values { get; set; }
+            public List<string> hidden { get; set; }
         }
+
+        static readonly JsonSerializerOptions s_valueOptions = new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } };
 
         internal static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
         static Dictionary<string, PrefabEntry> s_entries;
@@ -68,19 +73,49 @@ namespace UnityEngine
             Type script = FindType(entry.script ?? name);
             if (script != null) Add(root, script);
             else if (entry.script != null) Debug.LogWarning("No script named " + entry.script + " for " + path);
+            List<GameObject> listed = new List<GameObject>();
             if (entry.children != null)
                 foreach (KeyValuePair<string, string> child in entry.children)
                 {
-                    GameObject go = child.Key.Length == 0 ? root : Child(root.transform, child.Key);
+                    GameObject go = At(root, child.Key);
                     foreach (string typeName in (child.Value ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries))
                     {
                         Type type = FindType(typeName.Trim());
                         if (type != null && go.GetComponent(type) == null) Add(go, type);
                     }
-                    if (go != root) Fill(go, entry.arrays ?? new Dictionary<string, int>(), 1);
+                    if (go != root) listed.Add(go);
                 }
+            if (entry.values != null)
+                foreach (KeyValuePair<string, Dictionary<string, JsonElement>> part in entry.values)
+                    foreach (KeyValuePair<string, JsonElement> value in part.Value) Set(root, At(root, part.Key), value.Key, value.Value);
+            foreach (GameObject go in listed) Fill(go, entry.arrays ?? new Dictionary<string, int>(), 1);
             Fill(root, entry.arrays ?? new Dictionary<string, int>(), 0);
+            if (entry.hidden != null)
+                foreach (string hidden in entry.hidden) At(root, hidden).SetActive(false);
             return root;
+        }
+
+        static GameObject At(GameObject root, string path)
+        {
+            return path.Length == 0 ? root : Child(root.transform, path);
+        }
+
+        // Sets the member of that name on the first component of go that has it; an object is named by its path in the prefab.
+        static void Set(GameObject root, GameObject go, string member, JsonElement value)
+        {
+            foreach (Component c in go.m_components)
+            {
+                FieldInfo f = c.GetType().GetField(member);
+                PropertyInfo p = f == null ? c.GetType().GetProperty(member) : null;
+                if (f == null && (p == null || !p.CanWrite)) continue;
+                Type type = f != null ? f.FieldType : p.PropertyType;
+                object v = value.ValueKind != JsonValueKind.String || !typeof(Object).IsAssignableFrom(type) ? value.Deserialize(type, s_valueOptions)
+                    : type == typeof(GameObject) ? At(root, value.GetString()) : At(root, value.GetString()).GetComponent(type);
+                if (f != null) f.SetValue(c, v);
+                else p.SetValue(c, v);
+                return;
+            }
+            Debug.LogWarning("No member " + member + " on " + go.name);
         }
 
         static Component Add(GameObject go, Type type)

@@ -184,7 +184,7 @@ public class ClanTests : TestSetup
 
         // The reward chests open over the boss, which comes back when they close.
         ClanData.MyData[(int)FightTeamDataType.TimeBossInfo, 0] = new FightTeamSummonItem { dwUserID = 8, iChestIndex = 0 };
-        wnd.SendMessage("OnButtonPrefabWindow", new GameObject("Button - ClanTimeBossReward"));
+        UICamera.Click(wnd.transform.Find("Button - ClanTimeBossReward").gameObject);
         Assert.Equal("WndClanTimeBossReward", MasterWnd.Wnd.name);
         RelicRewardEntry[] chests = MasterWnd.Wnd.GetComponentsInChildren<RelicRewardEntry>();
         Assert.Equal(12, chests.Length);

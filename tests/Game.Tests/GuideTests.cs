@@ -125,13 +125,6 @@ public class GuideTests
     public void HelpWindowShowsTheTabsAndTopicsOfTheHelpTable()
     {
         Roots();
-        // The prefab keeps its tabs hidden until the table names them, and wires the tab buttons.
-        GameObject prefab = AssetBundleLoader.GetPrefab("DynamicPrefabs/NewHelp");
-        NewHelp p = prefab.GetComponent<NewHelp>();
-        foreach (GameObject tab in new[] { p.mPlayKindBtn, p.mBuildingBtn, p.mFightBtn, p.mOtherBtn })
-            tab.SetActive(false);
-        p.mBuildingBtn.AddComponent<BoxCollider>();
-        GlobalMethod.RegistObjectMessage(p.mBuildingBtn, prefab, "OnClickBuilding");
         MasterWnd.Create("NewHelp");
         NewHelp help = (NewHelp)MasterWnd.Wnd;
         Host.RunFrame();

@@ -20,9 +20,7 @@ public class LeaderboardTests : TestSetup
     // A row as the leaderboard list adds it.
     static T Row<T>() where T : Component
     {
-        GameObject go = NGUITools.AddChild(MasterWnd.Wnd.gameObject, (GameObject)Resources.Load("Leaderboard/" + typeof(T).Name));
-        go.AddComponent<BoxCollider>();
-        return go.GetComponent<T>();
+        return AssetBundleLoader.AddChild("DynamicPrefabs/Leaderboard/" + typeof(T).Name, MasterWnd.Wnd.gameObject).GetComponent<T>();
     }
 
     static bool Pick(string item)
@@ -121,8 +119,7 @@ public class LeaderboardTests : TestSetup
         mine.SetData(77, 0, "Me", 20, 1, 321, "Wolves");
         LeaderboardItemSlot slot = mine.GetComponentInChildren<LeaderboardItemSlot>();
         Assert.Equal(5201, slot.Obj.Data.iID);
-        Assert.Equal("gd_436", slot.Obj.transform.Find("Icon").GetComponent<UISprite>().spriteName);
-        slot.gameObject.AddComponent<BoxCollider>();
+        Assert.Equal("gd_436", slot.Obj.spIcon.spriteName);
         UICamera.Click(slot.gameObject);
         Assert.Same(slot, LeaderboardItemSlot.mObjGetReward);
         Assert.Equal(Converter.Struct2Bytes(new CMD_G_TopReward { dwUserID = 77, iType = (int)ENUM_RANKING_LIST_TYPE.PLUNDER }), Sent(CMD_GAME.SUB_G_TOP_REWARD));
@@ -130,8 +127,7 @@ public class LeaderboardTests : TestSetup
         LBPlunderItem other = Row<LBPlunderItem>();
         other.SetData(9, 1, "Bob", 20, 1, 300, "Wolves");
         LeaderboardItemSlot otherSlot = other.GetComponentInChildren<LeaderboardItemSlot>();
-        Assert.NotEqual("gd_436", otherSlot.Obj.transform.Find("Icon").GetComponent<UISprite>().spriteName);
-        otherSlot.gameObject.AddComponent<BoxCollider>();
+        Assert.NotEqual("gd_436", otherSlot.Obj.spIcon.spriteName);
         UICamera.Click(otherSlot.gameObject);
         Assert.Contains("幸运草", GameObject.Find("ItemTip(Clone)").GetComponentInChildren<UILabel>().text);
 
@@ -145,17 +141,7 @@ public class LeaderboardTests : TestSetup
     public void TabsSwitchTheListAndCloseTheMenu()
     {
         WndLeaderboard wnd = (WndLeaderboard)MasterWnd.Wnd;
-        LBTabButton[] tabs = new LBTabButton[2];
-        foreach (WndLeaderboard.EActiveLeaderboard tab in new[] { WndLeaderboard.EActiveLeaderboard.Level, WndLeaderboard.EActiveLeaderboard.Power })
-        {
-            GameObject bt = NGUITools.AddChild(wnd.gameObject);
-            bt.name = "Bt" + tab;
-            bt.AddComponent<BoxCollider>();
-            NGUITools.AddChild<UISprite>(bt).name = "Background";
-            tabs[(int)tab] = bt.AddComponent<LBTabButton>();
-            tabs[(int)tab].m_Window = wnd;
-            tabs[(int)tab].m_Tab = tab;
-        }
+        LBTabButton[] tabs = wnd.GetComponentsInChildren<LBTabButton>();
         Host.RunFrame();
         Assert.Equal("bt_cheng", tabs[0].transform.Find("Background").GetComponent<UISprite>().spriteName);
 
@@ -174,11 +160,8 @@ public class LeaderboardTests : TestSetup
     {
         G_RankStatus status = new G_RankStatus();
         Assert.True(ScriptInfo.GetRankStatus(3, ref status));
-        GameObject go = new GameObject("Rank");
-        NGUITools.AddChild<UILabel>(go);
-        NGUITools.AddChild<UISprite>(go);
-        Rank rank = go.AddComponent<Rank>();
-        rank.Init(status);
+        GameObject go = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/Rank", m_Window);
+        go.GetComponent<Rank>().Init(status);
         Assert.Equal("百夫长", go.GetComponentInChildren<UILabel>().text);
         Assert.Equal("icon_junxian", go.GetComponentInChildren<UISprite>().spriteName);
     }

@@ -145,7 +145,6 @@ public class RaidsTests : TestSetup
         Assert.Equal("扫荡次数不能为0", LastToast());
 
         // A typed count applies when the field loses focus; with no stamina nothing typed below 1 counts.
-        wnd.mInputNum.gameObject.AddComponent<BoxCollider>();
         UICamera.Click(wnd.mInputNum.gameObject);
         Host.RunFrame();
         wnd.mInputNum.label.text = "x";
@@ -166,10 +165,7 @@ public class RaidsTests : TestSetup
     [Fact]
     public void RewardListDragsOnlyWhenTheTextIsTallerThanItsPanel()
     {
-        RewardList list = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/RewardList", m_Window).GetComponent<RewardList>();
-        // A wide, low panel: 400 across, 100 high, with 20-high lines.
-        list.mPanel.clipRange = new Vector4(0, 0, 400, 100);
-        list.mLabelText.transform.localScale = new Vector3(20, 20, 1);
+        RewardList list = Open(20).mRewardList;
         list.SetText("a\nb\nc");
         Assert.False(list.mDragPanelContents.enabled);
         list.SetText("a\nb\nc\nd\ne\nf");
@@ -216,7 +212,6 @@ public class RaidsTests : TestSetup
         Assert.Equal("击败敌人\n击败5个敌人\n5/5(活跃度+10)", first.lbQuest.text);
         Assert.Equal("mi_2", second.spIcon.spriteName);
 
-        first.Back.spriteName = second.Back.spriteName = "win_xiaokuang";
         UICamera.Click(first.gameObject);
         Assert.Equal("win_huangtiao", first.Back.spriteName);
         UICamera.Click(second.gameObject);

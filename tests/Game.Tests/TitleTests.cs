@@ -159,5 +159,11 @@ public class TitleTests : TestSetup
         Assert.Equal("[4A4A4A]百战之师[-]", wnd.ItemMap[2].lbTitleName.text);
         Assert.False(wnd.m_btUse.GetComponent<Collider>().enabled);
         Assert.StartsWith("2_", wnd.ItemMap[2].name);
+
+        // Its close button closes it once it has opened.
+        Host.RunFor(0.2f);
+        UICamera.Click(wnd.buttonClose);
+        Host.RunFor(0.2f);
+        Assert.True(wnd == null);
     }
 }

@@ -345,7 +345,9 @@ public class TownTests : IDisposable
         Assert.Null(open.transform.Find("Light"));
         Assert.Equal(Vector3.one, open.m_ButtonIcon.GetComponentInChildren<ImageButton>().transform.localScale);
 
+        // The clicked stage raises its stars.
         UICamera.Click(fought.m_ButtonIcon);
+        Assert.Equal(16f, stars.localPosition.y);
         Host.RunFor(0.5f);
         Assert.Null(MasterWnd.Wnd);
         EnterGame.bGuideInit = true;
@@ -379,13 +381,8 @@ public class TownTests : IDisposable
             bool bRemove = false;
             ActivitiesData.AddData(ActivitiesTests.State(3401, 1), ref bRemove);
             LotteryActivitiesPanel.Create();
-            GameObject ball = Child(MasterWnd.Wnd.gameObject, "Ball");
-            ball.transform.localPosition = Vector3.zero;
-            GameObject pole = Child(ball, "Pole");
-            pole.transform.localScale = new Vector3(1f, 2f, 1f);
-            GameObject lever = Child(ball, "Lever");
-            lever.AddComponent<BoxCollider>();
-            lever.AddComponent<BtRocker>().nomalEffect = pole;
+            BtRocker rocker = MasterWnd.Wnd.GetComponentInChildren<BtRocker>();
+            GameObject lever = rocker.gameObject, ball = lever.transform.parent.gameObject, pole = rocker.nomalEffect;
             Host.RunFrame();
 
             // Not pulled far enough: it springs back and nothing is drawn.
@@ -396,13 +393,13 @@ public class TownTests : IDisposable
 
             ball.transform.localPosition = new Vector3(0f, -200f, 0f);
             Host.RunFrame();
-            Assert.Equal(-2f, pole.transform.localScale.y);
+            Assert.Equal(-1f, pole.transform.localScale.y);
             UICamera.Click(lever);
             Frame draw = server.WaitFor((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST);
             Assert.Equal(3401, BitConverter.ToInt32(draw.Payload, 4));
             Host.RunFor(1f);
             Assert.Equal(Vector3.zero, ball.transform.localPosition);
-            Assert.Equal(2f, pole.transform.localScale.y);
+            Assert.Equal(1f, pole.transform.localScale.y);
             Assert.Single(server.Received);
             ActivitiesData.Clear();
         }

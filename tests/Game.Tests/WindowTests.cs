@@ -46,17 +46,10 @@ public class WindowTests
         Host.RunFor(0.5f);
         Assert.True(first == null);
 
-        second.btnExit.AddComponent<BoxCollider>();
-        UICamera.Click(second.btnExit);
+        UICamera.Click(second.transform.Find("_Collider").gameObject);
         Host.RunFor(0.5f);
         Assert.True(second == null);
         Assert.Null(MasterWnd2.InstanceEx);
-
-        MasterWnd2.Create("Test/TestWnd2");
-        TestWnd2 third = (TestWnd2)MasterWnd2.InstanceEx;
-        UICamera.Click(third.transform.Find("_Collider").gameObject);
-        Host.RunFor(0.5f);
-        Assert.True(third == null);
 
         MasterWnd2.Create("Test/TestWnd2");
         TestWnd2 fourth = (TestWnd2)MasterWnd2.InstanceEx;
