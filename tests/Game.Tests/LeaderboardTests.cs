@@ -147,7 +147,6 @@ public class LeaderboardTests : TestSetup
         LeaderboardItemSlot slot = mine.GetComponentInChildren<LeaderboardItemSlot>();
         UISprite icon = slot.Obj.transform.Find("Icon").GetComponent<UISprite>();
         Assert.NotEqual("gd_436", icon.spriteName);
-        slot.gameObject.AddComponent<BoxCollider>();
         UICamera.Click(slot.gameObject);
         Sent(CMD_GAME.SUB_G_TOP_REWARD);
         m_Server.Send((uint)CMD_GAME.MAIN_G_TOP_ENV, (uint)CMD_GAME.SUB_G_TOP_REWARD_SUC, new byte[0]);
