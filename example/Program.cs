@@ -1,6 +1,6 @@
 // The host's part, as Unity plays it: starts the server stand-ins where data/settings.json points,
-// creates the scene's "GameLauncher" object, runs frames, lets the game server send a title list
-// and a newly gained title, and prints what the client shows.
+// creates the scene's "GameLauncher" object, runs frames, lets the game server send the player's data,
+// a title list and a newly gained title, and prints what the client shows.
 using System;
 using System.IO;
 using System.Threading;
@@ -12,10 +12,11 @@ JsonData setting = JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.
 using GameServer game = new GameServer((int)setting["GameServer"]["port"]);
 using PlatformLoginServer platform = new PlatformLoginServer((int)setting["PlatformServer"]["port"]);
 
-// The player has entered the game server (its login sync makes the player's store).
-PlayerData.MyData = new PlayerData();
 new GameObject("GameLauncher").AddComponent<GameLauncher>();
 Host.RunFrames(2);
+
+// The player enters: the game server sends the player's data, then the titles.
+game.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_PLAYER_DATA, Converter.Struct2Bytes(new CMD_G_MasterData { dwUserID = 1 }));
 
 CMD_G_TitleList list = new CMD_G_TitleList { iTitle = new int[128] };
 list.iTitle[0] = 2;

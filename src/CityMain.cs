@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The city scene's controller: it sends the building requests and takes the server's answers to
-/// them (an upgrade begun, sped up or done), keeping the buildings and their workers in step.
+/// The city scene's controller: it takes the player's entry, sends the building requests and takes
+/// the server's answers to them (an upgrade begun, sped up or done), keeping the buildings and their
+/// workers in step.
 /// </summary>
 public class CityMain : GameMsgHandler
 {
@@ -26,6 +27,7 @@ public class CityMain : GameMsgHandler
         RegisterNetEvent(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC);
         RegisterNetEvent(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_UPGRADE_SPEED_UP_SUC);
         RegisterNetEvent(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_UPGRADE_BUILD_FINISH);
+        RegisterNetEvent(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_PLAYER_DATA);
         RegisterNetEvent(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ENTER_FINISH);
     }
 
@@ -48,9 +50,19 @@ public class CityMain : GameMsgHandler
     /// </summary>
     public override void HandleNetMsg(CMD_Net_Mes msg)
     {
-        // Once in the town, it gets as many workers as the player may have.
+        // Entering, the player's store is made with the master record; the player's id is the record's user id.
+        if (msg.dwSubID == (uint)CMD_GAME.SUB_G_PLAYER_DATA)
+        {
+            CMD_G_MasterData master = Converter.Bytes2Struct<CMD_G_MasterData>(msg.byteData);
+            PlayerData.MyData = new PlayerData();
+            PlayerData.MyData[(int)PQT_Data.Master] = master;
+            PlayerInfo.m_dwGameID = master.dwUserID;
+            return;
+        }
+        // Once in the town, it gets as many workers as the player may have, and the guide is set up.
         if (msg.dwSubID == (uint)CMD_GAME.SUB_G_ENTER_FINISH)
         {
+            EnterGame.bGuideInit = true;
             int iNew = TownMain.GetMasterInfo().iMaxWorker - WorkerMain.m_createdWorker.Count;
             for (int i = 0; i < iNew; i++)
                 Worker.CreateWorker(E_WorkerType.eNomal);

@@ -40,6 +40,7 @@ public class ClanViewScience : ClanWndView
 		pnDlg = NGUITools.AddChild<UIPanel>(gameObject);
 		pnDlg.name = "pnDialog";
 		pnDlg.cachedTransform.localPosition	= new Vector3(0f, 0f, -10f);
+		Unit.CreateSubPanel(gameObject);
 
 		UpdateDisplay(null);
 	}

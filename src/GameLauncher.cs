@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The game's start, on the scene's "GameLauncher" object: reads data/settings.json, builds the UI
-/// roots the windows find by name, then (on LuanchLoader) connects to the servers and adds the
-/// network handlers, and logs in through the channel SDK the build names.
+/// roots the windows find by name and the town's main screen, then (on LuanchLoader) connects to the
+/// servers and adds the network handlers, and logs in through the channel SDK the build names.
 /// </summary>
 public class GameLauncher : MonoBehaviour
 {
@@ -19,12 +19,7 @@ public class GameLauncher : MonoBehaviour
         m_Setting = JsonMapper.ToObject(File.ReadAllText(Application.dataPath + "/settings.json"));
         IsDebug = (bool)m_Setting["IsDebug"];
 
-        GameObject root = new GameObject("UI Root (2D)");
-        root.AddComponent<UIRoot>();
-        GameObject anchor = NGUITools.AddChild(root);
-        anchor.name = "Anchor";
-        NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 1 Window";
-        NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 3 Toast";
+        CreateUI();
         GameObject city = new GameObject("City");
         NGUITools.AddChild(city).name = "CityEvent";
         NGUITools.AddChild(city).name = "TownItem";
@@ -32,6 +27,24 @@ public class GameLauncher : MonoBehaviour
 
         gameObject.AddComponent<HandleGameNetMessage>();
         gameObject.AddComponent<PlatformServer>();
+    }
+
+    /// <summary>
+    /// The UI root with its camera and the roots the windows find by name, and the town's main screen on it.
+    /// </summary>
+    public static void CreateUI()
+    {
+        GameObject root = new GameObject("UI Root (2D)");
+        root.AddComponent<UIRoot>().manualHeight = 640;
+        GameObject camera = NGUITools.AddChild(root);
+        camera.name = "Camera";
+        camera.AddComponent<Camera>();
+        camera.AddComponent<UICamera>();
+        GameObject anchor = NGUITools.AddChild(root);
+        anchor.name = "Anchor";
+        NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 1 Window";
+        NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 3 Toast";
+        AssetBundleLoader.AddChild("DynamicPrefabs/MainUI", anchor);
     }
 
     private void Start()

@@ -1,4 +1,4 @@
-/// <summary>Who is playing: the game id the server gave at login and the chosen server's name.</summary>
+/// <summary>Who is playing: the player's id (the master record's user id, set on entering) and the chosen server's name.</summary>
 public static class PlayerInfo
 {
     public static uint m_dwGameID;

@@ -28,6 +28,7 @@ public class WndScience : ClanWndSeek
         pnDlg = NGUITools.AddChild<UIPanel>(gameObject);
         pnDlg.name = "pnDialog";
         pnDlg.cachedTransform.localPosition = new Vector3(0, 0, -10);
+        Unit.CreateSubPanel(gameObject);
         UpdateDisplay(null);
     }
     // Update is called once per frame

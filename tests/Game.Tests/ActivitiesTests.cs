@@ -196,15 +196,10 @@ public partial class ActivitiesTests : TestSetup
         Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => ActivitiesData.GetByID(4) != null,
             State(1, 0, 0), State(2, 1), State(3, 2), State(4, 0, 100));
 
-        // The town's list, as the scene holds it.
-        GameObject panel = new GameObject("ActivityPanel");
-        GameObject listGo = NGUITools.AddChild(panel);
-        listGo.AddComponent<BoxCollider>();
-        ActivityButtonList list = listGo.AddComponent<ActivityButtonList>();
-        list.m_objDragItem = NGUITools.AddChild(panel).transform;
-        list.m_spBg = NGUITools.AddChild<UISprite>(listGo);
-        list.lbOnlineTime = NGUITools.AddChild<UILabel>(listGo);
+        // The town's list, on the main screen.
         Host.RunFrames(2);
+        ActivityButtonList list = ActivityButtonList.GetInstance;
+        GameObject listGo = list.gameObject;
 
         // The claimed limited gift and the types without activities get no button.
         List<int> types = new List<int>(list.m_btList.Keys);

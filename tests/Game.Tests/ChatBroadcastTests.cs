@@ -31,13 +31,12 @@ public class ChatBroadcastTests
     [Fact]
     public void AServerBroadcastReachesTheTownChatLine()
     {
-        Host.Reset();
+        TestSetup.Roots();
         MasterData.Status = MasterData.MasterStatus.STAT_TOWN;
         using (GameServer game = new GameServer(0))
         {
             TestSetup.Connect(game, typeof(ChatNetMsg));
-            TownChat chat = new GameObject("TownChat").AddComponent<TownChat>();
-            chat.m_lbChat = chat.gameObject.AddComponent<UILabel>();
+            TownChat chat = GameObject.Find("TownChat").GetComponent<TownChat>();
             Host.RunFrame();
 
             game.Send((uint)CMD_GAME.MAIN_G_CHAT_CITY, (uint)CMD_GAME.SUB_G_BROADCAST_CHAT, Encoding.UTF8.GetBytes("{33}<1:9:Bob>{27}\0\0"));

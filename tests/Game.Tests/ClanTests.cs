@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Servers;
 using UnityEngine;
@@ -130,6 +131,21 @@ public class ClanTests : TestSetup
         RunUntil(() => dlg.m_lbLevel.text == "Lv.1/10");
         Assert.Equal("Lv.1/10", Entry(wnd.pnSci, 2).lbLevel.text);
         Assert.Equal("消耗200贡献值", dlg.m_lbCost.text);
+    }
+
+    [Fact]
+    public void TheScienceWindowsOpenWithoutAnError()
+    {
+        TextWriter err = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        try
+        {
+            Open<WndScience>("Clan/WndScience");
+            Open<ClanViewScience>("Clan/ClanViewScience");
+        }
+        finally { Console.SetError(err); }
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 
     [Fact]

@@ -37,18 +37,12 @@ public abstract class TestSetup : IDisposable
         return m_Server.Received.Count(f => f.Sub == (uint)sub);
     }
 
-    /// <summary>Clears the scene and builds the UI roots as GameLauncher does; gives the window root.</summary>
+    /// <summary>Clears the scene and builds the UI roots and the town's main screen through GameLauncher; gives the window root.</summary>
     public static GameObject Roots()
     {
         Host.Reset();
-        GameObject root = new GameObject("UI Root (2D)");
-        root.AddComponent<UIRoot>();
-        GameObject anchor = NGUITools.AddChild(root);
-        anchor.name = "Anchor";
-        GameObject window = NGUITools.AddChild<UIPanel>(anchor).gameObject;
-        window.name = "PanelUI 1 Window";
-        NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 3 Toast";
-        return window;
+        GameLauncher.CreateUI();
+        return GameObject.Find(MasterWnd.strRoot);
     }
 
     /// <summary>Joins the client to the server and puts the network and the handlers named on a "GameLauncher" object, as LuanchLoader does.</summary>

@@ -7,7 +7,7 @@ using Xunit;
 public class TownTests : IDisposable
 {
     public TownTests() { Host.Reset(); }
-    public void Dispose() { Host.Reset(); }
+    public void Dispose() { Host.Reset(); EnterGame.bGuideInit = false; }
 
     static GameObject Child(GameObject parent, string name)
     {
@@ -17,16 +17,11 @@ public class TownTests : IDisposable
         return go;
     }
 
-    // A UI camera over a root whose local units are screen pixels from the centre of the screen.
+    // The game's UI root and camera: the root's local units are screen pixels from the centre of the screen.
     static GameObject UiRoot()
     {
-        GameObject cam = new GameObject("Camera");
-        cam.AddComponent<Camera>();
-        cam.AddComponent<UICamera>();
-        GameObject root = new GameObject("UI Root (2D)");
-        root.AddComponent<UIRoot>().manualHeight = 640;
-        root.transform.localScale = new Vector3(1f / 320f, 1f / 320f, 1f);
-        return root;
+        TestSetup.Roots();
+        return GameObject.Find("UI Root (2D)");
     }
 
     // The window root, the player (user 77 with the diamonds given), and the city's controller
@@ -315,7 +310,7 @@ public class TownTests : IDisposable
     [Fact]
     public void EnemyShowsItsStateAndStarsAndOpensTheStageWindowOnAClick()
     {
-        new GameObject("PanelUI 1 Window");
+        using GameServer server = City(0);
         WndBase.Create("Duplicate/DuplicateScenario", new GameObject("UI"), null);
         DuplicateScenario scenario = WndBase.GetInstance<DuplicateScenario>();
         DuplicateScenario.EnemyMap = Child(scenario.gameObject, "EnemyMap");
@@ -348,7 +343,8 @@ public class TownTests : IDisposable
         UICamera.Click(fought.m_ButtonIcon);
         Host.RunFor(0.5f);
         Assert.Null(MasterWnd.Wnd);
-        EnterGame.bGuideInit = true;
+        // The server says the player is in.
+        NewWorker(server);
         UICamera.Click(fought.m_ButtonIcon);
         Assert.Equal(1, DuplicateScenario.sceneSelectID);
         Assert.NotNull(fought.transform.Find("Light"));
@@ -366,7 +362,6 @@ public class TownTests : IDisposable
         Assert.Equal(2, DuplicateScenario.sceneSelectID);
         Host.RunFrame();
         Assert.Null(fought.transform.Find("Light"));
-        EnterGame.bGuideInit = false;
     }
 
     [Fact]

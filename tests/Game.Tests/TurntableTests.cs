@@ -17,9 +17,7 @@ public class TurntableTests : TestSetup
         // The wheels another test left would answer the wait below before this test's update is taken.
         typeof(TurntableData).GetField("m_turntableList", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new XMap<int, object>());
         VIPData.SetVIPInfo(0, 0);
-        GameObject chat = new GameObject("TownChat");
-        m_townChat = chat.AddComponent<UILabel>();
-        chat.AddComponent<TownChat>().m_lbChat = m_townChat;
+        m_townChat = GameObject.Find("TownChat").GetComponent<TownChat>().m_lbChat;
 
         PlayerData.MyData = new PlayerData();
         SetMaster(20, 1000);

@@ -115,7 +115,6 @@ public class WindowTests
         Assert.Null(Box());
         Assert.Null(MasterWnd.Wnd);
 
-        new GameObject("Popup").AddComponent<PopUpWindow>();
         Host.RunFrame();
         PopUpWindow.PopUpDiamondAskBuy();
         ClickOK();
