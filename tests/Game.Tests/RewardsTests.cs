@@ -205,15 +205,14 @@ public partial class ActivitiesTests
     {
         string path = Application.persistentDataPath + "/MallFSTime";
         File.Delete(path);
-        new GameObject("Mall").AddComponent<MallReleshTime>();
+        Roots();
         Host.RunFrame();
         Assert.Equal(6, File.ReadAllLines(path).Length);
         Assert.InRange(MallReleshTime.GetTime().TotalHours, 10.9, 11);
 
         DateTime start = DateTime.Now.AddHours(-3);
         File.WriteAllLines(path, new[] { start.Year, start.Month, start.Day, start.Hour, start.Minute, start.Second }.Select(v => v.ToString()));
-        Host.Reset();
-        new GameObject("Mall").AddComponent<MallReleshTime>();
+        Roots();
         Host.RunFrame();
         Assert.InRange(MallReleshTime.GetTime().TotalHours, 7.9, 8);
         File.Delete(path);
@@ -222,16 +221,9 @@ public partial class ActivitiesTests
     [Fact]
     public void VipButtonsFollowTheServersVipInfo()
     {
-        GameObject vip = new GameObject("ButtonVIP");
-        vip.AddComponent<BoxCollider>();
-        vip.AddComponent<ButtonVIP>();
-        GameObject gift = new GameObject("ButtonVipGift");
-        gift.AddComponent<BoxCollider>();
-        gift.AddComponent<ButtonVipGift>();
-        GameObject harvest = new GameObject("ButtonHarvestOnce");
-        harvest.AddComponent<BoxCollider>();
-        harvest.AddComponent<ButtonHarvestOnce>();
-        Host.RunFrame();
+        GameObject vip = GameObject.Find("ButtonVIP");
+        GameObject gift = GameObject.Find("ButtonVipGift");
+        GameObject harvest = GameObject.Find("ButtonHarvestOnce");
         UICamera.Click(vip);
         Assert.IsType<VIPBuyPanel>(MasterWnd.Wnd);
         UICamera.Click(gift);

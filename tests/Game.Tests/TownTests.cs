@@ -173,8 +173,8 @@ public class TownTests : IDisposable
     [Fact]
     public void FireworksLaunchFiveTimesOverTheToastPanelAndMakeRoomForTheNext()
     {
-        GameObject anchor = new GameObject("Anchor");
-        GameObject toast = Child(anchor, "PanelUI 3 Toast");
+        TestSetup.Roots();
+        GameObject toast = GameObject.Find("Anchor/PanelUI 3 Toast");
         for (int i = 0; i < 6; i++)
         {
             FxCivilUpgrade.AddFireWork(2f);
