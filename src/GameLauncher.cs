@@ -20,10 +20,7 @@ public class GameLauncher : MonoBehaviour
         IsDebug = (bool)m_Setting["IsDebug"];
 
         CreateUI();
-        GameObject city = new GameObject("City");
-        NGUITools.AddChild(city).name = "CityEvent";
-        NGUITools.AddChild(city).name = "TownItem";
-        city.AddComponent<CityMain>();
+        CreateCity();
 
         gameObject.AddComponent<HandleGameNetMessage>();
         gameObject.AddComponent<PlatformServer>();
@@ -45,6 +42,17 @@ public class GameLauncher : MonoBehaviour
         NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 1 Window";
         NGUITools.AddChild<UIPanel>(anchor).name = "PanelUI 3 Toast";
         AssetBundleLoader.AddChild("DynamicPrefabs/MainUI", anchor);
+    }
+
+    /// <summary>
+    /// The city: its controller and the parents of its events and town items.
+    /// </summary>
+    public static void CreateCity()
+    {
+        GameObject city = new GameObject("City");
+        NGUITools.AddChild(city).name = "CityEvent";
+        NGUITools.AddChild(city).name = "TownItem";
+        city.AddComponent<CityMain>();
     }
 
     private void Start()

@@ -11,9 +11,8 @@ public partial class ActivitiesTests : TestSetup
         ActivitiesData.Clear();
         VIPData.SetVIPInfo(0, 0);
         VIPData.SetGiftID(0);
-        PlayerData.MyData = new PlayerData();
         PlayerData.GlobalData = new PlayerData();
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iDiamond = 100 };
+        Enter(m_Server, new CMD_G_MasterData { dwUserID = 77, iDiamond = 100 });
     }
 
     public override void Dispose()
@@ -32,13 +31,6 @@ public partial class ActivitiesTests : TestSetup
     internal static CMD_G_ActiveEventDataUpdate State(int id, int status, int quantity = 0, int timeStatus = 1, int time = 0)
     {
         return new CMD_G_ActiveEventDataUpdate { iActiveID = id, iActiveStatus = status, iActiveQuanity = quantity, iTimeStatus = timeStatus, iTime = time };
-    }
-
-    void Reward(int id, int resId, int resNum, int itemId = 0, int itemNum = 0)
-    {
-        Send(CMD_GAME.SUB_G_ACTIVE_REWARD_UPDATE, () => PlayerData.GlobalData[PlayerData.DYN_VALUE.VT_REWARD, id] != null,
-            new CMD_G_ActiveRewardUpdate { iRewardID = id, aResID = new[] { resId, 0, 0, 0 }, aResNum = new[] { resNum, 0, 0, 0 },
-            aItemID = new[] { itemId, 0, 0, 0 }, aItemNum = new[] { itemNum, 0, 0, 0 } });
     }
 
     /// <summary>The server stand-in sends the records; frames run until done holds.</summary>
@@ -108,9 +100,9 @@ public partial class ActivitiesTests : TestSetup
         Send(CMD_GAME.SUB_G_ACTIVE_INFO_UPDATE, () => ActivitiesData.rewardsEx.Count == 4,
             Def(11, 1, 100, 0, "充值有礼", "充值送好礼", "一周"), Def(12, 1, 500, 0, "充值有礼"),
             Def(21, 6, 30, 0, "升级有礼", "升到30级", "三天"), Def(31, 26, 0, 0, "首充"));
-        Reward(11, 2, 100, 3001, 1);
-        Reward(12, 2, 500);
-        Reward(21, 1, 1000);
+        Reward(m_Server, 11, 2, 100, 3001, 1);
+        Reward(m_Server, 12, 2, 500);
+        Reward(m_Server, 21, 1, 1000);
         Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => ActivitiesData.GetByID(31) != null,
             State(11, 1, 100), State(12, 2, 500), State(21, 0, 12), State(31, 0));
     }
@@ -205,7 +197,7 @@ public partial class ActivitiesTests : TestSetup
     {
         Send(CMD_GAME.SUB_G_ACTIVE_INFO_UPDATE, () => ActivitiesData.rewardsEx.Count == 4,
             Def(1, 21, 600), Def(2, 28, 0), Def(3, 31, 1), Def(4, 20, 1000));
-        Reward(1, 2, 10);
+        Reward(m_Server, 1, 2, 10);
         Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => ActivitiesData.GetByID(4) != null,
             State(1, 0, 0), State(2, 1), State(3, 2), State(4, 0, 100));
 

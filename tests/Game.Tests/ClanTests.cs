@@ -10,9 +10,7 @@ public class ClanTests : TestSetup
     // The clan's handler and MasterMessage, and a clan of two led by the player.
     public ClanTests() : base(typeof(ClanNetMsg), typeof(MasterMessage))
     {
-        PlayerInfo.m_dwGameID = 7;
-        PlayerData.MyData = new PlayerData();
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData() { dwUserID = 7, iOccupation = 3, iStamina = 50 };
+        Enter(m_Server, new CMD_G_MasterData() { dwUserID = 7, iOccupation = 3, iStamina = 50 });
         ClanData.MyData = new ClanData();
         ClanData.MyData[2] = new CMD_G_FightTeamBase() { dwFTID = 40, dwLeaderID = 7, iGrade = 1, nMember = 2 };
         ClanData.MyData[6, 7] = new CMD_G_FightTeamMember() { dwUserID = 7, cNickName = "阿明", iContribution = 500 };
@@ -77,7 +75,7 @@ public class ClanTests : TestSetup
         Assert.Equal("你的战队已满员，不能发布招募信息", LastToast());
         Assert.Null(wnd.GetComponentInChildren<ClanDlgRecruit>());
 
-        PlayerInfo.m_dwGameID = 8;
+        Enter(m_Server, new CMD_G_MasterData() { dwUserID = 8 });
         wnd = Open<ClanViewManage>("Clan/ClanViewManage");
         Assert.False(wnd.btnDismiss.GetComponent<BoxCollider>().enabled);
         Assert.Equal("bt_hui", wnd.btnDismiss.target.spriteName);

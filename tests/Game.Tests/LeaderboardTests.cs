@@ -10,9 +10,7 @@ public class LeaderboardTests : TestSetup
     public LeaderboardTests() : base(typeof(TopNetMsg))
     {
         MasterData.Status = MasterData.MasterStatus.STAT_TOWN;
-        PlayerData.MyData = new PlayerData();
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iGrade = 20, iDiamond = 30 };
-        PlayerInfo.m_dwGameID = 77;
+        Enter(m_Server, new CMD_G_MasterData { dwUserID = 77, iGrade = 20, iDiamond = 30 });
         SocialData.mFriends.Clear();
         MasterWnd.Create("Leaderboard/WndLeaderboard");
     }

@@ -6,8 +6,7 @@ public class RaidsTests : TestSetup
 {
     public RaidsTests() : base(typeof(MasterMessage), typeof(DuplicateNetMsg))
     {
-        PlayerData.MyData = new PlayerData();
-        PlayerInfo.m_dwGameID = 7;
+        Enter(m_Server, new CMD_G_MasterData { dwUserID = 7 });
         DuplicateData.mTrusteeship.RaidClose();
         WndTrusteeship.mIsUpdate = false;
         DuplicateWorldMap.entryWorldSceneID = 0;
@@ -23,6 +22,13 @@ public class RaidsTests : TestSetup
     void Send<T>(CMD_GAME sub, T data) where T : struct
     {
         m_Server.Send((uint)CMD_GAME.MAIN_G_DUPLICATE_EVENT, (uint)sub, Converter.Struct2Bytes(data));
+    }
+
+    // The server syncs the daily quests; frames run until the last is stored.
+    void Quests(params CMD_G_DailyQuestData[] quests)
+    {
+        m_Server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_DAILY_QUEST, Converter.Structs2Bytes(quests));
+        RunUntil(() => PlayerData.MyData.hasData(DATATYPE.DAILY_QUEST, quests[quests.Length - 1].iQuestID));
     }
 
     byte[] Sent(CMD_GAME main, CMD_GAME sub)
@@ -49,7 +55,7 @@ public class RaidsTests : TestSetup
     // The raid window as the stage window opens it, for a player with this much stamina.
     WndTrusteeship Open(int stamina)
     {
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 7, iStamina = stamina };
+        Enter(m_Server, new CMD_G_MasterData { dwUserID = 7, iStamina = stamina });
         MasterWnd.Create("Duplicate/WndEnemyInfo");
         Host.RunFrame();
         UICamera.Click(((WndEnemyInfo)MasterWnd.Wnd).mButtonRaids);
@@ -137,9 +143,9 @@ public class RaidsTests : TestSetup
     [Fact]
     public void ACountStaminaCannotPayForOffersStaminaInstead()
     {
-        // Two purchases today: the third costs 2 x 10 + 10 diamonds.
-        PlayerData.MyData[DATATYPE.DAILY_QUEST, 100] = new CMD_G_DailyQuestData { iCurrent = 2 };
         WndTrusteeship wnd = Open(5);
+        // Two purchases today: the third costs 2 x 10 + 10 diamonds.
+        Quests(new CMD_G_DailyQuestData { iQuestID = 100, iCurrent = 2 });
         Assert.Equal("0", wnd.mInputNum.label.text);
         UICamera.Click(wnd.mButtonTrusteeship);
         Assert.Equal("扫荡次数不能为0", LastToast());
@@ -199,11 +205,10 @@ public class RaidsTests : TestSetup
     [Fact]
     public void QuestRowsShowProgressAndRewardAndToggleWhenSelected()
     {
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { iGrade = 10 };
-        PlayerData.MyData[DATATYPE.DAILY] = new CMD_G_ActiveData { bReward = new byte[5] };
+        Enter(m_Server, new CMD_G_MasterData { iGrade = 10 });
+        m_Server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_ACTIVE_DATA, Converter.Struct2Bytes(new CMD_G_ActiveData { bReward = new byte[5] }));
         // Progress past the target is held at it.
-        PlayerData.MyData[DATATYPE.DAILY_QUEST, 1] = new CMD_G_DailyQuestData { iQuestID = 1, iCurrent = 7, iFinish = 5 };
-        PlayerData.MyData[DATATYPE.DAILY_QUEST, 2] = new CMD_G_DailyQuestData { iQuestID = 2, iCurrent = 1 };
+        Quests(new CMD_G_DailyQuestData { iQuestID = 1, iCurrent = 7, iFinish = 5 }, new CMD_G_DailyQuestData { iQuestID = 2, iCurrent = 1 });
         MasterWnd.CreateNew("WndActive", null, null);
         Host.RunFrames(3);
         MasterActive wnd = MasterWnd.GetInstance<MasterActive>();
@@ -259,7 +264,6 @@ public class RaidsTests : TestSetup
         ClanData.MyData = new ClanData();
         ClanData.m_bTimeBoss = false;
         VIPData.SetVIPInfo(0, 0);
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 7 };
         ClanData.MyData[2] = new CMD_G_FightTeamBase { dwFTID = 9 };
         ClanData.MyData[(int)FightTeamDataType.MemberInfo, 8] = new CMD_G_FightTeamMember { dwUserID = 8, cNickName = "阿飞" };
         ClanData.MyData[(int)FightTeamDataType.HelpSummonResult] = new CMD_G_FightTeamHelpSummonInfo { dwHelpSummonID = new uint[] { 8, 0, 0, 0, 0, 0 } };

@@ -23,8 +23,8 @@ public partial class ActivitiesTests
     [Fact]
     public void AccumulateChargeShowsTheChestsAndClaimsTheSelectedOne()
     {
-        Reward(1, 2, 10);
-        Reward(2, 2, 30);
+        Reward(m_Server, 1, 2, 10);
+        Reward(m_Server, 2, 2, 30);
         Load(new[] { Def(1, 20, 100), Def(2, 20, 300, 1), Def(3, 20, 600, 2) }, State(1, 1, 150), State(2, 0, 150), State(3, 0, 150));
         AccumulateChargePanel.Create(20);
         Host.RunFrame();
@@ -50,7 +50,7 @@ public partial class ActivitiesTests
     [Fact]
     public void AccumulateChargeListsChestsInTheOrderTheyCameAfterADeletion()
     {
-        Reward(2, 2, 30);
+        Reward(m_Server, 2, 2, 30);
         Load(new[] { Def(1, 20, 100), Def(2, 20, 300), Def(3, 20, 600), Def(4, 20, 900) }, State(1, 2, 150), State(2, 0, 150));
         m_Server.Send((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_ACTIVE_DEL, Converter.Int2Bytes(1));
         Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => ActivitiesData.GetByID(4) != null, State(3, 0, 150), State(4, 0, 150));
@@ -63,7 +63,7 @@ public partial class ActivitiesTests
     [Fact]
     public void GiftBagIsBoughtWithEnoughDiamondsOnly()
     {
-        Reward(5, 1, 5000);
+        Reward(m_Server, 5, 1, 5000);
         Load(new[] { Def(5, 31, 1, -60, "限购", "超值礼包", "每天一次") }, State(5, 1, 0));
         BuyGiftBagPanel.Create(31);
         Host.RunFrames(2);
@@ -88,7 +88,7 @@ public partial class ActivitiesTests
     [Fact]
     public void FirstChargeIsClaimedOnceCharged()
     {
-        Reward(7, 2, 100, 1001, 1);
+        Reward(m_Server, 7, 2, 100, 1001, 1);
         Load(new[] { Def(7, 26, 0) }, State(7, 0));
         FirstChargePanel.Create();
         Host.RunFrames(2);
@@ -125,9 +125,9 @@ public partial class ActivitiesTests
     [Fact]
     public void LoginGiftsShowEachDayAndClaimTheDaysGift()
     {
-        Reward(91, 2, 10);
-        Reward(92, 2, 20, 1001, 1);
-        Reward(93, 2, 30);
+        Reward(m_Server, 91, 2, 10);
+        Reward(m_Server, 92, 2, 20, 1001, 1);
+        Reward(m_Server, 93, 2, 30);
         Load(new[] { Def(5, 31, 1), Def(93, 109, 0), Def(91, 109, 0, 0, "", "七日登录", "每天登录领取"), Def(92, 109, 0) },
             State(5, 1), State(93, 0), State(91, 2), State(92, 1));
         WndLoginGiftPackage.Create();
@@ -197,7 +197,6 @@ public partial class ActivitiesTests
     [Fact]
     public void DinnerTableFollowsItsActivityInTheOwnTown()
     {
-        NGUITools.AddChild(new GameObject("City")).name = "TownItem";
         Load(new[] { Def(36, 36, 1) }, State(36, 1, 0, 0, 600));
         FamilyReunionDinner dinner = FamilyReunionDinner.Instance;
         Assert.Equal("TownItem", dinner.transform.parent.name);
@@ -266,11 +265,11 @@ public partial class ActivitiesTests
     [Fact]
     public void DailyActivenessShowsTheTiersAndQuestsAndClaimsAReachedTier()
     {
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iGrade = 10 };
+        Enter(m_Server, new CMD_G_MasterData { dwUserID = 77, iGrade = 10 });
         m_Server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_ACTIVE_DATA,
             Converter.Struct2Bytes(new CMD_G_ActiveData { iActive = 45, iLevel = 2, bReward = new byte[] { 1, 0, 0, 0, 0 } }));
         m_Server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_DAILY_QUEST, Converter.Struct2Bytes(new CMD_G_DailyQuestData { iQuestID = 1, iCurrent = 3 }));
-        Reward(901, 2, 50);
+        Reward(m_Server, 901, 2, 50);
         MasterWnd.CreateNew("WndActive", null, null);
         Host.RunFrames(3);
         MasterActive wnd = MasterWnd.GetInstance<MasterActive>();

@@ -9,9 +9,7 @@ public class TeamDungeonTests : TestSetup
     // The team dungeon's handler, and a player with two dungeons open.
     public TeamDungeonTests() : base(typeof(TeamDuplicateNetMsg), typeof(ClanNetMsg))
     {
-        PlayerInfo.m_dwGameID = 7;
-        PlayerData.MyData = new PlayerData();
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData() { iGrade = 12, iStamina = 20 };
+        Enter(m_Server, new CMD_G_MasterData() { dwUserID = 7, iGrade = 12, iStamina = 20 });
         TeamDuplicateData.mRoomState = TeamRoomEnum.EMPTY;
         TeamDuplicateData.mRewardCount = 2;
         TeamDuplicateData.mScenesInfo.Clear();

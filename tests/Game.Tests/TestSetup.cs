@@ -37,11 +37,12 @@ public abstract class TestSetup : IDisposable
         return m_Server.Received.Count(f => f.Sub == (uint)sub);
     }
 
-    /// <summary>Clears the scene and builds the UI roots and the town's main screen through GameLauncher; gives the window root.</summary>
+    /// <summary>Clears the scene and builds the UI roots, the town's main screen and the city through GameLauncher; gives the window root.</summary>
     public static GameObject Roots()
     {
         Host.Reset();
         GameLauncher.CreateUI();
+        GameLauncher.CreateCity();
         return GameObject.Find(MasterWnd.strRoot);
     }
 
@@ -54,6 +55,22 @@ public abstract class TestSetup : IDisposable
         foreach (Type handler in handlers)
             launcher.AddComponent(handler);
         Host.RunFrame();
+    }
+
+    /// <summary>The server sends the player's data on entering; frames run until the city has made the player from it.</summary>
+    public static void Enter(GameServer server, CMD_G_MasterData master)
+    {
+        PlayerData old = PlayerData.MyData;
+        server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_PLAYER_DATA, Converter.Struct2Bytes(master));
+        RunUntil(() => PlayerData.MyData != old);
+    }
+
+    /// <summary>The server sends a reward record (a resource and an item in the first places); frames run until it is stored.</summary>
+    public static void Reward(GameServer server, int id, int resId, int resNum, int itemId = 0, int itemNum = 0)
+    {
+        server.Send((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_ACTIVE_REWARD_UPDATE, Converter.Struct2Bytes(new CMD_G_ActiveRewardUpdate { iRewardID = id,
+            aResID = new[] { resId, 0, 0, 0 }, aResNum = new[] { resNum, 0, 0, 0 }, aItemID = new[] { itemId, 0, 0, 0 }, aItemNum = new[] { itemNum, 0, 0, 0 } }));
+        RunUntil(() => PlayerData.GlobalData[PlayerData.DYN_VALUE.VT_REWARD, id] != null);
     }
 
     /// <summary>Runs frames until done holds, as the host's loop does; fails if it does not within 20 s.</summary>

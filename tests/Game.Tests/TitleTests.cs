@@ -6,7 +6,7 @@ public class TitleTests : TestSetup
 {
     public TitleTests() : base(typeof(TitleNetMsg))
     {
-        PlayerData.MyData = new PlayerData();
+        Enter(m_Server, new CMD_G_MasterData());
         PlayerData.GlobalData = new PlayerData();
         ChatInput.wholeChat.Clear();
     }

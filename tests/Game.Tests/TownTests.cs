@@ -24,18 +24,14 @@ public class TownTests : IDisposable
         return GameObject.Find("UI Root (2D)");
     }
 
-    // The window root, the player (user 77 with the diamonds and workers given), and the city's
-    // controller joined to a game server stand-in.
+    // The window root and the city as the start builds them, joined to a game server stand-in, and
+    // the player (user 77 with the diamonds and workers given) entered from it.
     static GameServer City(int iDiamond, int iMaxWorker = 1)
     {
         TestSetup.Roots();
-        PlayerData.MyData = new PlayerData();
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iDiamond = iDiamond, iMaxWorker = iMaxWorker };
-        GameObject city = new GameObject("City");
-        Child(city, "CityEvent");
-        city.AddComponent<CityMain>();
         GameServer server = new GameServer(0);
-        TestSetup.Connect(server, typeof(EventNetMsg));
+        TestSetup.Connect(server, typeof(EventNetMsg), typeof(ActivitiesNetMsg));
+        TestSetup.Enter(server, new CMD_G_MasterData { dwUserID = 77, iDiamond = iDiamond, iMaxWorker = iMaxWorker });
         BuildingManager.m_townType = BuildingManager.TownType.Own;
         PlayerData.GlobalData = new PlayerData();
         WorkerMain.m_createdWorker.Clear();
@@ -589,8 +585,7 @@ public class TownTests : IDisposable
         using (GameServer server = City(0))
         {
             Treasure.ClearTreasureData();
-            PlayerData.GlobalData[PlayerData.DYN_VALUE.VT_REWARD, 600] = new CMD_G_ActiveRewardUpdate { iRewardID = 600,
-                aResID = new[] { 1, 0, 0, 0 }, aResNum = new[] { 300, 0, 0, 0 }, aItemID = new int[4], aItemNum = new int[4] };
+            TestSetup.Reward(server, 600, 1, 300);
             SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_EVENT, 3, 0, EventNetMsg.EVENT_TYPE_TREASURE);
             TestSetup.RunUntil(() => Treasure.GetEventTreasure(301) != null);
             Treasure chest = Treasure.GetEventTreasure(301);

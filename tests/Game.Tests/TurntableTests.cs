@@ -19,8 +19,7 @@ public class TurntableTests : TestSetup
         VIPData.SetVIPInfo(0, 0);
         m_townChat = GameObject.Find("TownChat").GetComponent<TownChat>().m_lbChat;
 
-        PlayerData.MyData = new PlayerData();
-        SetMaster(20, 1000);
+        Enter(m_Server, new CMD_G_MasterData { dwUserID = 77, iGrade = 20, iGold = 1000 });
         // Three lucky stones in the package.
         PlayerData.MyData[DATATYPE.PACKAGE, 1] = new CMD_G_ItemData { iIndex = 1, iID = 6001, iCount = 3 };
         // Normal: all 3 spins used; silver: none used; gold: closed.
