@@ -10,18 +10,14 @@ public class TestForgeWnd : ForgeWnd
     }
 }
 
-public class ForgeTests
+public class ForgeTests : TestSetup
 {
-    // The UI roots the windows open under, and a logged-in player.
-    static GameObject Roots()
-    {
-        PlayerData.MyData = new PlayerData();
-        return TestSetup.Roots();
-    }
+    public ForgeTests() : base(typeof(ItemNetMsg), typeof(MasterMessage)) { }
 
-    static void Master(int gold)
+    // The player enters: a level-10 warrior with this much gold.
+    void Master(int gold)
     {
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { iOccupation = 1, iGrade = 10, iGold = gold };
+        Enter(m_Server, new CMD_G_MasterData { iOccupation = 1, iGrade = 10, iGold = gold });
     }
 
     static void Put(int index, int id, int count)
@@ -40,7 +36,6 @@ public class ForgeTests
 
     static EquipDesignWnd OpenDesign()
     {
-        new GameObject("GameLauncher").AddComponent<MasterMessage>();
         MasterWnd.Create("EquipDesignWnd");
         Host.RunFrames(2);
         return (EquipDesignWnd)MasterWnd.Wnd;
@@ -49,68 +44,62 @@ public class ForgeTests
     [Fact]
     public void CraftingListsTheDesignsShowsTheChosenOneAndSendsIt()
     {
-        Roots();
         Master(1000);
         Put(0, 3001, 1);
         Put(1, 4001, 3);
         Put(2, 4002, 1);
         Put(3, 5001, 12);
         Put(4, 3002, 1);
-        using (GameServer game = new GameServer(0))
-        {
-            TestSetup.Connect(game, typeof(ItemNetMsg));
-            EquipDesignWnd wnd = OpenDesign();
-            Assert.Equal("合成", wnd.WindowName.text);
-            DesignEntry design = wnd.pnDesion.transform.Find("3001").GetComponent<DesignEntry>();
-            Assert.Equal(0, design.nTarget);
-            Assert.Equal(1, wnd.pnChip.transform.Find("5001").GetComponent<DesignEntry>().nTarget);
-            // Another class's blueprint is not listed.
-            Assert.Null(wnd.pnDesion.transform.Find("3002"));
+        EquipDesignWnd wnd = OpenDesign();
+        Assert.Equal("合成", wnd.WindowName.text);
+        DesignEntry design = wnd.pnDesion.transform.Find("3001").GetComponent<DesignEntry>();
+        Assert.Equal(0, design.nTarget);
+        Assert.Equal(1, wnd.pnChip.transform.Find("5001").GetComponent<DesignEntry>().nTarget);
+        // Another class's blueprint is not listed.
+        Assert.Null(wnd.pnDesion.transform.Find("3002"));
 
-            UICamera.Click(wnd.btnDesign.gameObject);
-            Assert.Equal("请选择一个合成图纸或者符文", TestSetup.LastToast());
+        UICamera.Click(wnd.btnDesign.gameObject);
+        Assert.Equal("请选择一个合成图纸或者符文", LastToast());
 
-            UICamera.Click(design.gameObject);
-            Assert.Equal("3/3", wnd.slotMaterials[0].lbCount.text);
-            Assert.True(wnd.slotMaterials[0].goMark.activeSelf);
-            Assert.Equal("1/2", wnd.slotMaterials[1].lbCount.text);
-            Assert.False(wnd.slotMaterials[1].goMark.activeSelf);
-            Assert.Equal(string.Empty, wnd.slotMaterials[2].lbCount.text);
-            Assert.Equal(1001, wnd.slotTarget.Obj.Data.iID);
-            Assert.Contains("500", wnd.ivGold.lbValue.text);
-            Assert.Equal("bt_lv", wnd.btnDesign.normalSprite);
+        UICamera.Click(design.gameObject);
+        Assert.Equal("3/3", wnd.slotMaterials[0].lbCount.text);
+        Assert.True(wnd.slotMaterials[0].goMark.activeSelf);
+        Assert.Equal("1/2", wnd.slotMaterials[1].lbCount.text);
+        Assert.False(wnd.slotMaterials[1].goMark.activeSelf);
+        Assert.Equal(string.Empty, wnd.slotMaterials[2].lbCount.text);
+        Assert.Equal(1001, wnd.slotTarget.Obj.Data.iID);
+        Assert.Contains("500", wnd.ivGold.lbValue.text);
+        Assert.Equal("bt_lv", wnd.btnDesign.normalSprite);
 
-            // Short of wood: refused with a note.
-            UICamera.Click(wnd.btnDesign.gameObject);
-            Assert.Equal("材料不足", TestSetup.LastToast());
+        // Short of wood: refused with a note.
+        UICamera.Click(wnd.btnDesign.gameObject);
+        Assert.Equal("材料不足", LastToast());
 
-            // The second wood arrives from the server.
-            game.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_ITEM_INFO, Items(2, 4002, 2));
-            TestSetup.RunUntil(() => wnd.slotMaterials[1].lbCount.text == "2/2");
-            Assert.Equal("2/2", wnd.slotMaterials[1].lbCount.text);
-            UICamera.Click(wnd.btnDesign.gameObject);
-            Frame f = game.WaitFor((uint)CMD_GAME.MAIN_G_MASTER_EVENT_CITY, (uint)CMD_GAME.SUB_G_USE_ITEM);
-            Assert.Equal(Converter.Struct2Bytes(new CMD_G_ItemData { iIndex = 0, iID = 3001, iCount = 1 }), f.Payload);
-            // The refused craft sent nothing.
-            Assert.Single(game.Received, r => r.Sub == (uint)CMD_GAME.SUB_G_USE_ITEM);
+        // The second wood arrives from the server.
+        m_Server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_ITEM_INFO, Items(2, 4002, 2));
+        RunUntil(() => wnd.slotMaterials[1].lbCount.text == "2/2");
+        Assert.Equal("2/2", wnd.slotMaterials[1].lbCount.text);
+        UICamera.Click(wnd.btnDesign.gameObject);
+        Frame f = m_Server.WaitFor((uint)CMD_GAME.MAIN_G_MASTER_EVENT_CITY, (uint)CMD_GAME.SUB_G_USE_ITEM);
+        Assert.Equal(Converter.Struct2Bytes(new CMD_G_ItemData { iIndex = 0, iID = 3001, iCount = 1 }), f.Payload);
+        // The refused craft sent nothing.
+        Assert.Single(m_Server.Received, r => r.Sub == (uint)CMD_GAME.SUB_G_USE_ITEM);
 
-            // The server used up the blueprint and materials and gave the sword: the success effect
-            // plays and the emptied selection is cleared.
-            game.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_ITEM_INFO, Items(5, 1001, 1, 0, 3001, 0, 1, 4001, 0, 2, 4002, 0));
-            TestSetup.RunUntil(() => wnd.Selected == null);
-            Assert.Equal(1, PlayerData.MyData.GetData<CMD_G_ItemData>(DATATYPE.PACKAGE, 5).iCount);
-            Assert.False(PlayerData.MyData.hasData(DATATYPE.PACKAGE, 0));
-            Assert.NotNull(wnd.slotTarget.transform.Find("_UniqueAnimation"));
-            Assert.Null(wnd.Selected);
-            Assert.Equal("bt_hui", wnd.btnDesign.normalSprite);
-            Assert.Equal(string.Empty, wnd.slotMaterials[0].lbCount.text);
-        }
+        // The server used up the blueprint and materials and gave the sword: the success effect
+        // plays and the emptied selection is cleared.
+        m_Server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_ITEM_INFO, Items(5, 1001, 1, 0, 3001, 0, 1, 4001, 0, 2, 4002, 0));
+        RunUntil(() => wnd.Selected == null);
+        Assert.Equal(1, PlayerData.MyData.GetData<CMD_G_ItemData>(DATATYPE.PACKAGE, 5).iCount);
+        Assert.False(PlayerData.MyData.hasData(DATATYPE.PACKAGE, 0));
+        Assert.NotNull(wnd.slotTarget.transform.Find("_UniqueAnimation"));
+        Assert.Null(wnd.Selected);
+        Assert.Equal("bt_hui", wnd.btnDesign.normalSprite);
+        Assert.Equal(string.Empty, wnd.slotMaterials[0].lbCount.text);
     }
 
     [Fact]
     public void CraftingWithTooLittleGoldIsRefusedAndTheCostTurnsRed()
     {
-        Roots();
         Master(50);
         Put(3, 5001, 12);
         EquipDesignWnd wnd = OpenDesign();
@@ -122,56 +111,49 @@ public class ForgeTests
         Assert.Equal(5101, wnd.slotTarget.Obj.Data.iID);
         Assert.Equal(Color.red, wnd.ivGold.lbValue.color);
         UICamera.Click(wnd.btnDesign.gameObject);
-        Assert.Equal("金币不足", TestSetup.LastToast());
+        Assert.Equal("金币不足", LastToast());
     }
 
     [Fact]
     public void SmithyClosesBeforeItsGrade()
     {
-        Roots();
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { iGrade = 4 };
+        Enter(m_Server, new CMD_G_MasterData { iGrade = 4 });
         EquipDesignWnd wnd = OpenDesign();
         Assert.Null(MasterWnd.Wnd);
-        Assert.Equal("铁匠铺尚未开启", TestSetup.LastToast());
+        Assert.Equal("铁匠铺尚未开启", LastToast());
     }
 
     [Fact]
     public void ForgeItemPagesAndExitAskingWhileAReforgeIsPending()
     {
-        GameObject win = Roots();
         Master(0);
         for (int i = 0; i < 10; ++i)
             Put(i, i == 9 ? 2001 : 1001, 1);
-        using (GameServer game = new GameServer(0))
-        {
-            TestSetup.Connect(game, typeof(MasterMessage));
-            MasterWnd.Create("TestForgeWnd");
-            TestForgeWnd wnd = (TestForgeWnd)MasterWnd.Wnd;
-            wnd.pnChip.gameObject.AddComponent<UISwitchablePanel>();
-            wnd.Show(1);
-            // Nine swords: the ninth starts the second page of 2 x 4.
-            Assert.Equal(9, wnd.pnChip.GetComponentsInChildren<ItemEntrySlot>().Length);
-            Assert.Equal(new Vector3(390, 0, 0), wnd.pnChip.transform.Find("8").localPosition);
-            Assert.Equal(new Vector3(195, -86, 0), wnd.pnChip.transform.Find("3").localPosition);
+        MasterWnd.Create("TestForgeWnd");
+        TestForgeWnd wnd = (TestForgeWnd)MasterWnd.Wnd;
+        wnd.pnChip.gameObject.AddComponent<UISwitchablePanel>();
+        wnd.Show(1);
+        // Nine swords: the ninth starts the second page of 2 x 4.
+        Assert.Equal(9, wnd.pnChip.GetComponentsInChildren<ItemEntrySlot>().Length);
+        Assert.Equal(new Vector3(390, 0, 0), wnd.pnChip.transform.Find("8").localPosition);
+        Assert.Equal(new Vector3(195, -86, 0), wnd.pnChip.transform.Find("3").localPosition);
 
-            PlayerData.MyData[DATATYPE.EQUIP_RESET] = new CMD_G_ItemData { iID = 1001 };
-            UICamera.Click(wnd.transform.Find("_Collider").gameObject);
-            MessageBox box = win.GetComponentInChildren<MessageBox>();
-            Assert.Equal("提醒", box.lbTitle.text);
-            Assert.Same(wnd, MasterWnd.Wnd);
-            UICamera.Click(box.btnOK);
-            Assert.NotNull(game.WaitFor((uint)CMD_GAME.MAIN_G_MASTER_EVENT_CITY, (uint)CMD_GAME.SUB_G_FORGE_EQUIP_CONFIRM));
-            Assert.Null(MasterWnd.Wnd);
-            Host.RunFor(1f);
-            Assert.True(wnd == null);
-        }
+        PlayerData.MyData[DATATYPE.EQUIP_RESET] = new CMD_G_ItemData { iID = 1001 };
+        UICamera.Click(wnd.transform.Find("_Collider").gameObject);
+        MessageBox box = m_Window.GetComponentInChildren<MessageBox>();
+        Assert.Equal("提醒", box.lbTitle.text);
+        Assert.Same(wnd, MasterWnd.Wnd);
+        UICamera.Click(box.btnOK);
+        Assert.NotNull(m_Server.WaitFor((uint)CMD_GAME.MAIN_G_MASTER_EVENT_CITY, (uint)CMD_GAME.SUB_G_FORGE_EQUIP_CONFIRM));
+        Assert.Null(MasterWnd.Wnd);
+        Host.RunFor(1f);
+        Assert.True(wnd == null);
     }
 
     [Fact]
     public void PetBuffRowShowsTheBuffAndMarksADebuff()
     {
-        GameObject win = Roots();
-        PetBuffSlot slot = AssetBundleLoader.AddChild(PetBuffSlot.Prefab, win).GetComponent<PetBuffSlot>();
+                PetBuffSlot slot = AssetBundleLoader.AddChild(PetBuffSlot.Prefab, m_Window).GetComponent<PetBuffSlot>();
         slot.AddObj(new CMD_G_BuffData { iID = 2101 }, null);
         Assert.Equal("N/A", slot.lbTime.text);
         Assert.Equal("攻击-5", slot.lbEffect.text);
@@ -182,8 +164,7 @@ public class ForgeTests
     [Fact]
     public void SkillShowsTheIconOfItsTableRow()
     {
-        GameObject win = Roots();
-        Skill skill = AssetBundleLoader.AddChild(Skill.Prefab, win).GetComponent<Skill>();
+                Skill skill = AssetBundleLoader.AddChild(Skill.Prefab, m_Window).GetComponent<Skill>();
         skill.Init(new CMD_G_SkillData { iID = 101 });
         Assert.Equal("sk_12", skill.spIcon.spriteName);
         Assert.Equal(new Vector3(62, 62, 1), skill.spIcon.transform.localScale);
@@ -197,7 +178,7 @@ public class ForgeTests
     [Fact]
     public void TalentNodesShowTheirStateAndTheSelectedOneInTheWindow()
     {
-        Roots();
+        Master(0);
         PlayerData.MyData[4, 1] = new CMD_G_TalentData { iID = 1 };
         MasterWnd.Create("MasterTalent");
         MasterTalent wnd = (MasterTalent)MasterWnd.Wnd;

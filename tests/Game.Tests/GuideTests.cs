@@ -1,4 +1,5 @@
 using System.Text;
+using Servers;
 using UnityEngine;
 using Xunit;
 
@@ -53,8 +54,11 @@ public class GuideTests
         Assert.Null(Dialog());
 
         // A win of dungeon 1-1 (result 2), once the lord's data exists; an unknown result shows nothing.
-        PlayerData.MyData = new PlayerData();
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { cNickName = "李雷", iOccupation = 1 };
+        using (GameServer game = new GameServer(0))
+        {
+            TestSetup.Connect(game);
+            TestSetup.Enter(game, new CMD_G_MasterData { cNickName = "李雷", iOccupation = 1 });
+        }
         GuideStory.FinishBattle(0, 0, 7);
         Assert.Null(Dialog());
         GuideStory.FinishBattle(0, 0, 2);

@@ -172,9 +172,11 @@ public class SdkTests : IDisposable
 
     static void Player()
     {
-        PlayerData.MyData = new PlayerData();
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 9, cNickName = "阿龙", iGrade = 12, iDiamond = 50, iRegistTime = 1000 };
-        PlayerInfo.m_dwGameID = 42;
+        using (GameServer game = new GameServer(0))
+        {
+            TestSetup.Connect(game);
+            TestSetup.Enter(game, new CMD_G_MasterData { dwUserID = 42, cNickName = "阿龙", iGrade = 12, iDiamond = 50, iRegistTime = 1000 });
+        }
         PlayerInfo.selectedServerName = "一区";
         ValidateServer.mGameServer = new GameServerInfo { iSid = 3, cRoomName = "一区" };
     }
@@ -199,8 +201,8 @@ public class SdkTests : IDisposable
     [Theory]
     [InlineData("DianJin", "{\"productName\":\"60+6钻石\"}")]
     [InlineData("Cooguo", "{\"serverID\":3,\"serverName\":\"一区\",\"roleID\":42,\"roleName\":\"阿龙\"}")]
-    [InlineData("MI", "{\"money\":\"50\",\"vip\":\"vip0\",\"UserLV\":\"12\",\"Clan\":\"\",\"UserName\":\"阿龙\",\"UserID\":\"9\",\"server\":\"0\"}")]
-    [InlineData("Pipaw", "{\"payer\":\"9\"}")]
+    [InlineData("MI", "{\"money\":\"50\",\"vip\":\"vip0\",\"UserLV\":\"12\",\"Clan\":\"\",\"UserName\":\"阿龙\",\"UserID\":\"42\",\"server\":\"0\"}")]
+    [InlineData("Pipaw", "{\"payer\":\"42\"}")]
     public void ChannelPayStartsAnOrderWithItsPayParams(string channel, string payParams)
     {
         Player();

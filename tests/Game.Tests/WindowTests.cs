@@ -115,8 +115,8 @@ public class WindowTests
 
         using (GameServer game = new GameServer(0))
         {
-            HandleGameNetMessage.Connect("127.0.0.1", game.Port);
-            PlayerInfo.m_dwGameID = 42;
+            TestSetup.Connect(game);
+            TestSetup.Enter(game, new CMD_G_MasterData { dwUserID = 42, iDiamond = 100 });
             PopUpWindow.PopUpStaminaAskBuy(-20);
             Assert.Equal("体力不足，是否花费20个钻石购买60点体力？", Box().lbText.text);
             ClickOK();
@@ -127,8 +127,6 @@ public class WindowTests
         }
 
         // The fee confirm enters the battle, which loads the battle level.
-        PlayerData.MyData = new PlayerData();
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { iDiamond = 100 };
         WndEnemyInfo.m_DiamondNum = -30;
         PopUpWindow.PopUpDiamonFee();
         Assert.Equal("需要花费30钻石进入副本？", Box().lbText.text);
