@@ -33,11 +33,6 @@ public class TurntableTests : TestSetup
         MasterData.Status = MasterData.MasterStatus.STAT_TOWN;
     }
 
-    static void SetMaster(int grade, int gold)
-    {
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iGrade = grade, iGold = gold };
-    }
-
     // Rewards alternate 10·(i+1) gold and item 5201 x 10·(i+1).
     static CMD_G_TurntableInfo Wheel(int id, int open, int used)
     {
@@ -146,7 +141,7 @@ public class TurntableTests : TestSetup
         UICamera.Click(panel.m_btNomal);
         panel.ClickRun();
         Push(CMD_GAME.SUB_G_TURNTABLE_UPDATE, Converter.Structs2Bytes(new[] { Wheel(1, 1, 0) }), () => TurntableData.FindTurnTableByType(1).GetLeftTime() == 3);
-        SetMaster(20, 99);
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iGrade = 20, iGold = 99 };
         panel.ClickRun();
         UICamera.Click(panel.m_btSilver);
         PlayerData.MyData[DATATYPE.PACKAGE, 1] = null;
