@@ -19,8 +19,7 @@ public class TurntableTests : TestSetup
         VIPData.SetVIPInfo(0, 0);
         m_townChat = GameObject.Find("TownChat").GetComponent<TownChat>().m_lbChat;
 
-        PlayerData.MyData = new PlayerData();
-        SetMaster(20, 1000);
+        Enter(m_Server, new CMD_G_MasterData { dwUserID = 77, iGrade = 20, iGold = 1000 });
         // Three lucky stones in the package.
         PlayerData.MyData[DATATYPE.PACKAGE, 1] = new CMD_G_ItemData { iIndex = 1, iID = 6001, iCount = 3 };
         // Normal: all 3 spins used; silver: none used; gold: closed.
@@ -32,11 +31,6 @@ public class TurntableTests : TestSetup
     {
         base.Dispose();
         MasterData.Status = MasterData.MasterStatus.STAT_TOWN;
-    }
-
-    static void SetMaster(int grade, int gold)
-    {
-        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iGrade = grade, iGold = gold };
     }
 
     // Rewards alternate 10·(i+1) gold and item 5201 x 10·(i+1).
@@ -147,7 +141,7 @@ public class TurntableTests : TestSetup
         UICamera.Click(panel.m_btNomal);
         panel.ClickRun();
         Push(CMD_GAME.SUB_G_TURNTABLE_UPDATE, Converter.Structs2Bytes(new[] { Wheel(1, 1, 0) }), () => TurntableData.FindTurnTableByType(1).GetLeftTime() == 3);
-        SetMaster(20, 99);
+        PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iGrade = 20, iGold = 99 };
         panel.ClickRun();
         UICamera.Click(panel.m_btSilver);
         PlayerData.MyData[DATATYPE.PACKAGE, 1] = null;
