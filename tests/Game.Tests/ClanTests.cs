@@ -13,9 +13,14 @@ public class ClanTests : TestSetup
         Enter(m_Server, new CMD_G_MasterData() { dwUserID = 7, iOccupation = 3, iStamina = 50 });
         ClanData.MyData = new ClanData();
         ClanData.MyData[2] = new CMD_G_FightTeamBase() { dwFTID = 40, dwLeaderID = 7, iGrade = 1, nMember = 2 };
-        ClanData.MyData[6, 7] = new CMD_G_FightTeamMember() { dwUserID = 7, cNickName = "阿明", iContribution = 500 };
-        ClanData.MyData[6, 8] = new CMD_G_FightTeamMember() { dwUserID = 8, cNickName = "小红", iStatus = 2 };
         Unit.goTemp = null;
+    }
+
+    // The server sends the two members.
+    void Members()
+    {
+        Members(m_Server, new CMD_G_FightTeamMember() { dwUserID = 7, cNickName = "阿明", iGrade = 30, iContribution = 500 },
+            new CMD_G_FightTeamMember() { dwUserID = 8, cNickName = "小红", iGrade = 25, iContribution = 80, iStatus = 2 });
     }
 
     T Frame<T>(CMD_GAME sub) where T : struct
@@ -36,15 +41,10 @@ public class ClanTests : TestSetup
     [Fact]
     public void ManageTabAsksForMembersListsThemAndGivesTheLeaderHisButtons()
     {
-        ClanData.MyData[6] = null;
         ClanViewManage wnd = Open<ClanViewManage>("Clan/ClanViewManage");
         Assert.Equal(40u, Frame<CMD_G_FightTeamQuery>(CMD_GAME.SUB_G_FIGHTTEAM_MEMBER).dwFTID);
 
-        m_Server.Send((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)CMD_GAME.SUB_G_FIGHTTEAM_MEMBER, Converter.Structs2Bytes(new CMD_G_FightTeamMember[]
-        {
-            new CMD_G_FightTeamMember() { dwUserID = 7, cNickName = "阿明", iGrade = 30, iContribution = 500 },
-            new CMD_G_FightTeamMember() { dwUserID = 8, cNickName = "小红", iGrade = 25, iContribution = 80, iStatus = 2 },
-        }));
+        Members();
         RunUntil(() => wnd.pnClip.GetComponentsInChildren<ClanMemberDEntry>().Length == 2);
         ClanMemberDEntry[] rows = wnd.pnClip.GetComponentsInChildren<ClanMemberDEntry>();
         // The member able to fight comes first.
@@ -69,6 +69,7 @@ public class ClanTests : TestSetup
     public void FullClanCannotInviteOrRecruitAndMembersHaveNoLeaderButtons()
     {
         ClanData.MyData[2] = new CMD_G_FightTeamBase() { dwFTID = 40, dwLeaderID = 7, iGrade = 1, nMember = 20 };
+        Members();
         ClanViewManage wnd = Open<ClanViewManage>("Clan/ClanViewManage");
         Assert.Equal(2, wnd.pnClip.GetComponentsInChildren<ClanMemberDEntry>().Length);
         UICamera.Click(wnd.btnRecruit.gameObject);
@@ -95,6 +96,7 @@ public class ClanTests : TestSetup
     [Fact]
     public void BlessingsFollowTheChosenArmyAndBlessingRaisesALevel()
     {
+        Members();
         PlayerData.MyData[(int)PQT_Data.Army, 201] = new CMD_G_ArmyInfo() { iArmyID = 201, iArmyGrade = 2 };
         ClanViewScience wnd = Open<ClanViewScience>("Clan/ClanViewScience");
         Assert.Equal("我的贡献值：[e25c00]500[-]", wnd.lbDonate.text);
@@ -172,6 +174,7 @@ public class ClanTests : TestSetup
     [Fact]
     public void TimeBossShowsTheBossAndRankingAndFights()
     {
+        Members();
         SendBoss(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_INFO, 600);
         ClanWndTimeBoss wnd = Open<ClanWndTimeBoss>("WndClanTimeBossBattle");
         Assert.Equal("魔神", wnd.m_lbName.text);
@@ -215,6 +218,7 @@ public class ClanTests : TestSetup
     [Fact]
     public void ReviveDuringTheCooldownCostsStaminaAfterAConfirm()
     {
+        Members();
         SendBoss(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_INFO, 600);
         PlayerData.MyData[14, 8] = new CMD_G_CooldownData() { leftTime = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 125 };
         ClanWndTimeBoss wnd = Open<ClanWndTimeBoss>("WndClanTimeBossBattle");

@@ -1,3 +1,4 @@
+using System.Linq;
 using Servers;
 using UnityEngine;
 using Xunit;
@@ -20,20 +21,6 @@ public class ForgeTests : TestSetup
         Enter(m_Server, new CMD_G_MasterData { iOccupation = 1, iGrade = 10, iGold = gold });
     }
 
-    static void Put(int index, int id, int count)
-    {
-        PlayerData.MyData[DATATYPE.PACKAGE, index] = new CMD_G_ItemData { iIndex = index, iID = id, iCount = count };
-    }
-
-    // Package records as the server sends them: index, id, count for each.
-    static byte[] Items(params int[] v)
-    {
-        System.Collections.Generic.List<byte> bytes = new System.Collections.Generic.List<byte>();
-        for (int i = 0; i < v.Length; i += 3)
-            bytes.AddRange(Converter.Struct2Bytes(new CMD_G_ItemData { iIndex = v[i], iID = v[i + 1], iCount = v[i + 2] }));
-        return bytes.ToArray();
-    }
-
     static EquipDesignWnd OpenDesign()
     {
         MasterWnd.Create("EquipDesignWnd");
@@ -45,11 +32,7 @@ public class ForgeTests : TestSetup
     public void CraftingListsTheDesignsShowsTheChosenOneAndSendsIt()
     {
         Master(1000);
-        Put(0, 3001, 1);
-        Put(1, 4001, 3);
-        Put(2, 4002, 1);
-        Put(3, 5001, 12);
-        Put(4, 3002, 1);
+        Items(m_Server, 0, 3001, 1, 1, 4001, 3, 2, 4002, 1, 3, 5001, 12, 4, 3002, 1);
         EquipDesignWnd wnd = OpenDesign();
         Assert.Equal("合成", wnd.WindowName.text);
         DesignEntry design = wnd.pnDesion.transform.Find("3001").GetComponent<DesignEntry>();
@@ -76,8 +59,7 @@ public class ForgeTests : TestSetup
         Assert.Equal("材料不足", LastToast());
 
         // The second wood arrives from the server.
-        m_Server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_ITEM_INFO, Items(2, 4002, 2));
-        RunUntil(() => wnd.slotMaterials[1].lbCount.text == "2/2");
+        Items(m_Server, 2, 4002, 2);
         Assert.Equal("2/2", wnd.slotMaterials[1].lbCount.text);
         UICamera.Click(wnd.btnDesign.gameObject);
         Frame f = m_Server.WaitFor((uint)CMD_GAME.MAIN_G_MASTER_EVENT_CITY, (uint)CMD_GAME.SUB_G_USE_ITEM);
@@ -87,8 +69,7 @@ public class ForgeTests : TestSetup
 
         // The server used up the blueprint and materials and gave the sword: the success effect
         // plays and the emptied selection is cleared.
-        m_Server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_ITEM_INFO, Items(5, 1001, 1, 0, 3001, 0, 1, 4001, 0, 2, 4002, 0));
-        RunUntil(() => wnd.Selected == null);
+        Items(m_Server, 5, 1001, 1, 0, 3001, 0, 1, 4001, 0, 2, 4002, 0);
         Assert.Equal(1, PlayerData.MyData.GetData<CMD_G_ItemData>(DATATYPE.PACKAGE, 5).iCount);
         Assert.False(PlayerData.MyData.hasData(DATATYPE.PACKAGE, 0));
         Assert.NotNull(wnd.slotTarget.transform.Find("_UniqueAnimation"));
@@ -101,7 +82,7 @@ public class ForgeTests : TestSetup
     public void CraftingWithTooLittleGoldIsRefusedAndTheCostTurnsRed()
     {
         Master(50);
-        Put(3, 5001, 12);
+        Items(m_Server, 3, 5001, 12);
         EquipDesignWnd wnd = OpenDesign();
 
         UICamera.Click(wnd.pnChip.transform.Find("5001").gameObject);
@@ -127,8 +108,7 @@ public class ForgeTests : TestSetup
     public void ForgeItemPagesAndExitAskingWhileAReforgeIsPending()
     {
         Master(0);
-        for (int i = 0; i < 10; ++i)
-            Put(i, i == 9 ? 2001 : 1001, 1);
+        Items(m_Server, Enumerable.Range(0, 10).SelectMany(i => new[] { i, i == 9 ? 2001 : 1001, 1 }).ToArray());
         MasterWnd.Create("TestForgeWnd");
         TestForgeWnd wnd = (TestForgeWnd)MasterWnd.Wnd;
         wnd.pnChip.gameObject.AddComponent<UISwitchablePanel>();

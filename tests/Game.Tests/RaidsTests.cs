@@ -4,7 +4,7 @@ using Xunit;
 
 public class RaidsTests : TestSetup
 {
-    public RaidsTests() : base(typeof(MasterMessage), typeof(DuplicateNetMsg))
+    public RaidsTests() : base(typeof(MasterMessage), typeof(DuplicateNetMsg), typeof(ClanNetMsg))
     {
         Enter(m_Server, new CMD_G_MasterData { dwUserID = 7 });
         DuplicateData.mTrusteeship.RaidClose();
@@ -265,7 +265,7 @@ public class RaidsTests : TestSetup
         ClanData.m_bTimeBoss = false;
         VIPData.SetVIPInfo(0, 0);
         ClanData.MyData[2] = new CMD_G_FightTeamBase { dwFTID = 9 };
-        ClanData.MyData[(int)FightTeamDataType.MemberInfo, 8] = new CMD_G_FightTeamMember { dwUserID = 8, cNickName = "阿飞" };
+        Members(m_Server, new CMD_G_FightTeamMember { dwUserID = 8, cNickName = "阿飞" });
         ClanData.MyData[(int)FightTeamDataType.HelpSummonResult] = new CMD_G_FightTeamHelpSummonInfo { dwHelpSummonID = new uint[] { 8, 0, 0, 0, 0, 0 } };
         RelicRewardEntry[] chests = new RelicRewardEntry[7];
         for (int i = 0; i < 7; i++)

@@ -73,6 +73,24 @@ public abstract class TestSetup : IDisposable
         RunUntil(() => PlayerData.GlobalData[PlayerData.DYN_VALUE.VT_REWARD, id] != null);
     }
 
+    /// <summary>The server sends package records (index, id, count for each; a count of 0 empties the place); frames run until the last is stored.</summary>
+    public static void Items(GameServer server, params int[] v)
+    {
+        CMD_G_ItemData[] items = new CMD_G_ItemData[v.Length / 3];
+        for (int i = 0; i < items.Length; i++)
+            items[i] = new CMD_G_ItemData { iIndex = v[3 * i], iID = v[3 * i + 1], iCount = v[3 * i + 2] };
+        server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_ITEM_INFO, Converter.Structs2Bytes(items));
+        CMD_G_ItemData last = items[items.Length - 1];
+        RunUntil(() => PlayerData.MyData.GetData<CMD_G_ItemData>(DATATYPE.PACKAGE, last.iIndex).Equals(last.iCount > 0 ? last : default(CMD_G_ItemData)));
+    }
+
+    /// <summary>The server sends the clan's members; frames run until the last is stored.</summary>
+    public static void Members(GameServer server, params CMD_G_FightTeamMember[] members)
+    {
+        server.Send((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)CMD_GAME.SUB_G_FIGHTTEAM_MEMBER, Converter.Structs2Bytes(members));
+        RunUntil(() => ClanData.MyData.hasData((int)FightTeamDataType.MemberInfo, members[members.Length - 1].dwUserID));
+    }
+
     /// <summary>Runs frames until done holds, as the host's loop does; fails if it does not within 20 s.</summary>
     public static void RunUntil(Func<bool> done)
     {

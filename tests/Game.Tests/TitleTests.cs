@@ -1,3 +1,4 @@
+using System.Linq;
 using Servers;
 using UnityEngine;
 using Xunit;
@@ -29,9 +30,14 @@ public class TitleTests : TestSetup
         return list;
     }
 
-    static void Own(int id, bool worn)
+    // The server sends the titles held on entering (the worn one with 100 s left, the others lasting) and
+    // their list; frames run until the list is stored.
+    void Titles(int worn, params int[] ids)
     {
-        PlayerData.MyData[(int)PQT_Data.Title, id] = new G_TitleData { iTitleID = id, iEffectiveTime = 100, bIsUse = worn };
+        m_Server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_TITLE_DATA, Converter.Structs2Bytes(ids.Select(id =>
+            new CMD_G_TitleData { iTitleID = id, iEffectiveTime = id == worn ? 100 : -1, bIsUse = (byte)(id == worn ? 1 : 0) }).ToArray()));
+        Send(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_TITLE_LIST, List(ids));
+        RunUntil(() => PlayerData.GlobalData[(int)PQT_Data.Title] != null);
     }
 
     static G_TitleData Stored(int id)
@@ -55,14 +61,7 @@ public class TitleTests : TestSetup
     [Fact]
     public void TitleDataAndListsGoIntoTheStores()
     {
-        CMD_G_TitleData[] data =
-        {
-            new CMD_G_TitleData { iTitleID = 2, iEffectiveTime = 100, bIsUse = 1 },
-            new CMD_G_TitleData { iTitleID = 3, iEffectiveTime = -1, bIsUse = 0 },
-        };
-        m_Server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_TITLE_DATA, Converter.Structs2Bytes(data));
-        Send(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_TITLE_LIST, List(2, 3));
-        RunUntil(() => PlayerData.GlobalData[(int)PQT_Data.Title] != null);
+        Titles(2, 2, 3);
 
         Assert.True(Stored(2).bIsUse);
         Assert.Equal(100, Stored(2).iEffectiveTime);
@@ -78,8 +77,7 @@ public class TitleTests : TestSetup
     [Fact]
     public void GainedTitleIsStoredListedAndAnnounced()
     {
-        PlayerData.GlobalData[(int)PQT_Data.Title] = List(2);
-        Own(2, false);
+        Titles(0, 2);
 
         Send(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_TITLE, new CMD_G_ActiveTitle { iTitleID = 3, iLeftTime = 3600 });
         RunUntil(() => Toasts().Length > 0);
@@ -103,9 +101,7 @@ public class TitleTests : TestSetup
     [Fact]
     public void PuttingTitlesOnAndOffUpdatesTheOpenWindow()
     {
-        PlayerData.GlobalData[(int)PQT_Data.Title] = List(2, 3);
-        Own(2, true);
-        Own(3, false);
+        Titles(2, 2, 3);
         MasterTitle wnd = OpenWindow();
         TitleItem worn = wnd.ItemMap[2], held = wnd.ItemMap[3];
         Assert.Equal("[0068E9]百战之师[-]", worn.lbTitleName.text);
@@ -147,9 +143,7 @@ public class TitleTests : TestSetup
     [Fact]
     public void ExpiredTitleIsClearedAndGreyedOut()
     {
-        PlayerData.GlobalData[(int)PQT_Data.Title] = List(2, 3);
-        Own(2, true);
-        Own(3, false);
+        Titles(2, 2, 3);
         MasterTitle wnd = OpenWindow();
 
         Send(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_TITLE_TO_TIME, new CMD_G_TitleToTime { iTitleID = 2 });

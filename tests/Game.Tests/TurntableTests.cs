@@ -9,7 +9,7 @@ public class TurntableTests : TestSetup
 {
     UILabel m_townChat;
 
-    public TurntableTests() : base(typeof(ActivitiesNetMsg))
+    public TurntableTests() : base(typeof(ActivitiesNetMsg), typeof(ItemNetMsg))
     {
         MasterData.Status = MasterData.MasterStatus.STAT_TOWN;
         Toast.ClearQueue();
@@ -21,7 +21,7 @@ public class TurntableTests : TestSetup
 
         Enter(m_Server, new CMD_G_MasterData { dwUserID = 77, iGrade = 20, iGold = 1000 });
         // Three lucky stones in the package.
-        PlayerData.MyData[DATATYPE.PACKAGE, 1] = new CMD_G_ItemData { iIndex = 1, iID = 6001, iCount = 3 };
+        Items(m_Server, 1, 6001, 3);
         // Normal: all 3 spins used; silver: none used; gold: closed.
         Push(CMD_GAME.SUB_G_TURNTABLE_UPDATE, Converter.Structs2Bytes(new[] { Wheel(1, 1, 3), Wheel(2, 1, 0), Wheel(3, 0, 0) }),
             () => TurntableData.FindTurnTableByType(3) != null && TurntableData.FindTurnTableByType(2).GetLeftTime() == 2);
@@ -144,7 +144,7 @@ public class TurntableTests : TestSetup
         PlayerData.MyData[(int)PQT_Data.Master] = new CMD_G_MasterData { dwUserID = 77, iGrade = 20, iGold = 99 };
         panel.ClickRun();
         UICamera.Click(panel.m_btSilver);
-        PlayerData.MyData[DATATYPE.PACKAGE, 1] = null;
+        Items(m_Server, 1, 6001, 0);
         panel.ClickRun();
         Assert.Equal(new[] { "敬请期待~~", "需要领主等级 [ff0000]30级开启！", "您的次数已用完！", "您的金币不足！", "请到商城购买幸运袋子获得幸运石" }, Toasts());
         Assert.Empty(m_Server.Received);
