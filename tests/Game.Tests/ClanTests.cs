@@ -55,6 +55,7 @@ public class ClanTests : TestSetup
         Assert.Equal("[30ff00]可出战[-]", able.lbStatus.text);
 
         Assert.True(wnd.btnInvite.GetComponent<BoxCollider>().enabled);
+        Assert.Equal("bt_lv", wnd.btnInvite.target.spriteName);
         UICamera.Click(wnd.btnInvite.gameObject);
         Assert.NotNull(wnd.GetComponentInChildren<ClanDlgInvite>());
 

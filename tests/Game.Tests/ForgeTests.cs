@@ -45,6 +45,7 @@ public class ForgeTests : TestSetup
         Assert.Equal("请选择一个合成图纸或者符文", LastToast());
 
         UICamera.Click(design.gameObject);
+        Assert.Equal("win_huangtiao", design.Back.spriteName);
         Assert.Equal("3/3", wnd.slotMaterials[0].lbCount.text);
         Assert.True(wnd.slotMaterials[0].goMark.activeSelf);
         Assert.Equal("1/2", wnd.slotMaterials[1].lbCount.text);

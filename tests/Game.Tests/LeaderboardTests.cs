@@ -158,6 +158,7 @@ public class LeaderboardTests : TestSetup
         LBTabButton[] tabs = wnd.GetComponentsInChildren<LBTabButton>();
         Host.RunFrame();
         Assert.Equal("bt_cheng", tabs[0].transform.Find("Background").GetComponent<UISprite>().spriteName);
+        Assert.Equal(new[] { wnd.m_Lists[0] }, wnd.m_Lists.Where(l => l.activeSelf));
 
         LBLevelItem row = Row<LBLevelItem>();
         row.SetData(9, 0, "Bob", 30, 1, 999, "Wolves");

@@ -452,6 +452,7 @@ public class TownTests : IDisposable
             Assert.Equal(40, worker.iCurMapID);
             TestSetup.RunUntil(() => worker.m_effectAir.activeSelf);
             Assert.Equal(E_WorkerSubState.eCreateBuild, worker.subState);
+            Assert.Equal("ro_build", worker.m_sprite.spriteName);
             Assert.Equal(new Vector3(100f, 50f, 5f), worker.transform.localPosition);
             Assert.NotNull(GameObject.Find("Audio_build"));
             // Then it shuffles along the spot (0, +10, ...) and builds again at each place.
