@@ -1,23 +1,61 @@
 using UnityEngine;
 
 /// <summary>
-/// The clan's server messages that the clan windows show: members, blessings and the timed boss.
+/// The clan's server messages that the clan windows show: the clan's base record, members,
+/// blessings, the timed boss, the summoned boss's helpers and the boss chests opened.
 /// </summary>
 public class ClanNetMsg : GameMsgHandler
 {
     void Start()
     {
+        RegisterNetEvent(CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, CMD_GAME.SUB_G_FIGHTTEAM_BASE);
         RegisterNetEvent(CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, CMD_GAME.SUB_G_FIGHTTEAM_MEMBER);
         RegisterNetEvent(CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_UP_GRADE_SUC);
         RegisterNetEvent(CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO);
         RegisterNetEvent(CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_INFO);
         RegisterNetEvent(CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_RETURN);
+        RegisterNetEvent(CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, CMD_GAME.SUB_G_FIGHTTEAM_HELP_SUMMON_INFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_REWARD_INFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, CMD_GAME.SUB_G_FIGHTTEAM_UPDATA_SUMMON);
+        RegisterNetEvent(CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_REWARD_INFO);
     }
 
     public override void HandleNetMsg(CMD_Net_Mes netData)
     {
         switch ((CMD_GAME)netData.dwSubID)
         {
+            case CMD_GAME.SUB_G_FIGHTTEAM_BASE:
+                ClanData.MyData[2] = Converter.Bytes2Struct<CMD_G_FightTeamBase>(netData.byteData);
+                ClanViewManage leader = MasterWnd.GetInstance<ClanViewManage>();
+                if (leader != null)
+                {
+                    leader.UpdateDisplay(null);
+                }
+                break;
+            case CMD_GAME.SUB_G_FIGHTTEAM_HELP_SUMMON_INFO:
+                ClanData.MyData[(int)FightTeamDataType.HelpSummonResult] = Converter.Bytes2Struct<CMD_G_FightTeamHelpSummonInfo>(netData.byteData);
+                break;
+            case CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_REWARD_INFO:
+            case CMD_GAME.SUB_G_FIGHTTEAM_UPDATA_SUMMON:
+            case CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_REWARD_INFO:
+                // The chests opened, by chest: a claim's answer adds its chest, the summon's
+                // refresh brings all of them; the timed boss keeps its own table.
+                bool bTimeBoss = netData.dwSubID == (uint)CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_REWARD_INFO;
+                int type = (int)(bTimeBoss ? FightTeamDataType.TimeBossInfo : FightTeamDataType.SummonInfo);
+                if (netData.dwSubID == (uint)CMD_GAME.SUB_G_FIGHTTEAM_UPDATA_SUMMON)
+                {
+                    ClanData.MyData[type] = null;
+                }
+                ClanRelicView relic = MasterWnd.GetInstance<ClanRelicView>();
+                foreach (FightTeamSummonItem item in Converter.Bytes2Structs<FightTeamSummonItem>(netData.byteData))
+                {
+                    ClanData.MyData[type, item.iChestIndex] = item;
+                    if (relic != null && ClanData.m_bTimeBoss == bTimeBoss)
+                    {
+                        relic.UpdateDisplay(item);
+                    }
+                }
+                break;
             case CMD_GAME.SUB_G_FIGHTTEAM_MEMBER:
                 ClanData.MyData[(int)FightTeamDataType.MemberInfo] = null;
                 foreach (CMD_G_FightTeamMember member in Converter.Bytes2Structs<CMD_G_FightTeamMember>(netData.byteData))

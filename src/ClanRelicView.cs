@@ -38,4 +38,19 @@ public class ClanRelicView : MasterWnd
         }
         yield break;
     }
+
+    /// <summary>
+    /// A chest just opened (a FightTeamSummonItem) shows the member who opened it.
+    /// </summary>
+    public override void UpdateDisplay(object obj)
+    {
+        if (!(obj is FightTeamSummonItem))
+            return;
+        FightTeamSummonItem item = (FightTeamSummonItem)obj;
+        foreach (RelicRewardEntry chest in m_goChests.GetComponentsInChildren<RelicRewardEntry>())
+        {
+            if (chest.index == item.iChestIndex)
+                chest.dwPlayer = item.dwUserID;
+        }
+    }
 }

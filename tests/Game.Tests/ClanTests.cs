@@ -12,8 +12,15 @@ public class ClanTests : TestSetup
     {
         Enter(m_Server, new CMD_G_MasterData() { dwUserID = 7, iOccupation = 3, iStamina = 50 });
         ClanData.MyData = new ClanData();
-        ClanData.MyData[2] = new CMD_G_FightTeamBase() { dwFTID = 40, dwLeaderID = 7, iGrade = 1, nMember = 2 };
+        SendBase(2);
         Unit.goTemp = null;
+    }
+
+    // The server sends the clan's base record: clan 40, led by 7.
+    void SendBase(int members)
+    {
+        m_Server.Send((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)CMD_GAME.SUB_G_FIGHTTEAM_BASE, Converter.Struct2Bytes(new CMD_G_FightTeamBase() { dwFTID = 40, dwLeaderID = 7, iGrade = 1, nMember = members }));
+        RunUntil(() => ClanData.MyData.GetData<CMD_G_FightTeamBase>(2).nMember == members);
     }
 
     // The server sends the two members.
@@ -68,7 +75,7 @@ public class ClanTests : TestSetup
     [Fact]
     public void FullClanCannotInviteOrRecruitAndMembersHaveNoLeaderButtons()
     {
-        ClanData.MyData[2] = new CMD_G_FightTeamBase() { dwFTID = 40, dwLeaderID = 7, iGrade = 1, nMember = 20 };
+        SendBase(20);
         Members();
         ClanViewManage wnd = Open<ClanViewManage>("Clan/ClanViewManage");
         Assert.Equal(2, wnd.pnClip.GetComponentsInChildren<ClanMemberDEntry>().Length);
@@ -200,7 +207,7 @@ public class ClanTests : TestSetup
         Assert.Equal(2, wnd.m_goRankList.GetComponentsInChildren<WorldBossRankingList>().Length);
 
         // The reward chests open over the boss, which comes back when they close.
-        ClanData.MyData[(int)FightTeamDataType.TimeBossInfo, 0] = new FightTeamSummonItem { dwUserID = 8, iChestIndex = 0 };
+        SendChest(8, 0);
         UICamera.Click(wnd.transform.Find("Button - ClanTimeBossReward").gameObject);
         Assert.Equal("WndClanTimeBossReward", MasterWnd.Wnd.name);
         RelicRewardEntry[] chests = MasterWnd.Wnd.GetComponentsInChildren<RelicRewardEntry>();
@@ -210,9 +217,19 @@ public class ClanTests : TestSetup
         Assert.Equal("您不是VIP，不能领取VIP宝箱", LastToast());
         UICamera.Click(chests[3].gameObject);
         Assert.Equal(3, Frame<CMD_G_FTTimeBossReward>(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_REWARD).iIndex);
+        // The answer names the player on the chest.
+        SendChest(7, 3);
+        Assert.Equal("阿明", chests[3].lbName.text);
         MasterWnd.Wnd.OnButtonExit(null);
         Host.RunFor(0.5f);
         Assert.NotNull(MasterWnd.GetInstance<ClanWndTimeBoss>());
+    }
+
+    // The server sends a timed boss chest opened by a member; frames run until it is stored.
+    void SendChest(uint user, int chest)
+    {
+        m_Server.Send((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_REWARD_INFO, Converter.Struct2Bytes(new FightTeamSummonItem { dwUserID = user, iChestIndex = chest }));
+        RunUntil(() => ClanData.MyData.GetData<FightTeamSummonItem>((int)FightTeamDataType.TimeBossInfo, chest).dwUserID == user);
     }
 
     [Fact]

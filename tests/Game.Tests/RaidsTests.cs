@@ -258,15 +258,22 @@ public class RaidsTests : TestSetup
         Assert.True(chest.labelTips.gameObject.activeSelf);
     }
 
+    // The server sends a clan frame; frames run until it is stored.
+    void Clan<T>(CMD_GAME sub, T data, System.Func<bool> stored) where T : struct
+    {
+        m_Server.Send((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)sub, Converter.Struct2Bytes(data));
+        RunUntil(stored);
+    }
+
     [Fact]
     public void RelicChestsOpenOncePerKindForHelpersOnly()
     {
         ClanData.MyData = new ClanData();
         ClanData.m_bTimeBoss = false;
         VIPData.SetVIPInfo(0, 0);
-        ClanData.MyData[2] = new CMD_G_FightTeamBase { dwFTID = 9 };
+        Clan(CMD_GAME.SUB_G_FIGHTTEAM_BASE, new CMD_G_FightTeamBase { dwFTID = 9 }, () => ClanData.MyData.ClanID == 9);
         Members(m_Server, new CMD_G_FightTeamMember { dwUserID = 8, cNickName = "阿飞" });
-        ClanData.MyData[(int)FightTeamDataType.HelpSummonResult] = new CMD_G_FightTeamHelpSummonInfo { dwHelpSummonID = new uint[] { 8, 0, 0, 0, 0, 0 } };
+        Clan(CMD_GAME.SUB_G_FIGHTTEAM_HELP_SUMMON_INFO, new CMD_G_FightTeamHelpSummonInfo { dwHelpSummonID = new uint[] { 8, 0, 0, 0, 0, 0 } }, () => ClanData.MyData.hasData(14));
         RelicRewardEntry[] chests = new RelicRewardEntry[7];
         for (int i = 0; i < 7; i++)
         {
@@ -281,10 +288,11 @@ public class RaidsTests : TestSetup
         UICamera.Click(chests[0].gameObject);
         Assert.Equal("您没有参加本次挑战，不能打开宝箱", LastToast());
 
-        ClanData.MyData[(int)FightTeamDataType.HelpSummonResult] = new CMD_G_FightTeamHelpSummonInfo { dwHelpSummonID = new uint[] { 8, 7, 0, 0, 0, 0 } };
+        Clan(CMD_GAME.SUB_G_FIGHTTEAM_HELP_SUMMON_INFO, new CMD_G_FightTeamHelpSummonInfo { dwHelpSummonID = new uint[] { 8, 7, 0, 0, 0, 0 } },
+            () => ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(14).dwHelpSummonID[1] == 7);
         UICamera.Click(chests[0].gameObject);
         Assert.Equal(Converter.Struct2Bytes(new CMD_G_FightTeamSummonReward { dwFTID = 9, dwUserID = 7, iChestIndex = 0, iUserIndex = 1 }), Sent(CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_REWARD));
-        ClanData.MyData[(int)FightTeamDataType.SummonInfo, 0] = new FightTeamSummonItem { dwUserID = 7, iChestIndex = 0 };
+        Clan(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_REWARD_INFO, new FightTeamSummonItem { dwUserID = 7, iChestIndex = 0 }, () => ClanData.MyData.hasData(3, 0));
         UICamera.Click(chests[3].gameObject);
         Assert.Equal("您已经领取了一个普通宝箱", LastToast());
         UICamera.Click(chests[6].gameObject);
