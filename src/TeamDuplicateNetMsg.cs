@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The team dungeon's server messages: the rooms to join, the room and its members' ready states,
-/// the invite replies and the reward runs left.
+/// the invite replies and the reward runs left; and the player's friends, whom the invite window lists.
 /// </summary>
 public class TeamDuplicateNetMsg : GameMsgHandler
 {
@@ -15,6 +15,8 @@ public class TeamDuplicateNetMsg : GameMsgHandler
         RegisterNetEvent(CMD_GAME.MAIN_G_TEAM_DUPLICATE, CMD_GAME.SUB_G_TEAMDUPLICATE_INVITEINFO);
         RegisterNetEvent(CMD_GAME.MAIN_G_TEAM_DUPLICATE, CMD_GAME.SUB_G_TEAMDUPLICATE_FIGHTINGTIMES);
         RegisterNetEvent(CMD_GAME.MAIN_G_FRIEND_EVENT, CMD_GAME.SUB_G_FRIEND_LINE);
+        RegisterNetEvent(CMD_GAME.MAIN_G_SYNC_DATA, CMD_GAME.SUB_G_FRIEND_INFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_FRIEND_EVENT, CMD_GAME.SUB_G_FRIEND_PUSH);
     }
 
     public override void HandleNetMsg(CMD_Net_Mes netData)
@@ -82,6 +84,23 @@ public class TeamDuplicateNetMsg : GameMsgHandler
                 if (invite != null && invite.mType == SocialType.InviteFriendFighting)
                 {
                     invite.UpdateDisplay();
+                }
+                break;
+            case CMD_GAME.SUB_G_FRIEND_INFO:
+            case CMD_GAME.SUB_G_FRIEND_PUSH:
+                // The whole friend list, or the friends pushed since, by the friend's id.
+                if (netData.dwSubID == (uint)CMD_GAME.SUB_G_FRIEND_INFO)
+                {
+                    SocialData.mFriends.Clear();
+                }
+                foreach (CMD_G_FriendData data in Converter.Bytes2Structs<CMD_G_FriendData>(netData.byteData))
+                {
+                    SocialData.mFriends[data.dwF_UID] = data;
+                }
+                WndInvite friends = WndBase.GetInstance<WndInvite>();
+                if (friends != null && friends.mType == SocialType.InviteFriendFighting)
+                {
+                    friends.UpdateDisplay();
                 }
                 break;
         }

@@ -7,7 +7,7 @@ using Xunit;
 
 public class LeaderboardTests : TestSetup
 {
-    public LeaderboardTests() : base(typeof(TopNetMsg))
+    public LeaderboardTests() : base(typeof(TopNetMsg), typeof(TeamDuplicateNetMsg))
     {
         MasterData.Status = MasterData.MasterStatus.STAT_TOWN;
         Enter(m_Server, new CMD_G_MasterData { dwUserID = 77, iGrade = 20, iDiamond = 30 });
@@ -70,7 +70,8 @@ public class LeaderboardTests : TestSetup
         mine.SetData(77, 1, "Me", 20, 1, 800, "");
         UICamera.Click(mine.gameObject);
         Assert.False(Pick("加为好友"));
-        SocialData.mFriends[9] = new CMD_G_FriendData { dwF_UID = 9 };
+        m_Server.Send((uint)CMD_GAME.MAIN_G_FRIEND_EVENT, (uint)CMD_GAME.SUB_G_FRIEND_PUSH, Converter.Struct2Bytes(new CMD_G_FriendData { dwF_UID = 9 }));
+        RunUntil(() => SocialData.IsFriend(9));
         UICamera.Click(level.gameObject);
         Assert.False(Pick("加为好友"));
     }

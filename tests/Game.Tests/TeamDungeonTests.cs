@@ -230,10 +230,12 @@ public class TeamDungeonTests : TestSetup
     public void InviteWindowListsOnlineFriendsByNameInvitesAndAutoMatches()
     {
         SendRoom(9, 0, 1, 7, 7, 8);
-        SocialData.mFriends.Add(21, new CMD_G_FriendData() { dwF_UID = 21, cF_NickName = "Bob", iF_Grade = 5 });
-        SocialData.mFriends.Add(22, new CMD_G_FriendData() { dwF_UID = 22, cF_NickName = "Amy", iF_Grade = 6 });
-        SocialData.mFriends.Add(23, new CMD_G_FriendData() { dwF_UID = 23, cF_NickName = "Cid", iF_Grade = 7 });
-        Host.RunFrame();
+        m_Server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_FRIEND_INFO, Converter.Structs2Bytes(new CMD_G_FriendData[]
+        {
+            new CMD_G_FriendData() { dwF_UID = 21, cF_NickName = "Bob", iF_Grade = 5 }, new CMD_G_FriendData() { dwF_UID = 22, cF_NickName = "Amy", iF_Grade = 6 },
+            new CMD_G_FriendData() { dwF_UID = 23, cF_NickName = "Cid", iF_Grade = 7 },
+        }));
+        RunUntil(() => SocialData.mFriends.Count == 3);
         UICamera.Click(WndBase.GetInstance<PanelTeamRoom>().mButtonInvite);
         WndInvite wnd = WndBase.GetInstance<WndInvite>();
         Host.RunFrame();
