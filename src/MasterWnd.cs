@@ -97,6 +97,16 @@ public class MasterWnd : BaseWnd
         GlobalMethod.RegistObjectMessage(go, wnd, func, UIButtonMessage.Trigger.OnClick, includeChildren);
     }
 
+    /// <summary>
+    /// Once the window has opened, its close button goes to OnButtonExit with the button, as the
+    /// collider behind it does, so the window's exit checks run.
+    /// </summary>
+    protected override void OnShowFinished(UITweener tween)
+    {
+        base.OnShowFinished(tween);
+        GlobalMethod.RegistObjectMessage(buttonClose, gameObject, "OnButtonExit", UIButtonMessage.Trigger.OnClick);
+    }
+
     public virtual void OnButtonExit(GameObject go)
     {
         OnClose();

@@ -96,7 +96,7 @@ public class UIWindow : MonoBehaviour
         TweenScale.Begin(this.gameObject, 0.05f, Vector3.one).onFinished = OnShowFinished;
     }
 
-    void OnShowFinished(UITweener tween)
+    protected virtual void OnShowFinished(UITweener tween)
     {
         // Close handlers are registered only once the open animation has finished, so closing
         // during the tween does nothing.

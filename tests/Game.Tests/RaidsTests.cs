@@ -120,7 +120,9 @@ public class RaidsTests : TestSetup
         WndTrusteeship wnd = Open(20);
         Send(CMD_GAME.SUB_G_RAIDS_SUC, new CMD_G_DuplicateRaids { iRaidsCount = 3 });
         RunUntil(() => wnd.mGoReward.activeSelf);
-        UICamera.Click(wnd.transform.Find("_Collider").gameObject);
+        // The close button, once the window has opened, asks as the collider behind it does.
+        Host.RunFor(0.2f);
+        UICamera.Click(wnd.buttonClose);
         Assert.Same(wnd, MasterWnd.Wnd);
         Confirm();
         Assert.Null(MasterWnd.Wnd);
