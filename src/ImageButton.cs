@@ -6,6 +6,8 @@ public class ImageButton : MonoBehaviour {
 	public string spriteName0 = string.Empty;
 	public string spriteName1 = string.Empty;
 	UISprite sp;
+	// The name of the last tapped button's stage: every button sits under a child named
+	// "Button - Icon", so its parent's parent (the stage, named by its ID) tells them apart.
 	public static string clickName = string.Empty;
 	// Use this for initialization
 	void Start () {
@@ -17,7 +19,7 @@ public class ImageButton : MonoBehaviour {
 		if(flag == false)
 			return;
 		//在按钮外面
-		if(clickName != transform.parent.name)
+		if(clickName != transform.parent.parent.name)
 		{
 			flag = false;
 			sp.spriteName = spriteName0;
@@ -31,11 +33,11 @@ public class ImageButton : MonoBehaviour {
 	{
 		// The stars are raised only the first time this button becomes the active one, so repeated
 		// taps do not keep moving them up.
-		if(clickName != transform.parent.name)
+		if(clickName != transform.parent.parent.name)
 		{
 			ChangeStarPosOffset(5);
 		}
-		clickName = transform.parent.name;
+		clickName = transform.parent.parent.name;
 		flag = true;
 	}
 	//改变星星的偏移

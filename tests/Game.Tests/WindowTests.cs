@@ -179,18 +179,19 @@ public class WindowTests
     public void ImageButtonRaisesItsStarWhileItIsTheLastClicked()
     {
         Host.Reset();
-        GameObject stage1 = new GameObject("Stage1");
+        // Each stage's button and stars sit under its "Button - Icon".
+        GameObject stage1 = Child(new GameObject("1"), "Button - Icon");
         Transform star1 = Child(stage1, "Star").transform;
-        GameObject bt1 = Child(stage1, "Button");
+        GameObject bt1 = Child(stage1, "Icon");
         bt1.AddComponent<BoxCollider>();
         ImageButton ib1 = bt1.AddComponent<ImageButton>();
         ib1.spriteName0 = "icon_stage";
-        UISprite sp1 = Child(bt1, "Icon").AddComponent<UISprite>();
-        GameObject stage2 = new GameObject("Stage2");
-        GameObject bt2 = Child(stage2, "Button");
+        UISprite sp1 = Child(bt1, "Sprite").AddComponent<UISprite>();
+        GameObject stage2 = Child(new GameObject("2"), "Button - Icon");
+        GameObject bt2 = Child(stage2, "Icon");
         bt2.AddComponent<BoxCollider>();
         bt2.AddComponent<ImageButton>();
-        Child(bt2, "Icon").AddComponent<UISprite>();
+        Child(bt2, "Sprite").AddComponent<UISprite>();
         Host.RunFrame();
 
         UICamera.Click(bt1);
