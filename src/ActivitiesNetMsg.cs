@@ -171,11 +171,12 @@ public class ActivitiesNetMsg : GameMsgHandler
         ActivityButtonList.UpdateDisplay();
         FamilyReunionDinner.UpdateDinner();
         MasterWnd wnd = MasterWnd.Wnd;
-        // 登录礼包只取自己那几天的更新，其余活动窗口取全部更新和删除
+        // 登录礼包只取自己那几天的已领取更新，其余活动窗口取全部更新和删除
         if (wnd is WndLoginGiftPackage)
         {
             ActivitiesData data = obj == null ? null : ActivitiesData.GetByID(((CMD_G_ActiveEventDataUpdate)obj).iActiveID);
-            if (data != null && data.GetActivityType() == (int)ActivitiesData.E_Activty_Type.eLoginGift1)
+            if (data != null && data.GetActivityType() == (int)ActivitiesData.E_Activty_Type.eLoginGift1
+                && data.GetCompeleteState() == (int)ENUM_ActiveStatus.ACTIVE_RECEVED)
             {
                 wnd.UpdateDisplay(obj);
             }

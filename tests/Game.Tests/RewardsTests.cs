@@ -150,6 +150,8 @@ public partial class ActivitiesTests
         Assert.Same(wnd, MasterWnd.Wnd);
         // Another activity's update is not the window's, and the day after it still arrives.
         Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => ActivitiesData.GetByID(93).GetCompeleteState() == 1, State(5, 2), State(93, 1));
+        // A day that only became claimable is not marked taken.
+        Assert.Equal("bt_hong", days[2].sp_btn.spriteName);
     }
 
     [Fact]
