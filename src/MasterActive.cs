@@ -94,7 +94,8 @@ public class MasterActive : MasterWnd
     }
 
     /// <summary>
-    /// iLevel is 1-based; shows the claim button while unclaimed and the claimed mark otherwise.
+    /// iLevel is 1-based; the reached tier loses the grey of an unreached one and shows the claim
+    /// button while unclaimed and the claimed mark otherwise.
     /// </summary>
     void InitLevel(int iLevel)
     {
@@ -103,6 +104,7 @@ public class MasterActive : MasterWnd
 
 
         int idx = iLevel - 1;
+        GlobalMethod.SetGameObjectColor(goLevels[idx], Color.white);
 
         if (activeData.bReward[idx] == 0)
         {
@@ -295,11 +297,21 @@ public class MasterActive : MasterWnd
         }
     }
 
+    /// <summary>
+    /// Whether the quest list shows a row for the quest.
+    /// </summary>
+    public bool HasQuestEntry(int iQuestID)
+    {
+        return dictQuestEntry.ContainsKey(iQuestID);
+    }
+
     public override void UpdateDisplay(object obj)
     {
+        // New activeness redraws the bar and the tiers, so a tier just reached turns claimable.
         if (obj is CMD_G_ActiveData)
         {
             InitActive();
+            InitRewards();
         }
         // An int payload is a tier number whose claim state changed.
         if (obj is int)

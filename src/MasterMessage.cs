@@ -46,7 +46,8 @@ public class MasterMessage : GameMsgHandler
                 foreach (CMD_G_DailyQuestData quest in Converter.Bytes2Structs<CMD_G_DailyQuestData>(netData.byteData, 0))
                 {
                     PlayerData.MyData[DATATYPE.DAILY_QUEST, quest.iQuestID] = quest;
-                    if (wnd != null)
+                    // The window takes only the quests it lists (quest 99 has no row).
+                    if (wnd != null && wnd.HasQuestEntry(quest.iQuestID))
                         wnd.UpdateDisplay(quest);
                 }
                 break;

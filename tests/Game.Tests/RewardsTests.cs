@@ -300,12 +300,17 @@ public partial class ActivitiesTests
 
         // The server's replies: the tier claimed, a quest's progress, the new activeness.
         m_Server.Send((uint)CMD_GAME.MAIN_G_DAILY_EVENT, (uint)CMD_GAME.SUB_G_DAILY_REWARD_SUC, Converter.Int2Bytes(2));
-        m_Server.Send((uint)CMD_GAME.MAIN_G_DAILY_EVENT, (uint)CMD_GAME.SUB_G_DAILY_QUEST_INFO, Converter.Struct2Bytes(new CMD_G_DailyQuestData { iQuestID = 1, iCurrent = 4 }));
+        m_Server.Send((uint)CMD_GAME.MAIN_G_DAILY_EVENT, (uint)CMD_GAME.SUB_G_DAILY_QUEST_INFO, Converter.Structs2Bytes(new[] {
+            new CMD_G_DailyQuestData { iQuestID = 99, iCurrent = 1 }, new CMD_G_DailyQuestData { iQuestID = 1, iCurrent = 4 } }));
         m_Server.Send((uint)CMD_GAME.MAIN_G_DAILY_EVENT, (uint)CMD_GAME.SUB_G_ACTIVE_UPGRADE_SUC,
-            Converter.Struct2Bytes(new CMD_G_ActiveData { iActive = 65, iLevel = 2, bReward = new byte[] { 1, 1, 0, 0, 0 } }));
+            Converter.Struct2Bytes(new CMD_G_ActiveData { iActive = 65, iLevel = 3, bReward = new byte[] { 1, 1, 0, 0, 0 } }));
         RunUntil(() => wnd.lbActive.text == "[019fda](65/100)[-]");
         Assert.True(wnd.goMarks[1].activeSelf);
         Assert.False(wnd.btnGets[1].gameObject.activeSelf);
+        // Tier 3 is reached while the window is open.
+        Assert.Equal("bt_lv", wnd.btnGets[2].target.spriteName);
+        Assert.Equal(Color.white, wnd.goLevels[2].GetComponentInChildren<UIWidget>().color);
         Assert.Contains("4/5", quests[0].lbQuest.text);
+        Assert.Equal(1, PlayerData.MyData.GetData<CMD_G_DailyQuestData>(DATATYPE.DAILY_QUEST, 99).iCurrent);
     }
 }
