@@ -29,6 +29,8 @@ public class CityMain : GameMsgHandler
         RegisterNetEvent(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_UPGRADE_BUILD_FINISH);
         RegisterNetEvent(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_PLAYER_DATA);
         RegisterNetEvent(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ENTER_FINISH);
+        RegisterNetEvent(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BUILDING_INFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_SEEK, CMD_GAME.SUB_G_SEEK_ENTER_TOWN_SUC);
     }
 
     public static void SendBuildingRequest(CMD_GAME sub, int iBuildingID)
@@ -57,6 +59,23 @@ public class CityMain : GameMsgHandler
             PlayerData.MyData = new PlayerData();
             PlayerData.MyData[(int)PQT_Data.Master] = master;
             PlayerInfo.m_dwGameID = master.dwUserID;
+            BuildingManager.m_townType = BuildingManager.TownType.Own;
+            return;
+        }
+        // The town's buildings, on entering.
+        if (msg.dwSubID == (uint)CMD_GAME.SUB_G_BUILDING_INFO)
+        {
+            foreach (CMD_G_BuildingInfo info in Converter.Bytes2Structs<CMD_G_BuildingInfo>(msg.byteData))
+                BuildingManager.SetBuilding(info);
+            if (MasterWnd.Wnd != null)
+                MasterWnd.Wnd.UpdateDisplay(null);
+            return;
+        }
+        // A rival's town is entered: its owner is kept for the workers' kidnap requests there.
+        if (msg.dwSubID == (uint)CMD_GAME.SUB_G_SEEK_ENTER_TOWN_SUC)
+        {
+            PlayerData.GlobalData[36] = Converter.Bytes2Struct<CMD_G_EnterTown_Others_Suc>(msg.byteData);
+            BuildingManager.m_townType = BuildingManager.TownType.SpiteVisit;
             return;
         }
         // Once in the town, it gets as many workers as the player may have, and the guide is set up.

@@ -1,14 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// The dungeon's messages from the game server: the star chests claimed, and the raid's start,
-/// run rewards, failure and speed-up, stored in DuplicateData for the world map and the raid window.
+/// The dungeon's messages from the game server: the stars of the entered world's stages (kept in
+/// DuplicateScenario), the star chests claimed, and the raid's start, run rewards, failure and
+/// speed-up, stored in DuplicateData for the world map and the raid window.
 /// </summary>
 public class DuplicateNetMsg : GameMsgHandler
 {
     void Start()
     {
         RegisterNetEvent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_REWARD_INFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_WORLD_SCENE_INFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_SCENE_INFO);
         RegisterNetEvent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_RAIDS_SUC);
         RegisterNetEvent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_RAIDS_REWARD);
         RegisterNetEvent(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUG_G_RAIDS_FAIL);
@@ -24,6 +27,18 @@ public class DuplicateNetMsg : GameMsgHandler
         case CMD_GAME.SUB_G_REWARD_INFO:
             CMD_G_GetReward info = Converter.Bytes2Struct<CMD_G_GetReward>(msg.byteData);
             DuplicateData.mRewardInfo[info.iWorldSceneID] = info.iRewardID;
+            Reward.isUpdate = true;
+            return;
+        case CMD_GAME.SUB_G_WORLD_SCENE_INFO:
+            DuplicateScenario.mSceneInfoEx.Clear();
+            foreach (CMD_G_SceneInfo scene in Converter.Bytes2Structs<CMD_G_SceneInfo>(msg.byteData))
+            {
+                SetSceneInfo(scene);
+            }
+            Reward.isUpdate = true;
+            return;
+        case CMD_GAME.SUB_G_SCENE_INFO:
+            SetSceneInfo(Converter.Bytes2Struct<CMD_G_SceneInfo>(msg.byteData));
             Reward.isUpdate = true;
             return;
         case CMD_GAME.SUB_G_RAIDS_SUC:
@@ -56,6 +71,28 @@ public class DuplicateNetMsg : GameMsgHandler
             break;
         }
         WndTrusteeship.mIsUpdate = true;
+    }
+
+    /// <summary>
+    /// Keeps a stage's stars at its difficulty (normal 0, hard 1) and counts the world's half-stars again.
+    /// </summary>
+    static void SetSceneInfo(CMD_G_SceneInfo scene)
+    {
+        SceneInfoEx[] infos = DuplicateScenario.mSceneInfoEx[scene.iSceneID];
+        if (infos == null)
+        {
+            infos = new SceneInfoEx[] { new SceneInfoEx(), new SceneInfoEx() };
+            DuplicateScenario.mSceneInfoEx[scene.iSceneID] = infos;
+        }
+        infos[scene.iDifficulty].sceneInfo = scene;
+        DuplicateScenario.starNumCur = 0;
+        foreach (SceneInfoEx[] stage in DuplicateScenario.mSceneInfoEx.Values)
+        {
+            foreach (SceneInfoEx info in stage)
+            {
+                DuplicateScenario.starNumCur += info.sceneInfo.iSceneStar;
+            }
+        }
     }
 
     /// <summary>Pays the price the server named; the remaining run rewards follow.</summary>

@@ -227,12 +227,17 @@ public class RaidsTests : TestSetup
     [Fact]
     public void StarChestOpensWithEnoughStarsClaimsAndMovesOn()
     {
-        DuplicateScenario.starNumCur = 6;
+        // The entered world's stages: 4 half-stars on stage 0.
+        m_Server.Send((uint)CMD_GAME.MAIN_G_DUPLICATE_EVENT, (uint)CMD_GAME.SUB_G_WORLD_SCENE_INFO, Converter.Structs2Bytes(new[] { new CMD_G_SceneInfo { iSceneStar = 4 } }));
         Reward chest = AssetBundleLoader.AddChild("DynamicPrefabs/Duplicate/Reward", m_Window).GetComponent<Reward>();
         Host.RunFrame();
         Transform spin = chest.transform.Find("Child/rotate1");
         // None claimed yet: the first chest wants 6 half-stars.
         Send(CMD_GAME.SUB_G_REWARD_INFO, new CMD_G_GetReward { iRewardID = -1 });
+        RunUntil(() => chest.labelStar.text == "2/3");
+        Assert.False(chest.boxCollider.enabled);
+        // Its hard difficulty won brings 2 more.
+        Send(CMD_GAME.SUB_G_SCENE_INFO, new CMD_G_SceneInfo { iDifficulty = 1, iSceneStar = 2 });
         RunUntil(() => chest.labelStar.text == "3/3");
         Assert.Equal("icon_baoxiang1", chest.sprite.spriteName);
         Assert.True(spin.parent.gameObject.activeSelf);

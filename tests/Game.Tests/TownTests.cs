@@ -30,9 +30,8 @@ public class TownTests : IDisposable
     {
         TestSetup.Roots();
         GameServer server = new GameServer(0);
-        TestSetup.Connect(server, typeof(EventNetMsg), typeof(ActivitiesNetMsg));
+        TestSetup.Connect(server, typeof(EventNetMsg), typeof(ActivitiesNetMsg), typeof(DuplicateNetMsg));
         TestSetup.Enter(server, new CMD_G_MasterData { dwUserID = 77, iDiamond = iDiamond, iMaxWorker = iMaxWorker });
-        BuildingManager.m_townType = BuildingManager.TownType.Own;
         PlayerData.GlobalData = new PlayerData();
         WorkerMain.m_createdWorker.Clear();
         while (WorkerMain.GetAndDeleteSavedEvent() != 0) { }
@@ -40,13 +39,13 @@ public class TownTests : IDisposable
         return server;
     }
 
-    static BuildingDataInfo Building(int iID, int iType, int iGrade)
+    // The server sends a building of the town (on tile iMapID, upgrading for iTimeLeft s); frames run until its model stands.
+    static BuildingDataInfo Building(GameServer server, int iID, int iType, int iGrade, int iMapID = 0, int iTimeLeft = 0)
     {
-        BuildingDataInfo data = new BuildingDataInfo { iBuildingID = iID, iBuildingType = iType, iBuildingGrade = iGrade, strBuildingName = "铁匠铺" };
-        data.buildingModel = new GameObject("Building" + iID).AddComponent<BuildingModel>();
-        data.buildingModel.m_iBuildingID = iID;
-        BuildingManager.m_buildingData[iID] = data;
-        return data;
+        CMD_G_BuildingInfo info = new CMD_G_BuildingInfo { iBuildingID = iID, iBuildingType = iType, iBuildingGrade = iGrade, iMapID = iMapID, iUpGradeTimeLeft = iTimeLeft, cBuildingName = TestSetup.Text("铁匠铺", 32) };
+        server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_BUILDING_INFO, Converter.Structs2Bytes(new[] { info }));
+        TestSetup.RunUntil(() => BuildingManager.GetBuildingData(iID) != null && BuildingManager.GetBuildingData(iID).buildingModel != null);
+        return BuildingManager.GetBuildingData(iID);
     }
 
     static T Open<T>() where T : Component
@@ -202,10 +201,8 @@ public class TownTests : IDisposable
     {
         using (GameServer server = City(10))
         {
-            BuildingDataInfo data = Building(5, 3, 3);
-            data.mainState = BuildingMainState.eUpGrading;
-            data.fUpGradeEndTime = Time.time + 150f;
-            data.buildingModel.OnClick();
+            BuildingDataInfo data = Building(server, 5, 3, 3, 0, 150);
+            UICamera.Click(data.buildingModel.gameObject);
             UpgradeSpeedPanel panel = (UpgradeSpeedPanel)MasterWnd.Wnd;
             Assert.Equal("铁匠铺 LV3", panel.m_lbNameGrade.text);
             Assert.Equal(0.75f, panel.m_slider.sliderValue, 3);
@@ -241,9 +238,7 @@ public class TownTests : IDisposable
     {
         using (GameServer server = City(1))
         {
-            BuildingDataInfo data = Building(5, 3, 3);
-            data.mainState = BuildingMainState.eUpGrading;
-            data.fUpGradeEndTime = Time.time + 150f;
+            Building(server, 5, 3, 3, 0, 150);
             UpgradeSpeedPanel.Create(5);
             UpgradeSpeedPanel panel = (UpgradeSpeedPanel)MasterWnd.Wnd;
             UICamera.Click(panel.m_btSpeed);
@@ -266,8 +261,8 @@ public class TownTests : IDisposable
     {
         using (GameServer server = City(0))
         {
-            BuildingDataInfo data = Building(8, 3, 3);
-            Building(9, (int)BuildingType.Tuteng, 1);
+            BuildingDataInfo data = Building(server, 8, 3, 3);
+            Building(server, 9, (int)BuildingType.Tuteng, 1);
             BuildingManager.GetBuildingData(9).buildingModel.OnClick();
             Host.RunFrame();
             TutengUpGradePanel tuteng = (TutengUpGradePanel)MasterWnd.Wnd;
@@ -311,8 +306,9 @@ public class TownTests : IDisposable
         DuplicateScenario scenario = WndBase.GetInstance<DuplicateScenario>();
         DuplicateScenario.EnemyMap = Child(scenario.gameObject, "EnemyMap");
         DuplicateWorldMap.entryWorldSceneID = 1;
-        DuplicateScenario.mSceneInfoEx[1] = new SceneInfoEx[] { new SceneInfoEx { sceneInfo = new CMD_G_SceneInfo { iSceneStar = 5 } } };
-        DuplicateScenario.mSceneInfoEx[2] = new SceneInfoEx[] { new SceneInfoEx(), new SceneInfoEx { sceneInfo = new CMD_G_SceneInfo { iSceneStar = 3 } } };
+        server.Send((uint)CMD_GAME.MAIN_G_DUPLICATE_EVENT, (uint)CMD_GAME.SUB_G_WORLD_SCENE_INFO, Converter.Structs2Bytes(new[] {
+            new CMD_G_SceneInfo { iSceneID = 1, iSceneStar = 5 }, new CMD_G_SceneInfo { iSceneID = 2, iDifficulty = 1, iSceneStar = 3 } }));
+        TestSetup.RunUntil(() => DuplicateScenario.starNumCur == 8);
 
         Enemy hidden = Stage(DuplicateScenario.EnemyMap, 0, EnemyState.INVISIBLE);
         Assert.False(hidden.m_Collider.enabled);
@@ -441,23 +437,21 @@ public class TownTests : IDisposable
             Assert.Equal(E_WorkerMainState.eNoJob, worker.mainState);
 
             // An upgrade begins: the free worker runs there and builds, with dust and sound.
-            BuildingDataInfo smithy = Building(5, 3, 3);
-            smithy.buildingModel.m_iMapID = 40;
-            smithy.buildingModel.m_productPosition = new Vector3(100f, 50f, 0f);
-            BuildingDataInfo wall = Building(6, 3, 3);
-            wall.buildingModel.m_iMapID = 41;
+            BuildingDataInfo smithy = Building(server, 5, 3, 3, 40);
+            BuildingDataInfo wall = Building(server, 6, 3, 3, 41);
             server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, Converter.Int2Bytes(5));
             TestSetup.RunUntil(() => worker.mainState == E_WorkerMainState.eCreateBuild);
             Assert.Equal(5, worker.iBuildingID);
             Assert.Equal(40, worker.iCurMapID);
             TestSetup.RunUntil(() => worker.m_effectAir.activeSelf);
             Assert.Equal(E_WorkerSubState.eCreateBuild, worker.subState);
-            Assert.Equal(new Vector3(100f, 50f, 5f), worker.transform.localPosition);
+            // Tile 40 is at (-120, -30).
+            Assert.Equal(new Vector3(-120f, -30f, -3f), worker.transform.localPosition);
             Assert.NotNull(GameObject.Find("Audio_build"));
             // Then it shuffles along the spot (0, +10, ...) and builds again at each place.
-            TestSetup.RunUntil(() => worker.transform.localPosition.x > 100f);
+            TestSetup.RunUntil(() => worker.transform.localPosition.x > -120f);
             TestSetup.RunUntil(() => worker.m_effectAir.activeSelf);
-            Assert.Equal(new Vector3(110f, 49f, 4.9f), worker.transform.localPosition);
+            Assert.Equal(CityMap.AdjustZ(new Vector3(-110f, -31f, 0f)), worker.transform.localPosition);
 
             // A second upgrade waits for a worker; when the first is done, the worker takes it.
             server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, Converter.Int2Bytes(6));
@@ -476,9 +470,8 @@ public class TownTests : IDisposable
         using (GameServer server = City(0, 2))
         {
             NewWorker(server);
-            Building(5, 3, 3).buildingModel.m_iMapID = 40;
-            BuildingDataInfo wall = Building(6, 3, 3);
-            wall.buildingModel.m_iMapID = 41;
+            Building(server, 5, 3, 3, 40);
+            BuildingDataInfo wall = Building(server, 6, 3, 3, 41);
             server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, Converter.Int2Bytes(5));
             server.Send((uint)CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, (uint)CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, Converter.Int2Bytes(6));
             TestSetup.RunUntil(() => wall.mainState == BuildingMainState.eUpGrading);
@@ -532,8 +525,7 @@ public class TownTests : IDisposable
         using (GameServer server = City(0))
         {
             Worker worker = NewWorker(server);
-            BuildingDataInfo smithy = Building(5, 3, 3);
-            smithy.buildingModel.m_iMapID = 40;
+            BuildingDataInfo smithy = Building(server, 5, 3, 3, 40);
             worker.GoToBuilding(smithy.buildingModel, E_WorkerMainState.eCreateBuild);
             SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_EVENT, 7, 0, EventNetMsg.EVENT_TYPE_WORKER);
             TestSetup.RunUntil(() => WorkerMain.GetAndDeleteSavedEvent() == 7);
@@ -567,15 +559,19 @@ public class TownTests : IDisposable
         using (GameServer server = City(0))
         {
             Worker worker = NewWorker(server);
-            BuildingManager.m_townType = BuildingManager.TownType.SpiteVisit;
-            PlayerData.GlobalData[36] = new CMD_G_EnterTown_Others_Suc { dwUserID = 99, cUserName = new byte[32], iLevel = 12, iOccupation = 2 };
+            server.Send((uint)CMD_GAME.MAIN_G_SEEK, (uint)CMD_GAME.SUB_G_SEEK_ENTER_TOWN_SUC, Converter.Struct2Bytes(new CMD_G_EnterTown_Others_Suc { dwUserID = 99, cUserName = new byte[32], iLevel = 12, iOccupation = 2 }));
+            TestSetup.RunUntil(() => BuildingManager.GetTownType() == BuildingManager.TownType.SpiteVisit);
             UICamera.Click(worker.gameObject);
             CMD_G_SeekKidnapApply req = Converter.Bytes2Struct<CMD_G_SeekKidnapApply>(server.WaitFor((uint)CMD_GAME.MAIN_G_SEEK, (uint)CMD_GAME.SUB_G_SEEK_KIDNAP_APPLY).Payload);
             Assert.Equal(77u, req.dwUserID);
             Assert.Equal(99u, req.dwDstUserID);
             Assert.Equal(2, req.iType);
             Assert.Equal(12, VisitNetMsg.m_iBattleLevel);
-            BuildingManager.m_townType = BuildingManager.TownType.Own;
+
+            // Entering again, the player is back in the own town, where a click only scares the worker.
+            TestSetup.Enter(server, new CMD_G_MasterData { dwUserID = 77 });
+            UICamera.Click(worker.gameObject);
+            Assert.Equal("又想抓我干苦力，快逃啊！", GameObject.Find("Anchor/PanelUI 3 Toast").GetComponentInChildren<Toast>().m_lbText.text);
         }
     }
 
