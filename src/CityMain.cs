@@ -59,7 +59,17 @@ public class CityMain : GameMsgHandler
             PlayerData.MyData = new PlayerData();
             PlayerData.MyData[(int)PQT_Data.Master] = master;
             PlayerInfo.m_dwGameID = master.dwUserID;
+            return;
+        }
+        // Once in the town, it gets as many workers as the player may have, and the guide is set up.
+        if (msg.dwSubID == (uint)CMD_GAME.SUB_G_ENTER_FINISH)
+        {
+            // The town entered is the player's own.
             BuildingManager.m_townType = BuildingManager.TownType.Own;
+            EnterGame.bGuideInit = true;
+            int iNew = TownMain.GetMasterInfo().iMaxWorker - WorkerMain.m_createdWorker.Count;
+            for (int i = 0; i < iNew; i++)
+                Worker.CreateWorker(E_WorkerType.eNomal);
             return;
         }
         // The town's buildings, on entering.
@@ -76,15 +86,6 @@ public class CityMain : GameMsgHandler
         {
             PlayerData.GlobalData[36] = Converter.Bytes2Struct<CMD_G_EnterTown_Others_Suc>(msg.byteData);
             BuildingManager.m_townType = BuildingManager.TownType.SpiteVisit;
-            return;
-        }
-        // Once in the town, it gets as many workers as the player may have, and the guide is set up.
-        if (msg.dwSubID == (uint)CMD_GAME.SUB_G_ENTER_FINISH)
-        {
-            EnterGame.bGuideInit = true;
-            int iNew = TownMain.GetMasterInfo().iMaxWorker - WorkerMain.m_createdWorker.Count;
-            for (int i = 0; i < iNew; i++)
-                Worker.CreateWorker(E_WorkerType.eNomal);
             return;
         }
         int iBuildingID = Converter.Bytes2Int(msg.byteData);

@@ -568,8 +568,9 @@ public class TownTests : IDisposable
             Assert.Equal(2, req.iType);
             Assert.Equal(12, VisitNetMsg.m_iBattleLevel);
 
-            // Entering again, the player is back in the own town, where a click only scares the worker.
-            TestSetup.Enter(server, new CMD_G_MasterData { dwUserID = 77 });
+            // Back in the own town, a click only scares the worker.
+            server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_ENTER_FINISH, new byte[0]);
+            TestSetup.RunUntil(() => BuildingManager.GetTownType() == BuildingManager.TownType.Own);
             UICamera.Click(worker.gameObject);
             Assert.Equal("又想抓我干苦力，快逃啊！", GameObject.Find("Anchor/PanelUI 3 Toast").GetComponentInChildren<Toast>().m_lbText.text);
         }
