@@ -29,6 +29,8 @@ public class CityMain : GameMsgHandler
         RegisterNetEvent(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_UPGRADE_BUILD_FINISH);
         RegisterNetEvent(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_PLAYER_DATA);
         RegisterNetEvent(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ENTER_FINISH);
+        RegisterNetEvent(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BUILDING_INFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_SEEK, CMD_GAME.SUB_G_SEEK_ENTER_TOWN_SUC);
     }
 
     public static void SendBuildingRequest(CMD_GAME sub, int iBuildingID)
@@ -62,10 +64,28 @@ public class CityMain : GameMsgHandler
         // Once in the town, it gets as many workers as the player may have, and the guide is set up.
         if (msg.dwSubID == (uint)CMD_GAME.SUB_G_ENTER_FINISH)
         {
+            // The town entered is the player's own.
+            BuildingManager.m_townType = BuildingManager.TownType.Own;
             EnterGame.bGuideInit = true;
             int iNew = TownMain.GetMasterInfo().iMaxWorker - WorkerMain.m_createdWorker.Count;
             for (int i = 0; i < iNew; i++)
                 Worker.CreateWorker(E_WorkerType.eNomal);
+            return;
+        }
+        // The town's buildings, on entering.
+        if (msg.dwSubID == (uint)CMD_GAME.SUB_G_BUILDING_INFO)
+        {
+            foreach (CMD_G_BuildingInfo info in Converter.Bytes2Structs<CMD_G_BuildingInfo>(msg.byteData))
+                BuildingManager.SetBuilding(info);
+            if (MasterWnd.Wnd != null)
+                MasterWnd.Wnd.UpdateDisplay(null);
+            return;
+        }
+        // A rival's town is entered: its owner is kept for the workers' kidnap requests there.
+        if (msg.dwSubID == (uint)CMD_GAME.SUB_G_SEEK_ENTER_TOWN_SUC)
+        {
+            PlayerData.GlobalData[36] = Converter.Bytes2Struct<CMD_G_EnterTown_Others_Suc>(msg.byteData);
+            BuildingManager.m_townType = BuildingManager.TownType.SpiteVisit;
             return;
         }
         int iBuildingID = Converter.Bytes2Int(msg.byteData);
