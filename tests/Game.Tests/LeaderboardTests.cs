@@ -33,6 +33,14 @@ public class LeaderboardTests : TestSetup
         return m_Server.WaitFor((uint)CMD_GAME.MAIN_G_TOP_ENV, (uint)sub).Payload;
     }
 
+    /// <summary>The server sends the plunder ranking's reward state; frames run until it is stored.</summary>
+    void Status(CMD_GAME sub, byte state)
+    {
+        CMD_G_RankingListStatus status = new CMD_G_RankingListStatus { iType = ENUM_RANKING_LIST_TYPE.PLUNDER, iRewardStaus = state };
+        m_Server.Send((uint)CMD_GAME.MAIN_G_TOP_ENV, (uint)sub, Converter.Struct2Bytes(status));
+        RunUntil(() => status.Equals(PlayerData.MyData[(int)CMD_GAME.MAIN_G_TOP_ENV, (int)ENUM_RANKING_LIST_TYPE.PLUNDER]));
+    }
+
     static string Digits(ArtDigits digits)
     {
         return string.Concat(digits.GetComponentsInChildren<UISprite>().Where(s => s.gameObject.activeSelf).Select(s => s.spriteName));
@@ -111,8 +119,7 @@ public class LeaderboardTests : TestSetup
     [Fact]
     public void PlunderRowsCarryTheRanksReward()
     {
-        PlayerData.MyData[(int)CMD_GAME.MAIN_G_TOP_ENV, (int)ENUM_RANKING_LIST_TYPE.PLUNDER] =
-            new CMD_G_RankingListStatus { iType = ENUM_RANKING_LIST_TYPE.PLUNDER, iRewardStaus = (byte)ENUM_RANKING_LIST_AWARD_STAUS.GOT_AWARD };
+        Status(CMD_GAME.SUB_G_RANKINGLIST_INFO, (byte)ENUM_RANKING_LIST_AWARD_STAUS.GOT_AWARD);
         LBPlunderItem mine = Row<LBPlunderItem>();
         mine.SetData(77, 0, "Me", 20, 1, 321, "Wolves");
         LeaderboardItemSlot slot = mine.GetComponentInChildren<LeaderboardItemSlot>();
@@ -138,8 +145,7 @@ public class LeaderboardTests : TestSetup
     [Fact]
     public void TheRewardReplyMarksTheClaimingSlotClaimed()
     {
-        PlayerData.MyData[(int)CMD_GAME.MAIN_G_TOP_ENV, (int)ENUM_RANKING_LIST_TYPE.PLUNDER] =
-            new CMD_G_RankingListStatus { iType = ENUM_RANKING_LIST_TYPE.PLUNDER };
+        Status(CMD_GAME.SUB_G_RANKINGLIST_INFO, 0);
         LBPlunderItem mine = Row<LBPlunderItem>();
         mine.SetData(77, 0, "Me", 20, 1, 321, "Wolves");
         LeaderboardItemSlot slot = mine.GetComponentInChildren<LeaderboardItemSlot>();
@@ -147,8 +153,13 @@ public class LeaderboardTests : TestSetup
         Assert.NotEqual("gd_436", icon.spriteName);
         UICamera.Click(slot.gameObject);
         Sent(CMD_GAME.SUB_G_TOP_REWARD);
-        m_Server.Send((uint)CMD_GAME.MAIN_G_TOP_ENV, (uint)CMD_GAME.SUB_G_TOP_REWARD_SUC, new byte[0]);
-        RunUntil(() => icon.spriteName == "gd_436");
+        Status(CMD_GAME.SUB_G_TOP_REWARD_SUC, (byte)ENUM_RANKING_LIST_AWARD_STAUS.GOT_AWARD);
+        Assert.Equal("gd_436", icon.spriteName);
+
+        // The claimed state is kept: the row made again shows it.
+        mine = Row<LBPlunderItem>();
+        mine.SetData(77, 0, "Me", 20, 1, 321, "Wolves");
+        Assert.Equal("gd_436", mine.GetComponentInChildren<LeaderboardItemSlot>().Obj.spIcon.spriteName);
     }
 
     [Fact]
