@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 
 /// <summary>
-/// 活动消息：领取、礼品码、礼物、转盘请求，以及服务器推送的活动数据
+/// 活动消息：领取、礼品码、礼物、转盘请求，以及服务器推送的活动数据、龙珠和跨服战状态、活动公告
 /// </summary>
 public class ActivitiesNetMsg : GameMsgHandler
 {
@@ -41,6 +41,11 @@ public class ActivitiesNetMsg : GameMsgHandler
         Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_NO_DIAMOND, TurntableFail);
         Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_NO_GOLD, TurntableFail);
         Regist(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_NO_TIMES, TurntableFail);
+        Regist(CMD_GAME.MAIN_G_DRAGON_BALL, CMD_GAME.SUB_G_DRAGONBALL, DragonBallInfo);
+        Regist(CMD_GAME.MAIN_G_DRAGON_BALL, CMD_GAME.SUB_G_DRAGONBALL_WISHING_SUC, DragonBallWished);
+        Regist(CMD_GAME.MAIN_G_CROSS_SERVER, CMD_GAME.SUB_G_CROSS_SERVER_BASEINFO, CrossServerBaseInfo);
+        Regist(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ACTIVENOTICE, ActiveNotice);
+        Regist(CMD_GAME.MAIN_G_CHAT_CITY, CMD_GAME.SUB_G_ACTIVENOTICE_UPDATA, ActiveNotice);
     }
 
     private void Regist(CMD_GAME main, CMD_GAME sub, ReceiveMsg parser)
@@ -260,6 +265,46 @@ public class ActivitiesNetMsg : GameMsgHandler
             case CMD_GAME.SUB_G_TURNTABLE_NO_TIMES:
                 Toast.Show(UILabelEx.Get("您的次数已用完！"), null);
                 break;
+        }
+    }
+
+    /// <summary>
+    /// 龙珠信息；龙珠活动的状态和按钮随之变化
+    /// </summary>
+    private void DragonBallInfo(CMD_Net_Mes netData)
+    {
+        CMD_G_DragonBallInfo info = Converter.Bytes2Struct<CMD_G_DragonBallInfo>(netData.byteData);
+        DragonBallData.myData.m_iBallCount = info.iBallCount;
+        DragonBallData.myData.m_bWished = info.bWished != 0;
+        ActivityButtonList.UpdateDisplay();
+    }
+
+    private void DragonBallWished(CMD_Net_Mes netData)
+    {
+        DragonBallData.myData.m_bWished = true;
+        ActivityButtonList.UpdateDisplay();
+    }
+
+    /// <summary>
+    /// 跨服战状态，部落对战和部落BOSS活动开启与否随之变化
+    /// </summary>
+    private void CrossServerBaseInfo(CMD_Net_Mes netData)
+    {
+        CMD_G_CrossServerBaseInfo info = Converter.Bytes2Struct<CMD_G_CrossServerBaseInfo>(netData.byteData);
+        ServerClanPvPData.myData.m_eState = (ServerClanPvPState)info.iState;
+        ActivityButtonList.UpdateDisplay();
+    }
+
+    /// <summary>
+    /// 活动公告：登录时和更新时都带来全部公告，按到达顺序存放，公告窗口显示第一条
+    /// </summary>
+    private void ActiveNotice(CMD_Net_Mes netData)
+    {
+        CMD_G_Announcement[] list = Converter.Bytes2Structs<CMD_G_Announcement>(netData.byteData);
+        PlayerData.GlobalData[(int)GlobalDataType.AnnouncementInfo] = null;
+        for (int i = 0; i < list.Length; i++)
+        {
+            PlayerData.GlobalData[(int)GlobalDataType.AnnouncementInfo, i] = list[i];
         }
     }
 

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-/// <summary>A server announcement (GlobalData[GlobalDataType.AnnouncementInfo], keyed by id).</summary>
+/// <summary>A server announcement (GlobalData[GlobalDataType.AnnouncementInfo], keyed by its place in the server's list).</summary>
 [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
 public struct CMD_G_Announcement
 {

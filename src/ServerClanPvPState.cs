@@ -4,4 +4,5 @@
 public enum ServerClanPvPState
 {
     Close,  ///未开启
+    Open,   ///进行中
 }

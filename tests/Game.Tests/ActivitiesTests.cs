@@ -40,6 +40,13 @@ public partial class ActivitiesTests : TestSetup
         RunUntil(done);
     }
 
+    /// <summary>The server sends the dragon-ball state; frames run until done holds.</summary>
+    void DragonBall(CMD_GAME sub, Func<bool> done, params CMD_G_DragonBallInfo[] info)
+    {
+        m_Server.Send((uint)CMD_GAME.MAIN_G_DRAGON_BALL, (uint)sub, Converter.Structs2Bytes(info));
+        RunUntil(done);
+    }
+
     Frame Request(CMD_GAME sub)
     {
         return m_Server.WaitFor((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)sub);
@@ -79,11 +86,11 @@ public partial class ActivitiesTests : TestSetup
         Assert.True(ActivitiesData.HasTypeActivity(20));
 
         // States that other systems give: the dragon balls and the daily wheel.
-        DragonBallData.myData.m_bWished = false;
+        DragonBall(CMD_GAME.SUB_G_DRAGONBALL, () => DragonBallData.myData.m_iBallCount == 3, new CMD_G_DragonBallInfo { iBallCount = 3 });
         Assert.Equal(1, ActivitiesData.GetByID(40).GetCompeleteState());
-        DragonBallData.myData.m_bWished = true;
+        DragonBall(CMD_GAME.SUB_G_DRAGONBALL_WISHING_SUC, () => DragonBallData.myData.WisingFinish());
         Assert.Equal(2, ActivitiesData.GetByID(40).GetCompeleteState());
-        DragonBallData.myData.m_bWished = false;
+        DragonBall(CMD_GAME.SUB_G_DRAGONBALL, () => !DragonBallData.myData.WisingFinish(), new CMD_G_DragonBallInfo { iBallCount = 3 });
         Assert.Equal(2, ActivitiesData.GetByID(22).GetCompeleteState());
 
         // Open, waiting or closed, with the seconds left counting down.
@@ -92,6 +99,23 @@ public partial class ActivitiesTests : TestSetup
         long left = ActivitiesData.GetByID(22).GetStatusTime();
         Host.RunFor(3f);
         Assert.Equal(left - 3, ActivitiesData.GetByID(22).GetStatusTime());
+    }
+
+    [Fact]
+    public void TheClanPvPActivityIsOpenWhileTheCrossServerStateSaysSo()
+    {
+        Send(CMD_GAME.SUB_G_ACTIVE_INFO_UPDATE, () => ActivitiesData.rewardsEx.Count == 1, Def(38, 38, 0));
+        Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => ActivitiesData.GetByID(38) != null, State(38, 0));
+        Assert.Equal(2, ActivitiesData.GetByID(38).GetCompeleteState());
+        CrossServer(ServerClanPvPState.Open, 1);
+        CrossServer(ServerClanPvPState.Close, 2);
+    }
+
+    void CrossServer(ServerClanPvPState state, int status)
+    {
+        m_Server.Send((uint)CMD_GAME.MAIN_G_CROSS_SERVER, (uint)CMD_GAME.SUB_G_CROSS_SERVER_BASEINFO,
+            Converter.Struct2Bytes(new CMD_G_CrossServerBaseInfo { iState = (int)state }));
+        RunUntil(() => ActivitiesData.GetByID(38).GetCompeleteState() == status);
     }
 
     /// <summary>Goals of type 1 (top up) and 6 (lord level), and the first-charge popup type.</summary>

@@ -205,13 +205,22 @@ public class WindowTests
         Assert.Equal("icon_stage", sp1.spriteName);
     }
 
+    /// <summary>The server sends the activity notices; frames run until the last is stored.</summary>
+    static void Notices(GameServer game, CMD_GAME main, CMD_GAME sub, params string[] texts)
+    {
+        CMD_G_Announcement[] list = System.Array.ConvertAll(texts, t => new CMD_G_Announcement { cContent = t });
+        game.Send((uint)main, (uint)sub, Converter.Structs2Bytes(list));
+        TestSetup.RunUntil(() => list[list.Length - 1].Equals(PlayerData.GlobalData[(int)GlobalDataType.AnnouncementInfo, list.Length - 1])
+            && PlayerData.GlobalData.GetDict((int)GlobalDataType.AnnouncementInfo).Count == list.Length);
+    }
+
     [Fact]
     public void ActiveNocticeShowsTheFirstAnnouncementAndClosesFromButtonOrOutside()
     {
         TestSetup.Roots();
-        PlayerData.GlobalData[(int)GlobalDataType.AnnouncementInfo] = null;
-        PlayerData.GlobalData[(int)GlobalDataType.AnnouncementInfo, 1] = new CMD_G_Announcement { cContent = "今晚停服维护" };
-        PlayerData.GlobalData[(int)GlobalDataType.AnnouncementInfo, 2] = new CMD_G_Announcement { cContent = "新活动" };
+        using GameServer game = new GameServer(0);
+        TestSetup.Connect(game, typeof(ActivitiesNetMsg));
+        Notices(game, CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ACTIVENOTICE, "今晚停服维护", "新活动");
         MasterWnd.Create("ActiveNoctice");
         ActiveNoctice wnd = MasterWnd.GetInstance<ActiveNoctice>();
         Host.RunFrames(2);
@@ -223,9 +232,12 @@ public class WindowTests
         Assert.True(wnd == null);
         Assert.Null(MasterWnd.Wnd);
 
+        // An update brings the whole list again.
+        Notices(game, CMD_GAME.MAIN_G_CHAT_CITY, CMD_GAME.SUB_G_ACTIVENOTICE_UPDATA, "新活动");
         MasterWnd.Create("ActiveNoctice");
         wnd = MasterWnd.GetInstance<ActiveNoctice>();
         Host.RunFrames(2);
+        Assert.Equal("新活动", wnd.m_lbAnnouncement.textLabel.text);
         UICamera.Click(wnd.transform.Find("_Collider").gameObject);
         Host.RunFor(0.5f);
         Assert.True(wnd == null);
