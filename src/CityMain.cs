@@ -29,6 +29,7 @@ public class CityMain : GameMsgHandler
         RegisterNetEvent(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_UPGRADE_BUILD_FINISH);
         RegisterNetEvent(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_PLAYER_DATA);
         RegisterNetEvent(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ENTER_FINISH);
+        RegisterNetEvent(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_MASTER_INFO);
     }
 
     public static void SendBuildingRequest(CMD_GAME sub, int iBuildingID)
@@ -57,6 +58,12 @@ public class CityMain : GameMsgHandler
             PlayerData.MyData = new PlayerData();
             PlayerData.MyData[(int)PQT_Data.Master] = master;
             PlayerInfo.m_dwGameID = master.dwUserID;
+            return;
+        }
+        // Later master records (gold, diamonds, stamina spent or gained) replace the stored one; the player's other data stays.
+        if (msg.dwSubID == (uint)CMD_GAME.SUB_G_MASTER_INFO)
+        {
+            PlayerData.MyData[(int)PQT_Data.Master] = Converter.Bytes2Struct<CMD_G_MasterData>(msg.byteData);
             return;
         }
         // Once in the town, it gets as many workers as the player may have, and the guide is set up.
