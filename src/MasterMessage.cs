@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The master module's requests to the game server: windows send them by name through Send. It
-/// also takes the daily activeness replies into the player's data and the activeness window.
+/// also takes the daily activeness replies into the player's data and the activeness window, and
+/// the sign-in, talents, armies, cooldowns and held tasks the server sends into their stores.
 /// </summary>
 public class MasterMessage : GameMsgHandler
 {
@@ -21,6 +22,15 @@ public class MasterMessage : GameMsgHandler
         RegisterNetEvent(CMD_GAME.MAIN_G_SYNC_DATA, CMD_GAME.SUB_G_DAILY_QUEST);
         RegisterNetEvent(CMD_GAME.MAIN_G_DAILY_EVENT, CMD_GAME.SUB_G_DAILY_QUEST_INFO);
         RegisterNetEvent(CMD_GAME.MAIN_G_DAILY_EVENT, CMD_GAME.SUB_G_DAILY_QUEST_FINISH);
+        RegisterNetEvent(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_SIGN_INFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_DAILY_EVENT, CMD_GAME.SUB_G_SIGN_REWARD_SUC);
+        RegisterNetEvent(CMD_GAME.MAIN_G_SYNC_DATA, CMD_GAME.SUB_G_TALENT_INFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_LEARN_TALENT_SUC);
+        RegisterNetEvent(CMD_GAME.MAIN_G_SYNC_DATA, CMD_GAME.SUB_G_ARMY_INFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_UPDATA_ARMY_INFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_SYNC_DATA, CMD_GAME.SUB_G_COOLDOWN_INFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_CD_DATA);
+        RegisterNetEvent(CMD_GAME.MAIN_G_SYNC_DATA, CMD_GAME.SUB_G_TASK_INFO);
     }
 
     public override void HandleNetMsg(CMD_Net_Mes netData)
@@ -41,6 +51,39 @@ public class MasterMessage : GameMsgHandler
                 PlayerData.MyData.GetData<CMD_G_ActiveData>(DATATYPE.DAILY).bReward[iLevel - 1] = 1;
                 if (wnd != null)
                     wnd.UpdateDisplay(iLevel);
+                break;
+            case CMD_GAME.SUB_G_SIGN_INFO:
+                PlayerData.MyData[(int)PlayerDataType.SignIn] = Converter.Bytes2Struct<CMD_G_DailyLogin>(netData.byteData);
+                if (MasterWnd.GetInstance<WndDaily>() != null)
+                    MasterWnd.Wnd.UpdateDisplay(null);
+                break;
+            case CMD_GAME.SUB_G_SIGN_REWARD_SUC:
+                // Today's reward is taken.
+                CMD_G_DailyLogin login = PlayerData.MyData.GetData<CMD_G_DailyLogin>((int)PlayerDataType.SignIn);
+                login.bReward = 1;
+                PlayerData.MyData[(int)PlayerDataType.SignIn] = login;
+                if (MasterWnd.GetInstance<WndDaily>() != null)
+                    MasterWnd.Wnd.UpdateDisplay(null);
+                break;
+            case CMD_GAME.SUB_G_TALENT_INFO:
+            case CMD_GAME.SUB_G_LEARN_TALENT_SUC:
+                // A stored talent is a learned one.
+                foreach (CMD_G_TalentData talent in Converter.Bytes2Structs<CMD_G_TalentData>(netData.byteData, 0))
+                    PlayerData.MyData[4, talent.iID] = talent;
+                break;
+            case CMD_GAME.SUB_G_ARMY_INFO:
+            case CMD_GAME.SUB_G_UPDATA_ARMY_INFO:
+                foreach (CMD_G_ArmyInfo army in Converter.Bytes2Structs<CMD_G_ArmyInfo>(netData.byteData, 0))
+                    PlayerData.MyData[(int)PQT_Data.Army, army.iArmyID] = army;
+                break;
+            case CMD_GAME.SUB_G_COOLDOWN_INFO:
+            case CMD_GAME.SUB_G_CD_DATA:
+                foreach (CMD_G_CooldownData cd in Converter.Bytes2Structs<CMD_G_CooldownData>(netData.byteData, 0))
+                    PlayerData.MyData[(int)CMD_GAME.MAIN_G_COOLDOWN, cd.iCDType] = cd;
+                break;
+            case CMD_GAME.SUB_G_TASK_INFO:
+                foreach (CMD_G_TaskData task in Converter.Bytes2Structs<CMD_G_TaskData>(netData.byteData, 0))
+                    TASKS.m_taskData[task.iTaskID] = task;
                 break;
             default:
                 foreach (CMD_G_DailyQuestData quest in Converter.Bytes2Structs<CMD_G_DailyQuestData>(netData.byteData, 0))

@@ -97,7 +97,8 @@ public class ClanTests : TestSetup
     public void BlessingsFollowTheChosenArmyAndBlessingRaisesALevel()
     {
         Members();
-        PlayerData.MyData[(int)PQT_Data.Army, 201] = new CMD_G_ArmyInfo() { iArmyID = 201, iArmyGrade = 2 };
+        m_Server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_ARMY_INFO, Converter.Structs2Bytes(new[] { new CMD_G_ArmyInfo() { iArmyID = 201, iArmyGrade = 2 } }));
+        RunUntil(() => PlayerData.MyData.hasData((int)PQT_Data.Army, 201));
         ClanViewScience wnd = Open<ClanViewScience>("Clan/ClanViewScience");
         Assert.Equal("我的贡献值：[e25c00]500[-]", wnd.lbDonate.text);
         ArmySlot[] slots = wnd.pnClip.GetComponentsInChildren<ArmySlot>();
@@ -220,7 +221,9 @@ public class ClanTests : TestSetup
     {
         Members();
         SendBoss(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_INFO, 600);
-        PlayerData.MyData[14, 8] = new CMD_G_CooldownData() { leftTime = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 125 };
+        m_Server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_COOLDOWN_INFO,
+            Converter.Structs2Bytes(new[] { new CMD_G_CooldownData() { iCDType = 8, leftTime = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 125 } }));
+        RunUntil(() => PlayerData.MyData.hasData(14, 8));
         ClanWndTimeBoss wnd = Open<ClanWndTimeBoss>("WndClanTimeBossBattle");
         Assert.StartsWith("复活剩余时间：02:0", wnd.m_lbBattleCD.text);
         UICamera.Click(wnd.m_btBattle);

@@ -159,7 +159,8 @@ public class ForgeTests : TestSetup
     public void TalentNodesShowTheirStateAndTheSelectedOneInTheWindow()
     {
         Master(0);
-        PlayerData.MyData[4, 1] = new CMD_G_TalentData { iID = 1 };
+        m_Server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_TALENT_INFO, Converter.Structs2Bytes(new[] { new CMD_G_TalentData { iID = 1 } }));
+        RunUntil(() => PlayerData.MyData.hasData(4, 1));
         MasterWnd.Create("MasterTalent");
         MasterTalent wnd = (MasterTalent)MasterWnd.Wnd;
         Host.RunFrame();

@@ -72,7 +72,13 @@ public class GuideTests
         Assert.False(GuideStory.AcceptTask(1001));
         Assert.Null(Dialog());
 
-        TASKS.m_taskData.Add(1000, 0);
+        // The server sends the tasks the player holds.
+        using (GameServer game = new GameServer(0))
+        {
+            TestSetup.Connect(game, typeof(MasterMessage));
+            game.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_TASK_INFO, Converter.Structs2Bytes(new[] { new CMD_G_TaskData { iTaskID = 1000 } }));
+            TestSetup.RunUntil(() => TASKS.m_taskData.ContainsKey(1000));
+        }
         Assert.True(GuideStory.AcceptTask(1001));
         Assert.Equal("去村外看看吧。", Dialog().lbText.text);
     }

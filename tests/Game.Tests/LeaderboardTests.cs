@@ -7,7 +7,7 @@ using Xunit;
 
 public class LeaderboardTests : TestSetup
 {
-    public LeaderboardTests() : base(typeof(TopNetMsg))
+    public LeaderboardTests() : base(typeof(TopNetMsg), typeof(MasterMessage))
     {
         MasterData.Status = MasterData.MasterStatus.STAT_TOWN;
         Enter(m_Server, new CMD_G_MasterData { dwUserID = 77, iGrade = 20, iDiamond = 30 });
@@ -31,6 +31,14 @@ public class LeaderboardTests : TestSetup
     byte[] Sent(CMD_GAME sub)
     {
         return m_Server.WaitFor((uint)CMD_GAME.MAIN_G_TOP_ENV, (uint)sub).Payload;
+    }
+
+    // The server sends the challenge cooldown's end time; frames run until it is stored.
+    void Cooldown(CMD_GAME sub, long leftTime)
+    {
+        CMD_G_CooldownData cd = new CMD_G_CooldownData { iCDType = (int)ENUM_COOLDOWN.TOP_CHALLENGE_CLEARCD, leftTime = leftTime };
+        m_Server.Send((uint)(sub == CMD_GAME.SUB_G_CD_DATA ? CMD_GAME.MAIN_G_MASTER_EVENT_CITY : CMD_GAME.MAIN_G_SYNC_DATA), (uint)sub, Converter.Structs2Bytes(new[] { cd }));
+        RunUntil(() => PlayerData.MyData.GetData<CMD_G_CooldownData>(14, cd.iCDType).Equals(cd));
     }
 
     static string Digits(ArtDigits digits)
@@ -90,8 +98,7 @@ public class LeaderboardTests : TestSetup
         UICamera.Click(mine.gameObject);
         Assert.False(Pick("挑战"));
         mine.SendMessage("Challenge");
-        PlayerData.MyData[(int)CMD_GAME.MAIN_G_COOLDOWN, (long)ENUM_COOLDOWN.TOP_CHALLENGE_CLEARCD] =
-            new CMD_G_CooldownData { leftTime = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 100 };
+        Cooldown(CMD_GAME.SUB_G_COOLDOWN_INFO, GlobalMethod.CalcTotalSeconds(DateTime.Now) + 100);
         LBChainItem.Challenge(9);
         string[] toasts = Toasts();
         Assert.Equal("对不起，您不能够挑战自己。", toasts[0]);
@@ -99,7 +106,7 @@ public class LeaderboardTests : TestSetup
         Assert.Equal(2, toasts.Length);
 
         // Skipping the cooldown costs diamonds: 50 is more than the 30 the player has.
-        PlayerData.MyData[(int)CMD_GAME.MAIN_G_COOLDOWN, (long)ENUM_COOLDOWN.TOP_CHALLENGE_CLEARCD] = null;
+        Cooldown(CMD_GAME.SUB_G_CD_DATA, 0);
         LBArenaItem.Challenge(9, -50);
         Assert.NotNull(m_Window.GetComponentInChildren<MessageBox>());
         LBArenaItem.Challenge(9, -20);

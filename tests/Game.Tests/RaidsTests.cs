@@ -181,7 +181,8 @@ public class RaidsTests : TestSetup
     [Fact]
     public void SignInCalendarShowsThePastTodayAndLaterDaysAndClaimsToday()
     {
-        PlayerData.MyData[(int)PlayerDataType.SignIn] = new CMD_G_DailyLogin { iCurrent = 3 };
+        m_Server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_SIGN_INFO, Converter.Struct2Bytes(new CMD_G_DailyLogin { iCurrent = 3 }));
+        RunUntil(() => PlayerData.MyData.GetData<CMD_G_DailyLogin>((int)PlayerDataType.SignIn).iCurrent == 3);
         MasterWnd.CreateNew("WndDaily");
         Host.RunFrames(2);
         SignInEntry[] days = ((WndDaily)MasterWnd.Wnd).entries;
@@ -197,8 +198,8 @@ public class RaidsTests : TestSetup
         UICamera.Click(days[2].btnSignIn.gameObject);
         Assert.Equal(Converter.Struct2Bytes(new CMD_G_SignReward { dwUserID = 7 }), Sent(CMD_GAME.MAIN_G_DAILY_EVENT, CMD_GAME.SUB_G_SIGN_REWARD));
 
-        PlayerData.MyData[(int)PlayerDataType.SignIn] = new CMD_G_DailyLogin { iCurrent = 3, bReward = 1 };
-        MasterWnd.Wnd.UpdateDisplay(null);
+        m_Server.Send((uint)CMD_GAME.MAIN_G_DAILY_EVENT, (uint)CMD_GAME.SUB_G_SIGN_REWARD_SUC, new byte[0]);
+        RunUntil(() => days[2].goMark.activeSelf);
         Assert.Equal("已领取", days[2].goMark.GetComponentInChildren<UILabel>().text);
     }
 
