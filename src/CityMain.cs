@@ -31,6 +31,7 @@ public class CityMain : GameMsgHandler
         RegisterNetEvent(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ENTER_FINISH);
         RegisterNetEvent(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BUILDING_INFO);
         RegisterNetEvent(CMD_GAME.MAIN_G_SEEK, CMD_GAME.SUB_G_SEEK_ENTER_TOWN_SUC);
+        RegisterNetEvent(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_MASTER_INFO);
     }
 
     public static void SendBuildingRequest(CMD_GAME sub, int iBuildingID)
@@ -59,6 +60,12 @@ public class CityMain : GameMsgHandler
             PlayerData.MyData = new PlayerData();
             PlayerData.MyData[(int)PQT_Data.Master] = master;
             PlayerInfo.m_dwGameID = master.dwUserID;
+            return;
+        }
+        // Later master records (gold, diamonds, stamina spent or gained) replace the stored one; the player's other data stays.
+        if (msg.dwSubID == (uint)CMD_GAME.SUB_G_MASTER_INFO)
+        {
+            PlayerData.MyData[(int)PQT_Data.Master] = Converter.Bytes2Struct<CMD_G_MasterData>(msg.byteData);
             return;
         }
         // Once in the town, it gets as many workers as the player may have, and the guide is set up.
