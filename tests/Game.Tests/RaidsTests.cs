@@ -55,7 +55,7 @@ public class RaidsTests : TestSetup
     // The raid window as the stage window opens it, for a player with this much stamina.
     WndTrusteeship Open(int stamina)
     {
-        Enter(m_Server, new CMD_G_MasterData { dwUserID = 7, iStamina = stamina });
+        Master(m_Server, new CMD_G_MasterData { dwUserID = 7, iStamina = stamina });
         MasterWnd.Create("Duplicate/WndEnemyInfo");
         Host.RunFrame();
         UICamera.Click(((WndEnemyInfo)MasterWnd.Wnd).mButtonRaids);
@@ -208,7 +208,7 @@ public class RaidsTests : TestSetup
     [Fact]
     public void QuestRowsShowProgressAndRewardAndToggleWhenSelected()
     {
-        Enter(m_Server, new CMD_G_MasterData { iGrade = 10 });
+        Master(m_Server, new CMD_G_MasterData { dwUserID = 7, iGrade = 10 });
         m_Server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_ACTIVE_DATA, Converter.Struct2Bytes(new CMD_G_ActiveData { bReward = new byte[5] }));
         // Progress past the target is held at it.
         Quests(new CMD_G_DailyQuestData { iQuestID = 1, iCurrent = 7, iFinish = 5 }, new CMD_G_DailyQuestData { iQuestID = 2, iCurrent = 1 });

@@ -15,13 +15,6 @@ public partial class ActivitiesTests
         Send(CMD_GAME.SUB_G_ACTIVE_UPDATE, () => ActivitiesData.GetByID(states[states.Length - 1].iActiveID) != null, states);
     }
 
-    // The server sends the changed master record; frames run until it is stored.
-    void Master(CMD_G_MasterData master)
-    {
-        m_Server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_MASTER_INFO, Converter.Struct2Bytes(master));
-        RunUntil(() => Converter.Struct2Bytes(TownMain.GetMasterInfo()).SequenceEqual(Converter.Struct2Bytes(master)));
-    }
-
     static int Int(Frame f, int offset)
     {
         return BitConverter.ToInt32(f.Payload, offset);
@@ -81,7 +74,7 @@ public partial class ActivitiesTests
 
         UICamera.Click(panel.m_btBuy);
         Assert.Equal(5, Int(Request(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST), 4));
-        Master(new CMD_G_MasterData { dwUserID = 77, iDiamond = 50 });
+        Master(m_Server, new CMD_G_MasterData { dwUserID = 77, iDiamond = 50 });
         UICamera.Click(panel.m_btBuy);
         Assert.NotNull(m_Window.GetComponentInChildren<MessageBox>());
         System.Threading.Thread.Sleep(100);

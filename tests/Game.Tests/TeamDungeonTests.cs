@@ -25,13 +25,6 @@ public class TeamDungeonTests : TestSetup
         return Converter.Bytes2Struct<T>(f.Payload);
     }
 
-    // The server sends the changed master record; frames run until it is stored.
-    void Master(CMD_G_MasterData master)
-    {
-        m_Server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_MASTER_INFO, Converter.Struct2Bytes(master));
-        RunUntil(() => Converter.Struct2Bytes(TownMain.GetMasterInfo()).SequenceEqual(Converter.Struct2Bytes(master)));
-    }
-
     MessageBox Box()
     {
         return m_Window.GetComponentInChildren<MessageBox>();
@@ -123,16 +116,16 @@ public class TeamDungeonTests : TestSetup
         Assert.Equal("该场景难度您尚未开启", LastToast());
         UICamera.Click(rows[2].gameObject);
         Assert.Equal("该场景您尚未开启", LastToast());
-        Master(new CMD_G_MasterData() { dwUserID = 7, iGrade = 12, iStamina = 5 });
+        Master(m_Server, new CMD_G_MasterData() { dwUserID = 7, iGrade = 12, iStamina = 5 });
         UICamera.Click(rows[0].gameObject);
         Assert.Equal("体力不足", LastToast());
-        Master(new CMD_G_MasterData() { dwUserID = 7, iGrade = 9, iStamina = 20 });
+        Master(m_Server, new CMD_G_MasterData() { dwUserID = 7, iGrade = 9, iStamina = 20 });
         UICamera.Click(rows[0].gameObject);
         Assert.Equal("等级不足", LastToast());
         Assert.Equal(1, Count(CMD_GAME.SUB_G_TEAMDUPLICATE_ADDROOM));
 
         // With no reward runs left, joining asks first.
-        Master(new CMD_G_MasterData() { dwUserID = 7, iGrade = 12, iStamina = 20 });
+        Master(m_Server, new CMD_G_MasterData() { dwUserID = 7, iGrade = 12, iStamina = 20 });
         m_Server.Send((uint)CMD_GAME.MAIN_G_TEAM_DUPLICATE, (uint)CMD_GAME.SUB_G_TEAMDUPLICATE_FIGHTINGTIMES, BitConverter.GetBytes(0));
         RunUntil(() => TeamDuplicateData.mRewardCount == 0);
         UICamera.Click(rows[0].gameObject);

@@ -65,6 +65,13 @@ public abstract class TestSetup : IDisposable
         RunUntil(() => PlayerData.MyData != old);
     }
 
+    /// <summary>The server sends the changed master record; frames run until it is stored.</summary>
+    public static void Master(GameServer server, CMD_G_MasterData master)
+    {
+        server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_MASTER_INFO, Converter.Struct2Bytes(master));
+        RunUntil(() => Converter.Struct2Bytes(TownMain.GetMasterInfo()).SequenceEqual(Converter.Struct2Bytes(master)));
+    }
+
     /// <summary>The server sends a reward record (a resource and an item in the first places); frames run until it is stored.</summary>
     public static void Reward(GameServer server, int id, int resId, int resNum, int itemId = 0, int itemNum = 0)
     {

@@ -33,13 +33,6 @@ public class TurntableTests : TestSetup
         MasterData.Status = MasterData.MasterStatus.STAT_TOWN;
     }
 
-    // The server sends the changed master record; frames run until it is stored.
-    void Master(CMD_G_MasterData master)
-    {
-        m_Server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_MASTER_INFO, Converter.Struct2Bytes(master));
-        RunUntil(() => Converter.Struct2Bytes(TownMain.GetMasterInfo()).SequenceEqual(Converter.Struct2Bytes(master)));
-    }
-
     // Rewards alternate 10·(i+1) gold and item 5201 x 10·(i+1).
     static CMD_G_TurntableInfo Wheel(int id, int open, int used)
     {
@@ -148,7 +141,7 @@ public class TurntableTests : TestSetup
         UICamera.Click(panel.m_btNomal);
         panel.ClickRun();
         Push(CMD_GAME.SUB_G_TURNTABLE_UPDATE, Converter.Structs2Bytes(new[] { Wheel(1, 1, 0) }), () => TurntableData.FindTurnTableByType(1).GetLeftTime() == 3);
-        Master(new CMD_G_MasterData { dwUserID = 77, iGrade = 20, iGold = 99 });
+        Master(m_Server, new CMD_G_MasterData { dwUserID = 77, iGrade = 20, iGold = 99 });
         panel.ClickRun();
         UICamera.Click(panel.m_btSilver);
         Items(m_Server, 1, 6001, 0);
