@@ -33,17 +33,15 @@ public partial class ActivitiesTests : TestSetup
         return new CMD_G_ActiveEventDataUpdate { iActiveID = id, iActiveStatus = status, iActiveQuanity = quantity, iTimeStatus = timeStatus, iTime = time };
     }
 
-    /// <summary>The server stand-in sends the records; frames run until done holds.</summary>
+    /// <summary>The server stand-in sends the records (on the activities' main unless another is named); frames run until done holds.</summary>
     void Send<T>(CMD_GAME sub, Func<bool> done, params T[] data) where T : struct
     {
-        m_Server.Send((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)sub, Converter.Structs2Bytes(data));
-        RunUntil(done);
+        Send(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, sub, done, data);
     }
 
-    /// <summary>The server sends the dragon-ball state; frames run until done holds.</summary>
-    void DragonBall(CMD_GAME sub, Func<bool> done, params CMD_G_DragonBallInfo[] info)
+    void Send<T>(CMD_GAME main, CMD_GAME sub, Func<bool> done, params T[] data) where T : struct
     {
-        m_Server.Send((uint)CMD_GAME.MAIN_G_DRAGON_BALL, (uint)sub, Converter.Structs2Bytes(info));
+        m_Server.Send((uint)main, (uint)sub, Converter.Structs2Bytes(data));
         RunUntil(done);
     }
 
@@ -86,11 +84,11 @@ public partial class ActivitiesTests : TestSetup
         Assert.True(ActivitiesData.HasTypeActivity(20));
 
         // States that other systems give: the dragon balls and the daily wheel.
-        DragonBall(CMD_GAME.SUB_G_DRAGONBALL, () => DragonBallData.myData.m_iBallCount == 3, new CMD_G_DragonBallInfo { iBallCount = 3 });
+        Send(CMD_GAME.MAIN_G_DRAGON_BALL, CMD_GAME.SUB_G_DRAGONBALL, () => DragonBallData.myData.m_iBallCount == 3, new CMD_G_DragonBallInfo { iBallCount = 3 });
         Assert.Equal(1, ActivitiesData.GetByID(40).GetCompeleteState());
-        DragonBall(CMD_GAME.SUB_G_DRAGONBALL_WISHING_SUC, () => DragonBallData.myData.WisingFinish());
+        Send<CMD_G_DragonBallInfo>(CMD_GAME.MAIN_G_DRAGON_BALL, CMD_GAME.SUB_G_DRAGONBALL_WISHING_SUC, () => DragonBallData.myData.WisingFinish());
         Assert.Equal(2, ActivitiesData.GetByID(40).GetCompeleteState());
-        DragonBall(CMD_GAME.SUB_G_DRAGONBALL, () => !DragonBallData.myData.WisingFinish(), new CMD_G_DragonBallInfo { iBallCount = 3 });
+        Send(CMD_GAME.MAIN_G_DRAGON_BALL, CMD_GAME.SUB_G_DRAGONBALL, () => !DragonBallData.myData.WisingFinish(), new CMD_G_DragonBallInfo { iBallCount = 3 });
         Assert.Equal(2, ActivitiesData.GetByID(22).GetCompeleteState());
 
         // Open, waiting or closed, with the seconds left counting down.
