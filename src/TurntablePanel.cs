@@ -367,8 +367,8 @@ public class TurntablePanel : MasterWnd {
 
 	void ClickNomal()
 	{
-        // During a spin a tier click only restores the marker on the current tier.
-        if (m_turntable.IsRuning())
+        // During a spin or a pending draw a tier click only restores the marker on the current tier.
+        if (m_turntable.IsRuning() || m_bStartRun)
         {
             UpdateGoButton();
             return;
@@ -377,7 +377,7 @@ public class TurntablePanel : MasterWnd {
 	}
 	void ClickSilver()
 	{
-        if (m_turntable.IsRuning())
+        if (m_turntable.IsRuning() || m_bStartRun)
         {
             UpdateGoButton();
             return;
@@ -386,7 +386,7 @@ public class TurntablePanel : MasterWnd {
 	}
 	void ClickGold()
 	{
-        if (m_turntable.IsRuning())
+        if (m_turntable.IsRuning() || m_bStartRun)
         {
             UpdateGoButton();
             return;

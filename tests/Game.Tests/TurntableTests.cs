@@ -166,6 +166,9 @@ public class TurntableTests : TestSetup
         Frame draw = m_Server.WaitFor((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_TURNTABLE_DRAW);
         Assert.Equal(2, BitConverter.ToInt32(draw.Payload, 4));
         Assert.Equal(MasterData.MasterStatus.STAT_TURNTABLE, MasterData.Status);
+        // A tier picked while the draw is pending keeps the drawn tier.
+        UICamera.Click(panel.m_btGold);
+        Assert.Equal("txt_zuoyue", panel.m_spSelectName.spriteName);
 
         // Both go out together, so that the spin has not ended by the time the broadcast is taken.
         m_Server.Send((uint)CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, (uint)CMD_GAME.SUB_G_TURNTABLE_REWARD, Converter.Struct2Bytes(new CMD_G_TurntableReward { iTurntableID = 2, iRewardIndex = 3 }));
