@@ -52,12 +52,12 @@ public class WndLoginGiftPackage : MasterWnd {
 		AssetBundleLoader.GetPrefab("DynamicPrefabs/LoginGitfPackageItem");
 		for(int i = 0;i < activityIDList.Count;i++)
 		{
-			// The callback reads i when it runs; if it runs after the loop ends, i equals the
-			// count.
+			// The callback may run after the loop ends, so it reads its own copy of i.
+			int index = i;
 			AssetBundleLoader.AddChild(grid.gameObject,"DynamicPrefabs/LoginGitfPackageItem",ActivitiesData.GetByID(activityIDList[i]),(GameObject go) => {
 				LoginGitfPackageItem item = go.GetComponent<LoginGitfPackageItem>();
-				item.lb_day.text = UILabelEx.Format("第{0}天", i + 1);
-				loginGiftPackageItemList.Add(activityIDList[i],item);
+				item.lb_day.text = UILabelEx.Format("第{0}天", index + 1);
+				loginGiftPackageItemList.Add(activityIDList[index],item);
 			} );
 		}
 		grid.Reposition ();
