@@ -38,10 +38,10 @@ public class ItemMove : MonoBehaviour {
 		curMapWidth = mapWidth;
 		scaleMax = 1;											//背景可放大倍数
 		// The smallest scale is the one at which the map still fills the screen on both axes; for
-		// a 2048x1536 map on a 1136x640 view it is min(0.417, 0.555) = 0.417.
+		// a 2048x1536 map on a 1136x640 view it is max(0.417, 0.555) = 0.555.
 		scaleMin = screenHeight/mapHeight;						//背景至少显示整个画面大小,图放不能小于这个长或宽的缩放
 		float scaleX = screenWidth/mapWidth;
-		if(scaleMin > scaleX)
+		if(scaleMin < scaleX)
 			scaleMin = scaleX;
 
 		// A position set before Start is clamped only now, because the limits depend on the screen
@@ -103,14 +103,14 @@ public class ItemMove : MonoBehaviour {
 	//移动边界检测
 	public Vector3 LimitBoundary(Vector3 pos)
 	{
-		// The limits use the unscaled map size, so zooming changes curMapWidth but not how far the
-		// map can be panned. When the map is smaller than the screen, it is locked to center.
-		limitRight = (mapWidth-screenWidth)/2;
+		// The limits use the zoomed map size. When the map is smaller than the screen, it is locked
+		// to center.
+		limitRight = (curMapWidth-screenWidth)/2;
 		if(limitRight <0)
 			limitRight = 0;
 		limitLeft = -limitRight;
 
-		limitUp = (mapHeight-screenHeight)/2;
+		limitUp = (curMapHeight-screenHeight)/2;
 		if(limitUp<0)
 			limitUp =0;
 		limitDown = -limitUp;

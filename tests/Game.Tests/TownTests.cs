@@ -128,6 +128,14 @@ public class TownTests : IDisposable
         Assert.Equal(new Vector3(420f, 50f, 0f), map.transform.localPosition);
         map.SendMessage("OnDrag", new Vector2(-2000f, -900f));
         Assert.Equal(new Vector3(-520f, -180f, 0f), map.transform.localPosition);
+
+        // Pinched out fully, the map still covers the screen, and pans only to its zoomed edges.
+        Touch a = new Touch(new Vector2(0f, 0f), new Vector2(-10f, 0f), TouchPhase.Moved), b = new Touch(new Vector2(100f, 0f), new Vector2(10f, 0f), TouchPhase.Moved);
+        for (int i = 0; i < 30; i++)
+            typeof(ItemMove).GetMethod("OnScale", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(map, new object[] { a, b });
+        Assert.Equal(0.64f, map.transform.localScale.x);
+        map.SendMessage("OnDrag", new Vector2(2000f, 900f));
+        Assert.Equal(new Vector3(160f, 0f, 0f), map.transform.localPosition);
     }
 
     [Fact]
