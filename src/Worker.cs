@@ -361,7 +361,11 @@ public class Worker : CityObject
             if (taskNode.eState != E_WorkerMainState.eNoJob)
             {
                 BuildingDataInfo data = BuildingManager.GetBuildingData(taskNode.iBuildingID);
-                GoToBuilding(data == null ? null : data.buildingModel, taskNode.eState);
+                // Work for a building the town no longer has is dropped for the next in line.
+                if (data == null)
+                    CompleteWork();
+                else
+                    GoToBuilding(data.buildingModel, taskNode.eState);
             }
             else
             {

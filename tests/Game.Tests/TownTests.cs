@@ -563,6 +563,23 @@ public class TownTests : IDisposable
     }
 
     [Fact]
+    public void WorkerProducesFoodAndDropsTheWorkOfAGoneBuilding()
+    {
+        using (GameServer server = City(0))
+        {
+            Worker worker = NewWorker(server);
+            worker.GoToBuilding(Building(server, 5, 3, 3, 40).buildingModel, E_WorkerMainState.eProductFood);
+            TestSetup.RunUntil(() => worker.subState == E_WorkerSubState.eProduct);
+            Assert.Equal("ro_cut", worker.m_sprite.spriteName);
+
+            // Work waiting for a building the town no longer has is dropped.
+            WorkerMain.SaveWorkTask(new WorkerTaskNode { iBuildingID = 9, eState = E_WorkerMainState.eProductFood });
+            worker.CompleteWork();
+            Assert.Equal(E_WorkerMainState.eNoJob, worker.mainState);
+        }
+    }
+
+    [Fact]
     public void WorkerInARivalTownIsKidnappedOnAClick()
     {
         using (GameServer server = City(0))
