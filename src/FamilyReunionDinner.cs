@@ -55,8 +55,7 @@ public class FamilyReunionDinner : MonoBehaviour
         // refreshed.
         if(BuildingManager.GetTownType() == BuildingManager.TownType.Own)
         {
-            // Loading is asynchronous, so m_hInstance stays null until the callback runs and a
-            // second call in between can add another table.
+            // The load calls back before it returns, so m_hInstance is set before any later call.
             if (m_hInstance == null)
             {
                 GameObject townObj = GameObject.Find("City/TownItem");

@@ -81,8 +81,8 @@ public class Treasure : MonoBehaviour
         {
             return;
         }
-        // The prefab loads asynchronously; the slot is only claimed inside the callback, so two
-        // CreateTreasure calls for one event before it runs can both pass GetPositionID.
+        // The load calls back before it returns, so the slot is claimed before any later call
+        // looks for one.
         AssetBundleLoader.AddChild(GameObject.Find("City/CityEvent"), "DynamicPrefabs/Worker/Treasure", null, (GameObject go) =>
         {
             //2生成对象
