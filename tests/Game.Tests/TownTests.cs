@@ -128,6 +128,14 @@ public class TownTests : IDisposable
         Assert.Equal(new Vector3(420f, 50f, 0f), map.transform.localPosition);
         map.SendMessage("OnDrag", new Vector2(-2000f, -900f));
         Assert.Equal(new Vector3(-520f, -180f, 0f), map.transform.localPosition);
+
+        // Pinched out fully, the map still covers the screen, and pans only to its zoomed edges.
+        Touch a = new Touch(new Vector2(0f, 0f), new Vector2(-10f, 0f), TouchPhase.Moved), b = new Touch(new Vector2(100f, 0f), new Vector2(10f, 0f), TouchPhase.Moved);
+        for (int i = 0; i < 30; i++)
+            typeof(ItemMove).GetMethod("OnScale", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(map, new object[] { a, b });
+        Assert.Equal(0.64f, map.transform.localScale.x);
+        map.SendMessage("OnDrag", new Vector2(2000f, 900f));
+        Assert.Equal(new Vector3(160f, 0f, 0f), map.transform.localPosition);
     }
 
     [Fact]
@@ -551,6 +559,23 @@ public class TownTests : IDisposable
             SendEvent(server, CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_TIMEOUT_EVENT, 7, 0, EventNetMsg.EVENT_TYPE_WORKER);
             TestSetup.RunUntil(() => worker.mainState == E_WorkerMainState.eNoJob);
             Assert.Equal(0, WorkerMain.GetAndDeleteSavedEvent());
+        }
+    }
+
+    [Fact]
+    public void WorkerProducesFoodAndDropsTheWorkOfAGoneBuilding()
+    {
+        using (GameServer server = City(0))
+        {
+            Worker worker = NewWorker(server);
+            worker.GoToBuilding(Building(server, 5, 3, 3, 40).buildingModel, E_WorkerMainState.eProductFood);
+            TestSetup.RunUntil(() => worker.subState == E_WorkerSubState.eProduct);
+            Assert.Equal("ro_cut", worker.m_sprite.spriteName);
+
+            // Work waiting for a building the town no longer has is dropped.
+            WorkerMain.SaveWorkTask(new WorkerTaskNode { iBuildingID = 9, eState = E_WorkerMainState.eProductFood });
+            worker.CompleteWork();
+            Assert.Equal(E_WorkerMainState.eNoJob, worker.mainState);
         }
     }
 
