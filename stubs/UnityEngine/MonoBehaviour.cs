@@ -17,6 +17,8 @@ namespace UnityEngine
             return Scene.StartCoroutine(this, routine);
         }
 
+        public void StopAllCoroutines() { Scene.StopCoroutines(this); }
+
         public void Invoke(string methodName, float time) { Scene.Invoke(this, methodName, time); }
     }
 }

@@ -81,6 +81,11 @@ namespace UnityEngine
             return r.handle;
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            s_routines.RemoveAll(r => r.owner == owner && r.invoke == null);
+        }
+
         internal static void Invoke(MonoBehaviour owner, string name, float time)
         {
             s_routines.Add(new Routine { owner = owner, invoke = name, until = Time.time + time, frame = Time.frameCount });
@@ -118,6 +123,7 @@ namespace UnityEngine
         {
             foreach (Routine r in s_routines.ToArray())
             {
+                if (!s_routines.Contains(r)) continue;
                 if (r.owner.m_destroyed || (r.invoke == null && !r.owner.gameObject.activeInHierarchy))
                 {
                     s_routines.Remove(r);
