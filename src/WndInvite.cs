@@ -119,6 +119,8 @@ public class WndInvite : WndBase
             InterfaceInit();
             AssetBundleLoader.LoadPrefab("DynamicPrefabs/TeamDuplicate/InviteList", (go) =>
             {
+                // A rebuild still adding rows stops, so the new one starts from an empty list.
+                StopAllCoroutines();
                 StartCoroutine(ListInit());
             });
         }

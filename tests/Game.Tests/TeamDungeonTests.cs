@@ -233,9 +233,9 @@ public class TeamDungeonTests : TestSetup
         m_Server.Send((uint)CMD_GAME.MAIN_G_SYNC_DATA, (uint)CMD_GAME.SUB_G_FRIEND_INFO, Converter.Structs2Bytes(new CMD_G_FriendData[]
         {
             new CMD_G_FriendData() { dwF_UID = 21, cF_NickName = "Bob", iF_Grade = 5 }, new CMD_G_FriendData() { dwF_UID = 22, cF_NickName = "Amy", iF_Grade = 6 },
-            new CMD_G_FriendData() { dwF_UID = 23, cF_NickName = "Cid", iF_Grade = 7 },
+            new CMD_G_FriendData() { dwF_UID = 23, cF_NickName = "Cid", iF_Grade = 7 }, new CMD_G_FriendData() { dwF_UID = 24, cF_NickName = "Dan", iF_Grade = 8 },
         }));
-        RunUntil(() => SocialData.mFriends.Count == 3);
+        RunUntil(() => SocialData.mFriends.Count == 4);
         UICamera.Click(WndBase.GetInstance<PanelTeamRoom>().mButtonInvite);
         WndInvite wnd = WndBase.GetInstance<WndInvite>();
         Host.RunFrame();
@@ -277,6 +277,14 @@ public class TeamDungeonTests : TestSetup
         RunUntil(() => wnd.mUserList.transform.Find("30") != null);
         Host.RunFrames(3);
         Assert.Equal(1, wnd.mUserList.transform.childCount);
+
+        // Back on friends, with all four online, the clan tab taken while that list is still being built lists only the clan.
+        UICamera.Click(wnd.mButtonsUp[(int)SocialType.InviteFriendFighting]);
+        m_Server.Send((uint)CMD_GAME.MAIN_G_FRIEND_EVENT, (uint)CMD_GAME.SUB_G_FRIEND_LINE, Converter.Structs2Bytes(new[] { new CMD_G_FriendLine() { dwUserID = 23, iStatus = 1 }, new CMD_G_FriendLine() { dwUserID = 24, iStatus = 1 } }));
+        RunUntil(() => wnd.mUserList.transform.Find("22") != null);
+        UICamera.Click(wnd.mButtonsUp[(int)SocialType.InviteTeamFighting]);
+        Host.RunFrames(5);
+        Assert.Equal(new[] { "30" }, wnd.mUserList.GetComponentsInChildren<InviteList>().Select(l => l.name));
 
         UICamera.Click(wnd.mButtonsUp[(int)SocialType.InviteAuto]);
         Assert.Equal(7u, Frame<CMD_G_TeamDuplicateAutoMatch>(CMD_GAME.SUB_G_TEAMDUPLICATE_AUTOMATCH).dwUserID);
