@@ -428,10 +428,10 @@ public class ChatBroadcast : MonoBehaviour
                 level = UILabelEx.Get("至尊VIP3");
                 break;
             case 4:
-                level = "水晶VIP4";
+                level = UILabelEx.Get("水晶VIP4");
                 break;
             case 5:
-                level = "紫晶VIP5";
+                level = UILabelEx.Get("紫晶VIP5");
                 break;
         }
         msg = ChatMessage.PackKeyword("VIP", keyword.sWord, level, COLOR_LINK);
@@ -527,8 +527,8 @@ public class ChatBroadcast : MonoBehaviour
 
     /// <summary>
     /// This needs the form &lt;type:kind:id&gt;. Kind 1 takes the name from PropItem.m_itemName and
-    /// kind 2 takes it from the item table. Anything shorter, or any other kind, yields the error
-    /// text in place of the tag.
+    /// kind 2 takes it from the item table. Anything shorter, any other kind, or an id the item
+    /// table lacks yields the error text in place of the tag.
     /// </summary>
     public static string ParseKeywordRes(KeywordStruct keyword)
     {
@@ -551,9 +551,8 @@ public class ChatBroadcast : MonoBehaviour
             if (!ScriptInfo.GetItemBase(index, ref baseEx))
             {
                 Debug.LogError("error item id = " + index);
+                return "错误的配置！";
             }
-            // This runs even when the lookup above fails, so the item is built from a
-            // default-constructed struct.
             msg = Item.ColorValue(ref baseEx) + ChatMessage.PackKeyword("物品", keyword.sKeyType[2], Converter.RealTrim(baseEx.szName), string.Empty) + "[-]";
         }
         else
