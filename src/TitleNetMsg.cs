@@ -90,6 +90,7 @@ public class TitleNetMsg : GameMsgHandler
             {
                 // An iLeftTime of -1 keeps the stored effective time as it is.
                 data.iEffectiveTime = title.iLeftTime;
+                data.ibTime = (int)Time.time;
             }
             // G_TitleData is written back because it is a copied value, so the edit above is
             // otherwise lost.
