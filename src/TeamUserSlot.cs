@@ -68,6 +68,7 @@ public class TeamUserSlot : Slot<TeamUser, TeamUserStruct>
         mLabelName.text = data.cUserName;
         if (data.iTitleId != 0)
         {
+            mTitleSprite.gameObject.SetActive(true);
             AssetBundleLoader.LoadAtlas(string.Format("Atlas/UI/UITitle_{0}",data.iTitleId), mTitleSprite, (atlas, sp) =>
             {
                 sp.MakePixelPerfect();
