@@ -18,8 +18,7 @@ public class MIControl : SdkControl
         {
             CMD_G_MasterData data = TownMain.GetMasterInfo();
 
-            // Hand-built JSON: values are not escaped, so a quote in a nickname or clan name
-            // breaks the string.
+            // Hand-built JSON; PackJsonString escapes quotes and backslashes in each value.
             string strname = "{" + PackJsonString("money", data.iDiamond.ToString()) + "," +
                                      PackJsonString("vip", "vip" + VIPData.GetGrade()) + "," +
                                      PackJsonString("UserLV", data.iGrade + string.Empty) + "," +
@@ -108,6 +107,7 @@ public class MIControl : SdkControl
 
     private static string PackJsonString(string name, string value)
     {
-        return "\"" + name + "\":" + "\"" + value + "\"";
+        // A backslash or quote in the value is escaped, so a name holding one keeps the JSON whole.
+        return "\"" + name + "\":" + "\"" + (value ?? string.Empty).Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
     }
 }

@@ -14,7 +14,7 @@ public class QiHooControl : SdkControl
         {
             CMD_G_MasterData info = TownMain.GetMasterInfo();
             // Uses the token and user id from the last server reply; both stay empty until
-            // RecvSdkLogin has run. Values are not escaped.
+            // RecvSdkLogin has run.
             string strname = "{" + PackJsonString("AccessToken", mAccessToken) + "," +
                  PackJsonString("QihooUserID", mQihooUserID) + "," +
                  PackJsonString("appUserName", info.cNickName) + "," +
@@ -93,7 +93,8 @@ public class QiHooControl : SdkControl
 
     private static string PackJsonString(string name, string value)
     {
-        return "\"" + name + "\":" + "\"" + value + "\"";
+        // A backslash or quote in the value is escaped, so a name holding one keeps the JSON whole.
+        return "\"" + name + "\":" + "\"" + (value ?? string.Empty).Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
     }
 
     /// <summary>
