@@ -23,6 +23,8 @@ public class MasterWnd2 : BaseWnd {
         }
         AssetBundleLoader.AddChild(parent, "DynamicPrefabs/" + strPrefab, param, delegate(GameObject go)
         {
+            // go is used here before the null check that follows.
+            go.transform.localPosition = new Vector3(0, 0, -20);
             if (go != null)
             {
                 go.transform.localPosition = new Vector3(0, 0, -20);
