@@ -259,7 +259,7 @@ public class ChatBroadcast : MonoBehaviour
         ChatMessage.CollectUserInfo(keyword.sWord, (uint)gameid);
 
         string msg = string.Empty;
-        if (gameid != (uint)PlayerInfo.m_dwGameID)
+        if (gameid != PlayerInfo.m_dwGameID)
         {
             msg = ChatMessage.PackKeyword("用户", keyword.sKeyType[1], keyword.sWord, COLOR_NAME);
         }

@@ -77,7 +77,7 @@ public class LBChainItem : MonoBehaviour
         {
             CMD_G_MasterData hero = TownMain.GetMasterInfo();
             //等级小于14级的时候隐藏查看按钮
-            int iLv = (int)hero.iGrade ;
+            int iLv = hero.iGrade ;
             // The check button is only ever hidden, never shown again here, so a row hidden once
             // stays hidden.
             if(iLv < 14)
@@ -227,7 +227,7 @@ public class LBChainItem : MonoBehaviour
     //领取奖励
     void OnClickGetReward()
     {
-        if ((uint)m_iUserId == TownMain.GetMasterInfo().dwUserID)
+        if (m_iUserId == TownMain.GetMasterInfo().dwUserID)
         {   //这里不再处理，排行版领奖在打开的时候处理
         }
     }

@@ -83,7 +83,7 @@ public class LBPlunderItem : MonoBehaviour
 
             LeaderboardItemSlot.Create( gameObject, 0,rewardData.iRewardID,0,(slot)=>
                 {
-                    LeaderboardItemSlot lbItemSlot = (LeaderboardItemSlot) slot.GetComponent<LeaderboardItemSlot>();
+                    LeaderboardItemSlot lbItemSlot = slot.GetComponent<LeaderboardItemSlot>();
 
                     lbItemSlot.Init((int)ENUM_RANKING_LIST_TYPE.PLUNDER,m_iUserId);
                     slot.transform.localPosition = new Vector3(296, -1, -5);

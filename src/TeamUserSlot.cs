@@ -173,7 +173,7 @@ public class TeamUserSlot : Slot<TeamUser, TeamUserStruct>
     protected override void OnLongpress()
     {
         // An empty slot records user ID 0 as the drag source.
-        mSrcID = (uint)(Obj == null ? 0 : Obj.Data.dwUserID);
+        mSrcID = Obj == null ? 0 : Obj.Data.dwUserID;
         selectID = TeamDuplicateData.mTeamRoomData.GetPositionOrder(mSrcID);
         base.OnLongpress();
     }

@@ -74,7 +74,7 @@ public class WndInvite : WndBase
         }
         // 根据在线状态分类
         XMap<uint, object>[] idToNames = { new XMap<uint, object>(), new XMap<uint, object>() };
-        foreach (KeyValuePair<uint, object> userData in (IEnumerable)friendsData)
+        foreach (KeyValuePair<uint, object> userData in friendsData)
         {
             // iF_Status is used as an index, so it must be 0 or 1. Only status 1 entries are
             // listed, sorted by pinyin.
