@@ -107,7 +107,7 @@ public class LBArenaItem : MonoBehaviour
 	{
 		UIFloatMenu.Close();
 		//须与服务器cooldown信息进行判断对比
-		CMD_G_CooldownData data = PlayerData.MyData.GetData<CMD_G_CooldownData>(14, 10L);
+		CMD_G_CooldownData data = PlayerData.MyData.GetData<CMD_G_CooldownData>((byte)CMD_GAME.MAIN_G_COOLDOWN, (long)ENUM_COOLDOWN.TOP_CHALLENGE_CLEARCD);
 		long num = data.leftTime - GlobalMethod.CalcTotalSeconds(DateTime.Now);
 		if (num > 0L)
 		{

@@ -30,7 +30,7 @@ public class TeamRoomInfo : TeamScene
 
         // An active reward with a nonzero ID takes priority; otherwise the dungeon's own reward
         // group is shown.
-        CMD_G_ActiveRewardUpdate rewardData = PlayerData.GlobalData.GetData<CMD_G_ActiveRewardUpdate>(105, mTeamDuplicate.iActiveRewardID);
+        CMD_G_ActiveRewardUpdate rewardData = PlayerData.GlobalData.GetData<CMD_G_ActiveRewardUpdate>(PlayerData.DYN_VALUE.VT_REWARD, mTeamDuplicate.iActiveRewardID);
         if (rewardData.iRewardID != 0)
         {
             mDropList.DropTypeInitByArray(rewardData.aItemID, true);

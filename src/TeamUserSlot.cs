@@ -95,7 +95,7 @@ public class TeamUserSlot : Slot<TeamUser, TeamUserStruct>
             sprite.spriteName = statusSprites[0];
             label.text = UILabelEx.Get("房主");
         }
-        else if (Obj.Data.status == 7)
+        else if (Obj.Data.status == (int)ENUM_TeamDuplicate.TEAMDUPLICATE_READY)
         {
             mGoStatus.SetActive(true);
             sprite.spriteName = statusSprites[1];
