@@ -108,8 +108,8 @@ public class LBArenaItem : MonoBehaviour
 		UIFloatMenu.Close();
 		//须与服务器cooldown信息进行判断对比
 		CMD_G_CooldownData data = PlayerData.MyData.GetData<CMD_G_CooldownData>((byte)CMD_GAME.MAIN_G_COOLDOWN, (long)ENUM_COOLDOWN.TOP_CHALLENGE_CLEARCD);
-		long num = data.leftTime - GlobalMethod.CalcTotalSeconds(DateTime.Now);
-		if (num > 0L)
+		long timeLeft = data.leftTime - GlobalMethod.CalcTotalSeconds(DateTime.Now);
+		if (timeLeft > 0L)
 		{
 			Toast.Show(UILabelEx.Get(GSTR.dictPvpChallengeErrorTxt[ENUM_PvpChallenge.PVPCHALLENGE_TIME]) + GlobalMethod.GetLeftTime(data.leftTime), null, "DynamicPrefabs/UIToast/Toast");
 			return;
@@ -122,13 +122,13 @@ public class LBArenaItem : MonoBehaviour
 		}
 
 		//合符规则，发送挑战请求
-		CMD_G_TOP_PVP_CHALLENGE data2 = new CMD_G_TOP_PVP_CHALLENGE
+		CMD_G_TOP_PVP_CHALLENGE sendMsg = new CMD_G_TOP_PVP_CHALLENGE
 		{
 			dwUserID = PlayerData.MyData.GetData<CMD_G_MasterData>().dwUserID,
 			dwDstUserID = userId,
 			iDiamond = diamond
 		};
-		HandleGameNetMessage.SendNetData(StructTool.BytesFromStruct<CMD_G_TOP_PVP_CHALLENGE>(data2), CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_ARENA_CHALLENGE);
+		HandleGameNetMessage.SendNetData(StructTool.BytesFromStruct<CMD_G_TOP_PVP_CHALLENGE>(sendMsg), CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_ARENA_CHALLENGE);
 	}
 
 	/// <summary>
