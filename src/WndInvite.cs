@@ -108,11 +108,11 @@ public class WndInvite : WndBase
             // A user ID marks that user's invite button as sent and turns off its collider. With
             // no argument the whole list is rebuilt.
             uint id = (uint)obj;
-            Transform go = ((InviteList)mInviteList[id]).mButtons.transform.FindChild("0");
-            go.GetComponentInChildren<UILabel>().text = "已邀请";
-            go.GetComponentInChildren<UILabel>().gameObject.SetActive(true);
-            go.GetComponentInChildren<UISprite>().gameObject.SetActive(false);
-            go.GetComponent<BoxCollider>().enabled = false;
+            Transform button = ((InviteList)mInviteList[id]).mButtons.transform.FindChild("0");
+            button.GetComponentInChildren<UILabel>().text = "已邀请";
+            button.GetComponentInChildren<UILabel>().gameObject.SetActive(true);
+            button.GetComponentInChildren<UISprite>().gameObject.SetActive(false);
+            button.GetComponent<BoxCollider>().enabled = false;
         }
         else
         {
@@ -128,16 +128,16 @@ public class WndInvite : WndBase
 
     void ButtonChangeType(GameObject go)
     {
-        int temp = 0;
+        int type = 0;
         // The button's name must be the SocialType value; if it cannot be parsed, the value
         // becomes 0.
-        int.TryParse(go.name, out temp);
-        if (mType == (SocialType)temp)
+        int.TryParse(go.name, out type);
+        if (mType == (SocialType)type)
         {
             return;
         }
         AudioMain.PlaySoundAudio(AudioMain.AUDIO_NAME_TAG_SHIFT, AudioMain.STYLE.New);
-        mType = (SocialType)temp;
+        mType = (SocialType)type;
         if (mType == SocialType.InviteAuto)
         {
             // A full room of three closes the window instead of starting a match.
