@@ -71,9 +71,8 @@ public class Converter
     /// </summary>
     public static string RealTrim(ref string szString)
     {
-        string szTmp = RealTrim(szString);
-        szString = szTmp;
-        return szTmp;
+        szString = RealTrim(szString);
+        return szString;
     }
 
     /// <summary>

@@ -86,8 +86,7 @@ public class WndInvite : WndBase
         {
             uint id = (uint)idList[i];
             GameObject goUser = AssetBundleLoader.AddChild("DynamicPrefabs/TeamDuplicate/InviteList", mUserList);
-            GameObject go = goUser;
-            go.name = ((CMD_G_FriendData)friendsData[id]).dwF_UID.ToString();
+            goUser.name = ((CMD_G_FriendData)friendsData[id]).dwF_UID.ToString();
             InviteList inviteList = goUser.GetComponent<InviteList>();
             inviteList.Create(mType, (CMD_G_FriendData)friendsData[id], true);
             // Rows are 60 units apart: the first is at y=-25, the second at y=-85.
