@@ -190,7 +190,7 @@ public class Converter
         IntPtr Ptr = Marshal.AllocHGlobal(len);
 
         Marshal.Copy(nbytes, 0, Ptr, len);
-        T N = (T)Marshal.PtrToStructure(Ptr, typeof(T));
+        T result = (T)Marshal.PtrToStructure(Ptr, typeof(T));
         Marshal.FreeHGlobal(Ptr);
 
 
@@ -200,7 +200,7 @@ public class Converter
         Array.Copy(nbytes, len, nLast, 0, nLast.Length);
         nbytes = nLast;
 
-        return N;
+        return result;
     }
 
 }
