@@ -453,9 +453,9 @@ public class ChatBroadcast : MonoBehaviour
 
         if (keyword.sKeyType.Count > 2)
         {
-            int vip = 0;
-            int.TryParse(keyword.sKeyType[2], out vip);
-            value = value + UILabelEx.Get(GWord.liEnchantIdx[vip - 1]) + UILabelEx.Get("附魔");
+            int position = 0;
+            int.TryParse(keyword.sKeyType[2], out position);
+            value = value + UILabelEx.Get(GWord.liEnchantIdx[position - 1]) + UILabelEx.Get("附魔");
         }
         msg = ChatMessage.PackKeyword("其他", keyword.sKeyType[0], value, COLOR_LINK);
 
