@@ -35,14 +35,14 @@ public class StringLogicalComparer : IComparer<string>
         }
 
         // Strings starting with a symbol sort before those starting with a letter or digit.
-        bool special1 = Char.IsLetterOrDigit(s1, 0);
-        bool special2 = Char.IsLetterOrDigit(s2, 0);
+        bool letterOrDigit1 = Char.IsLetterOrDigit(s1, 0);
+        bool letterOrDigit2 = Char.IsLetterOrDigit(s2, 0);
 
-        if (special1 && !special2)
+        if (letterOrDigit1 && !letterOrDigit2)
         {
             return 1;
         }
-        else if (!special1 && special2)
+        else if (!letterOrDigit1 && letterOrDigit2)
         {
             return -1;
         }
