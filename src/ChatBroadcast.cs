@@ -259,7 +259,7 @@ public class ChatBroadcast : MonoBehaviour
         ChatMessage.CollectUserInfo(keyword.sWord, (uint)gameid);
 
         string msg = string.Empty;
-        if (gameid != (uint)PlayerInfo.m_dwGameID)
+        if (gameid != PlayerInfo.m_dwGameID)
         {
             msg = ChatMessage.PackKeyword("用户", keyword.sKeyType[1], keyword.sWord, COLOR_NAME);
         }
@@ -453,9 +453,9 @@ public class ChatBroadcast : MonoBehaviour
 
         if (keyword.sKeyType.Count > 2)
         {
-            int vip = 0;
-            int.TryParse(keyword.sKeyType[2], out vip);
-            value = value + UILabelEx.Get(GWord.liEnchantIdx[vip - 1]) + UILabelEx.Get("附魔");
+            int position = 0;
+            int.TryParse(keyword.sKeyType[2], out position);
+            value = value + UILabelEx.Get(GWord.liEnchantIdx[position - 1]) + UILabelEx.Get("附魔");
         }
         msg = ChatMessage.PackKeyword("其他", keyword.sKeyType[0], value, COLOR_LINK);
 

@@ -95,7 +95,7 @@ public class TeamUserSlot : Slot<TeamUser, TeamUserStruct>
             sprite.spriteName = statusSprites[0];
             label.text = UILabelEx.Get("房主");
         }
-        else if (Obj.Data.status == 7)
+        else if (Obj.Data.status == (int)ENUM_TeamDuplicate.TEAMDUPLICATE_READY)
         {
             mGoStatus.SetActive(true);
             sprite.spriteName = statusSprites[1];
@@ -173,7 +173,7 @@ public class TeamUserSlot : Slot<TeamUser, TeamUserStruct>
     protected override void OnLongpress()
     {
         // An empty slot records user ID 0 as the drag source.
-        mSrcID = (uint)(Obj == null ? 0 : Obj.Data.dwUserID);
+        mSrcID = Obj == null ? 0 : Obj.Data.dwUserID;
         selectID = TeamDuplicateData.mTeamRoomData.GetPositionOrder(mSrcID);
         base.OnLongpress();
     }
