@@ -177,7 +177,7 @@ public class ClanWndTimeBoss : MasterWnd
 			if(Hurts[i].dwUser == 0)
 				continue;
 
-			CMD_G_WorldBossUserInfo RankData = RandData((uint)Hurts[i].dwUser , Hurts[i].iHurt , i + 1);
+			CMD_G_WorldBossUserInfo RankData = RandData(Hurts[i].dwUser , Hurts[i].iHurt , i + 1);
 
 			// My ranking is filled only when the local player is in the six slots.
 			if(Hurts[i].dwUser == PlayerInfo.m_dwGameID)
@@ -203,7 +203,7 @@ public class ClanWndTimeBoss : MasterWnd
 		
 		// The nickname comes from the member map in slot 6, keyed by user id.
 		CMD_G_FightTeamMember member = ClanData.MyData.GetData<CMD_G_FightTeamMember>(6 ,
-		                                                                              (long)userID);
+		                                                                              userID);
 
 		data.cNickName = Encoding.UTF8.GetBytes(member.cNickName);
 		data.dwUserID = userID;

@@ -40,7 +40,7 @@ public class FxCivilUpgrade : MonoBehaviour
 	private void Update()
 	{
 		m_fTimer += Time.deltaTime * 1.5f;
-		if (m_iCount < m_iMaxCount && m_fTimer > (float)m_iCount)
+		if (m_iCount < m_iMaxCount && m_fTimer > m_iCount)
 		{
 			m_iCount++;
 			AssetBundleLoader.AddChild(base.gameObject, "FullEffect/Firework", null, delegate(GameObject go)
@@ -55,7 +55,7 @@ public class FxCivilUpgrade : MonoBehaviour
 		}
 		// After five launches the component is removed 5 seconds later so the last fireworks can
 		// finish; later frames repeat the same delayed call.
-		if (5f <= (float)m_iCount)
+		if (5f <= m_iCount)
 		{
 			UnityEngine.Object.Destroy(this, 5f);
 		}

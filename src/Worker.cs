@@ -393,7 +393,7 @@ public class Worker : CityObject
         WorkerTaskNode node = new WorkerTaskNode();
         // A worker with no building reports building ID 0, the same value the iBuildingID getter
         // returns.
-        node.iBuildingID = m_workerInfo.building == null ? 0 : (int)m_workerInfo.building.m_iBuildingID;
+        node.iBuildingID = m_workerInfo.building == null ? 0 : m_workerInfo.building.m_iBuildingID;
         node.eType = E_GoToWorkType.eNomal;
         node.eState = m_workerInfo.mainState;
 
@@ -668,7 +668,7 @@ public class Worker : CityObject
         get
         {
             if (m_workerInfo.building != null)
-                return (int)m_workerInfo.building.m_iBuildingID;
+                return m_workerInfo.building.m_iBuildingID;
             else
                 return 0;
         }
