@@ -64,12 +64,12 @@ public class ForgeWnd : MasterWnd
         float entryMarginY = 10;
         float entryDeltaX = 10;
         int pageWidth = idx / 8;
-        float pageDeltaX = entryMarginX + (175f + entryDeltaX) * 2;
+        float pageDeltaX = entryMarginX + (175f + entryDeltaX) * slotCols;
         float pageDynamicX = pageWidth * pageDeltaX;
         slot.transform.localPosition =
             new Vector3(
-                entryMarginX + pageDynamicX + (idx % 2) * (175f + entryDeltaX),
-                -(idx % 8 / 2) * (76f + entryMarginY),
+                entryMarginX + pageDynamicX + (idx % slotCols) * (175f + entryDeltaX),
+                -(idx % 8 / slotCols) * (76f + entryMarginY),
                 0
             );
     }

@@ -55,7 +55,7 @@ public class FxCivilUpgrade : MonoBehaviour
 		}
 		// After five launches the component is removed 5 seconds later so the last fireworks can
 		// finish; later frames repeat the same delayed call.
-		if (5f <= m_iCount)
+		if (m_iMaxCount <= m_iCount)
 		{
 			UnityEngine.Object.Destroy(this, 5f);
 		}
@@ -104,7 +104,7 @@ public class FxCivilUpgrade : MonoBehaviour
 	/// </summary>
 	public static void CheckFireWorkList()
 	{
-		if (m_iCreatedFireWorks < 5 && m_fireWorksList.Count > 0)
+		if (m_iCreatedFireWorks < MAX_FIRE_WORKS_COUNT && m_fireWorksList.Count > 0)
 		{
 			SummonFx(m_fireWorksList[0]);
 			m_fireWorksList.RemoveAt(0);
