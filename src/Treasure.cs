@@ -54,7 +54,7 @@ public class Treasure : MonoBehaviour
         // anyway.
         if ( strDialog==string.Empty||strDialog==null)
         {
-            EventNetMsg.SendApplyEventAward(m_iIndex,0,4);
+            EventNetMsg.SendApplyEventAward(m_iIndex,0,EventNetMsg.EVENT_TYPE_TREASURE);
 
         }
         else
@@ -211,14 +211,14 @@ public class Treasure : MonoBehaviour
     void MysteriousSelect1()
     {
         //发送消息 //选择答案，0,id
-        EventNetMsg.SendApplyEventAward(m_iIndex, 0, 4);
+        EventNetMsg.SendApplyEventAward(m_iIndex, 0, EventNetMsg.EVENT_TYPE_TREASURE);
     }
 
     //选择第二个答案
     void MysteriousSelect2()
     {
         //发送消息 //选择答案，0,id
-        EventNetMsg.SendApplyEventAward(m_iIndex, 1, 4);
+        EventNetMsg.SendApplyEventAward(m_iIndex, 1, EventNetMsg.EVENT_TYPE_TREASURE);
     }
 
     private void CreateAward(int iEventID, int choice)
@@ -233,7 +233,7 @@ public class Treasure : MonoBehaviour
         ScriptInfo.GetEventAward(iEventID, choice, ref eventAward);
 
         //获取ActiveReward表格 
-        CMD_G_ActiveRewardUpdate reward = PlayerData.GlobalData.GetData<CMD_G_ActiveRewardUpdate>(105,eventAward.iActiveRewardID);
+        CMD_G_ActiveRewardUpdate reward = PlayerData.GlobalData.GetData<CMD_G_ActiveRewardUpdate>(PlayerData.DYN_VALUE.VT_REWARD,eventAward.iActiveRewardID);
         AwardItemsInfo awardItemInfo = new AwardItemsInfo();
         //如果任务奖励ID不为0
         if (reward.iRewardID !=0)//比如100，190
@@ -245,19 +245,19 @@ public class Treasure : MonoBehaviour
             {
                 if (reward.aResID[j] > 0)
                 {
-                    if (reward.aResID[j] == 4)
+                    if (reward.aResID[j] == (int)E_SubResType.eFood)
                     {
                         awardItemInfo.iFood = reward.aResNum[j];
                     }
-                    else if (reward.aResID[j] == 1)
+                    else if (reward.aResID[j] == (int)E_SubResType.eGold)
                     {
                         awardItemInfo.iGold = reward.aResNum[j];
                     }
-                    else if (reward.aResID[j] == 12)
+                    else if (reward.aResID[j] == (int)E_SubResType.eCiviConstrib)
                     {
                         awardItemInfo.iCivi = reward.aResNum[j];
                     }
-                    else if (reward.aResID[j] == 10)//战绩
+                    else if (reward.aResID[j] == (int)E_SubResType.ePlayerXP)//战绩
                     {
                         awardItemInfo.iXp = reward.aResNum[j];
                     }
@@ -301,19 +301,19 @@ public class Treasure : MonoBehaviour
             {
                 if (costRewardGroup.res[j].iID > 0)
                 {
-                    if (costRewardGroup.res[j].iID == 4)
+                    if (costRewardGroup.res[j].iID == (int)E_SubResType.eFood)
                     {
                         awardItemInfo.iFood = costRewardGroup.res[j].iNum;
                     }
-                    else if (costRewardGroup.res[j].iID == 1)
+                    else if (costRewardGroup.res[j].iID == (int)E_SubResType.eGold)
                     {
                         awardItemInfo.iGold = costRewardGroup.res[j].iNum;
                     }
-                    else if (costRewardGroup.res[j].iID == 12)
+                    else if (costRewardGroup.res[j].iID == (int)E_SubResType.eCiviConstrib)
                     {
                         awardItemInfo.iCivi = costRewardGroup.res[j].iNum;
                     }
-                    else if (costRewardGroup.res[j].iID == 10)//战绩
+                    else if (costRewardGroup.res[j].iID == (int)E_SubResType.ePlayerXP)//战绩
                     {
                         awardItemInfo.iXp = costRewardGroup.res[j].iNum;
                     }

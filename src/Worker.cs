@@ -163,7 +163,7 @@ public class Worker : CityObject
                         // SelectButtonB for award 1.
                         if (eventMsg == string.Empty)
                         {
-                            EventNetMsg.SendApplyEventAward(m_workerInfo.iEventIndex, m_workerInfo.iAwardID, 2);
+                            EventNetMsg.SendApplyEventAward(m_workerInfo.iEventIndex, m_workerInfo.iAwardID, EventNetMsg.EVENT_TYPE_WORKER);
                             m_workerInfo.subState = E_WorkerSubState.eApllying;
                         }
                         else
@@ -180,7 +180,7 @@ public class Worker : CityObject
 						Toast.Show(UILabelEx.Get("点你妹啊，加班费已经被你扣了！"), null, "DynamicPrefabs/UIToast/Toast");
 					else
 					{
-						ActivitiesData data=ActivitiesData.GetFirstDataByType(32);
+						ActivitiesData data=ActivitiesData.GetFirstDataByType((int)ENUM_ACTIVE_TYPE.ACTIVE_DAYACTIVITY_ID32);
 						// The substate changes only when the request is actually sent, so a failed
 						// send lets the player click again.
 						if(ActivitiesNetMsg.SendActiveRequest(data))
@@ -198,7 +198,7 @@ public class Worker : CityObject
     {
         G_EventAward data = new G_EventAward();
         ScriptInfo.GetEventAward(m_workerInfo.iEventID, m_workerInfo.iAwardID, ref data);
-        CMD_G_ActiveRewardUpdate rewardUpdate = PlayerData.GlobalData.GetData<CMD_G_ActiveRewardUpdate>(105, data.iActiveRewardID);
+        CMD_G_ActiveRewardUpdate rewardUpdate = PlayerData.GlobalData.GetData<CMD_G_ActiveRewardUpdate>(PlayerData.DYN_VALUE.VT_REWARD, data.iActiveRewardID);
         AwardItemsInfo info = new AwardItemsInfo();
         // An iRewardID of 0 means no activity reward applies, and the common reward group from the
         // event award is used instead.
@@ -552,14 +552,14 @@ public class Worker : CityObject
     {
         m_workerInfo.subState = E_WorkerSubState.eApllying;
         m_workerInfo.iAwardID = 0;
-        EventNetMsg.SendApplyEventAward(m_workerInfo.iEventIndex, m_workerInfo.iAwardID, 2);
+        EventNetMsg.SendApplyEventAward(m_workerInfo.iEventIndex, m_workerInfo.iAwardID, EventNetMsg.EVENT_TYPE_WORKER);
     }
 
     private void SelectButtonB()
     {
         m_workerInfo.subState = E_WorkerSubState.eApllying;
         m_workerInfo.iAwardID = 1;
-        EventNetMsg.SendApplyEventAward(m_workerInfo.iEventIndex, m_workerInfo.iAwardID, 2);
+        EventNetMsg.SendApplyEventAward(m_workerInfo.iEventIndex, m_workerInfo.iAwardID, EventNetMsg.EVENT_TYPE_WORKER);
     }
 
     public void StartHavest()
