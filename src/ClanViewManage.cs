@@ -103,7 +103,7 @@ public class ClanViewManage : ClanWndView
 		
 		// Slot 6 holds the member map. If it is not cached, members are requested from the server
 		// instead.
-		XMap<long, System.ValueType> dictMember = CurrentClan[6] as XMap<long, System.ValueType>;
+		XMap<long, System.ValueType> dictMember = CurrentClan[(int)FightTeamDataType.MemberInfo] as XMap<long, System.ValueType>;
 		if(dictMember != null)
 		{
 			UpdateDisplay(dictMember);

@@ -193,7 +193,7 @@ public class ClanViewScience : ClanWndView
 			dictArmySlot.Add(liArmyType[i], slot);
 		}
 		
-		XMap<long, System.ValueType> dictArmy = PlayerData.MyData.GetDict(8);
+		XMap<long, System.ValueType> dictArmy = PlayerData.MyData.GetDict((int)PQT_Data.Army);
 		// Owned armies join the slot of their camp grade. Grades without a slot are skipped.
 		foreach(CMD_G_ArmyInfo info in dictArmy.Values)
 		{
@@ -267,7 +267,7 @@ public class ClanViewScience : ClanWndView
 	{
 		CalcStatus();
 		
-		CMD_G_FightTeamMember info = ClanData.MyData.GetData<CMD_G_FightTeamMember>(6, PlayerData.MyData.UserID);
+		CMD_G_FightTeamMember info = ClanData.MyData.GetData<CMD_G_FightTeamMember>((int)FightTeamDataType.MemberInfo, PlayerData.MyData.UserID);
 		lbDonate.text = UILabelEx.Get("我的贡献值：") + "[e25c00]" + info.iContribution + "[-]";
 		
 		// Only entries whose ID matches the changed science are re-initialised.

@@ -27,14 +27,14 @@ public class ClanWndTimeBoss : MasterWnd
 	public UILabel m_lbBattleCD;
 
 	private CMD_G_FightTeamHelpSummonInfo m_SummonInfo
-	{ get { return ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(14); } }
+	{ get { return ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>((int)FightTeamDataType.HelpSummonResult); } }
 	private CMD_G_FTTimeBossFightInfo m_FTTimeBossInfo
 	{
 		get { return ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(15); }
 	}
 	private XMap<long, System.ValueType> m_FTMemberMap
 	{
-		get { return ClanData.MyData[6] as XMap<long, System.ValueType>; }
+		get { return ClanData.MyData[(int)FightTeamDataType.MemberInfo] as XMap<long, System.ValueType>; }
 	}
 
 
@@ -202,7 +202,7 @@ public class ClanWndTimeBoss : MasterWnd
 		CMD_G_WorldBossUserInfo data = new CMD_G_WorldBossUserInfo();
 		
 		// The nickname comes from the member map in slot 6, keyed by user id.
-		CMD_G_FightTeamMember member = ClanData.MyData.GetData<CMD_G_FightTeamMember>(6 ,
+		CMD_G_FightTeamMember member = ClanData.MyData.GetData<CMD_G_FightTeamMember>((int)FightTeamDataType.MemberInfo ,
 		                                                                              userID);
 
 		data.cNickName = Encoding.UTF8.GetBytes(member.cNickName);

@@ -254,7 +254,7 @@ public class WndTrusteeship : MasterWnd
 		// the run request.
 		if (mCount > this.mMaxCount)
 		{
-			CMD_G_DailyQuestData data = PlayerData.MyData.GetData<CMD_G_DailyQuestData>(12, 100L);
+			CMD_G_DailyQuestData data = PlayerData.MyData.GetData<CMD_G_DailyQuestData>(DATATYPE.DAILY_QUEST, 100L);
 			G_ValueRange valueRange = new G_ValueRange();
 			ScriptInfo.GetValueRange(802,ref valueRange);
 			// Diamond price grows with today's purchase count from the daily data, e.g. a count of
