@@ -219,10 +219,9 @@ public class ClanWndTimeBoss : MasterWnd
 		string attr =string.Empty;
 
 		G_SummonAttr summonAttr = new G_SummonAttr();
-		CMD_G_FTTimeBossFightInfo info = m_FTTimeBossInfo;
 		// The bonus is looked up by member count. Up to four attributes are shown, with a line
 		// break after the second; "无" is shown when there are none.
-		if(FightTeamStructs.G_GetSummonAttr(info.iMemberCount, 2, ref summonAttr) > 0)
+		if(FightTeamStructs.G_GetSummonAttr(m_FTTimeBossInfo.iMemberCount, 2, ref summonAttr) > 0)
 		{
 			G_AttributesReward attrReward = new G_AttributesReward();
 			if(ScriptInfo.G_GetAttributesReward(summonAttr.iAttrID, ref attrReward) > 0)

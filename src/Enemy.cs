@@ -322,9 +322,8 @@ public class Enemy : MonoBehaviour {
 		TweenPosition twPos = TweenPosition.Begin(buttonSP.gameObject,0.25f,vec);
 		twPos.method = UITweener.Method.EaseIn;
 		twPos.onFinished = (UITweener twPosition) => {
-			ImageButton ib = buttonSP;
-			ib.spriteName0 = spName;
-			ib.spriteName1 =spName;
+			buttonSP.spriteName0 = spName;
+			buttonSP.spriteName1 =spName;
 			TweenScale twScale = TweenScale.Begin(twPosition.gameObject,0.25f, new Vector3(1.1f, 0.9f, 1));
 			twScale.method = UITweener.Method.EaseOut;
 			twScale.onFinished = (UITweener twScale1) => {

@@ -82,8 +82,7 @@ public class WndTrusteeship : MasterWnd
 			// Whole runs the current stamina pays for; integer division drops any remainder, e.g.
 			// 47 stamina at a cost of 10 gives 4. Abs makes the count positive whatever sign the
 			// table stores the cost with.
-			int num = masterInfo.iStamina / Math.Abs(this.scene.iPphysical);
-			return num;
+			return masterInfo.iStamina / Math.Abs(this.scene.iPphysical);
 		}
 	}
 
@@ -495,10 +494,9 @@ public class WndTrusteeship : MasterWnd
             // The five slots may repeat a monster id, so they are counted into a map to show each
             // name once with its number.
             var monsterIds = new int[] { monsterGroup.iBeforeMoster1, monsterGroup.iBeforeMoster2, monsterGroup.iMediumMoster, monsterGroup.iAfterMoster1, monsterGroup.iAfterMoster2 };
-            var monsters = new List<int>(monsterIds);
 
 			XMap<int, int> xMap = new XMap<int, int>();
-			foreach (int item in monsters)
+			foreach (int item in monsterIds)
 			{
 				if (xMap.ContainsKey(item))
 				{
@@ -539,7 +537,6 @@ public class WndTrusteeship : MasterWnd
 	/// </summary>
 	private string TimeToString(long time)
 	{
-		string result = string.Format("{0:00}:{1:00}:{2:00}", time / 3600, time % 3600 / 60, time % 3600 % 60);
-		return result;
+		return string.Format("{0:00}:{1:00}:{2:00}", time / 3600, time % 3600 / 60, time % 3600 % 60);
 	}
 }
