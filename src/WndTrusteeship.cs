@@ -222,16 +222,16 @@ public class WndTrusteeship : MasterWnd
 	/// </summary>
 	private void RewardUpdate()
 	{
-		int num = 0;
-		int num2 = 0;
+		int totalGold = 0;
+		int totalExp = 0;
 		foreach (KeyValuePair<int, object> mRaidsReward in DuplicateData.mTrusteeship.mRaidsRewardMap)
 		{
-			num += ((CMD_G_RaidsReward)mRaidsReward.Value).iGold;
-			num2 += ((CMD_G_RaidsReward)mRaidsReward.Value).iExperience;
+			totalGold += ((CMD_G_RaidsReward)mRaidsReward.Value).iGold;
+			totalExp += ((CMD_G_RaidsReward)mRaidsReward.Value).iExperience;
 		}
 		this.mLabelNum.text = UILabelEx.Format("[fee7b3]已经扫荡 [-]{0}[fee7b3] 次[-]", DuplicateData.mTrusteeship.mCurrentNum);
-		this.mLabelGold.text = UILabelEx.Get("累计金钱：") + "[ffffff]" + num + "[-]";
-		this.mLabelExp.text = UILabelEx.Get("累计经验：") + "[ffffff]" + num2 + "[-]";
+		this.mLabelGold.text = UILabelEx.Get("累计金钱：") + "[ffffff]" + totalGold + "[-]";
+		this.mLabelExp.text = UILabelEx.Get("累计经验：") + "[ffffff]" + totalExp + "[-]";
 		if (1 == mState)
 		{
 			this.mLabelDelayTime.text = UILabelEx.Format("剩余时间：[ffffff]{0}[-][ffb400](每关耗时{1}分钟)[-]", TimeToString((long)DuplicateData.mTrusteeship.mTotalTime), DuplicateData.mTrusteeDelayTime / 60);
@@ -258,28 +258,28 @@ public class WndTrusteeship : MasterWnd
 			ScriptInfo.GetValueRange(802,ref valueRange);
 			// Diamond price grows with today's purchase count from the daily data, e.g. a count of
 			// 2 and a value of 10 gives 2*10+10 = 30.
-			int num =  (int)(data.iCurrent*valueRange.fMinVal + valueRange.fMinVal);
+			int diamondCost =  (int)(data.iCurrent*valueRange.fMinVal + valueRange.fMinVal);
 			ScriptInfo.GetValueRange(804,ref valueRange);
 			// The second lookup overwrites valueRange, so the amount shown is the stamina amount,
 			// not the price base used above.
-			MessageBox.Show(MessageBox.MB.CONFIRM, UILabelEx.Format("购买体力&体力不足，是否花费{0}个钻石\\n购买{1}点体力？",new object[]{Math.Abs(num),valueRange.fMinVal}), MasterMessage.Instance.gameObject, "SendBuyStamina", num, null, null, null);
+			MessageBox.Show(MessageBox.MB.CONFIRM, UILabelEx.Format("购买体力&体力不足，是否花费{0}个钻石\\n购买{1}点体力？",new object[]{Math.Abs(diamondCost),valueRange.fMinVal}), MasterMessage.Instance.gameObject, "SendBuyStamina", diamondCost, null, null, null);
 			return;
 		}
-		CMD_G_DuplicateRaids cMD_G_DuplicateRaids = new CMD_G_DuplicateRaids();
-		cMD_G_DuplicateRaids.dwUserID = PlayerInfo.m_dwGameID;
-		cMD_G_DuplicateRaids.iWorldID = DuplicateWorldMap.entryWorldSceneID;
-		cMD_G_DuplicateRaids.iSceneID = DuplicateScenario.sceneSelectID;
-		cMD_G_DuplicateRaids.iDifficulty = DuplicateScenario.iDifficultyCur;
-		cMD_G_DuplicateRaids.iRaidsCount = mCount;
-		byte[] buf = Converter.Struct2Bytes(cMD_G_DuplicateRaids);
+		CMD_G_DuplicateRaids req = new CMD_G_DuplicateRaids();
+		req.dwUserID = PlayerInfo.m_dwGameID;
+		req.iWorldID = DuplicateWorldMap.entryWorldSceneID;
+		req.iSceneID = DuplicateScenario.sceneSelectID;
+		req.iDifficulty = DuplicateScenario.iDifficultyCur;
+		req.iRaidsCount = mCount;
+		byte[] buf = Converter.Struct2Bytes(req);
 		HandleGameNetMessage.SendNetData(buf, CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_DUPLICATE_RAIDS);
 	}
 
 	private void ButtonDiamondAsk()
 	{
-		CMD_G_RaidsSpeedDiamod cMD_G_RaidsSpeedDiamod = new CMD_G_RaidsSpeedDiamod();
-		cMD_G_RaidsSpeedDiamod.dwUserID = PlayerInfo.m_dwGameID;
-		byte[] buf = Converter.Struct2Bytes(cMD_G_RaidsSpeedDiamod);
+		CMD_G_RaidsSpeedDiamod req = new CMD_G_RaidsSpeedDiamod();
+		req.dwUserID = PlayerInfo.m_dwGameID;
+		byte[] buf = Converter.Struct2Bytes(req);
 		HandleGameNetMessage.SendNetData(buf, CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_RAIDS_SPEED_DIAMOD);
 	}
 
@@ -406,11 +406,11 @@ public class WndTrusteeship : MasterWnd
 	{
 		base.OnButtonExit(null);
 		DuplicateData.mTrusteeship.RaidCancle();
-		CMD_G_RaidsFail cMD_G_RaidsFail = new CMD_G_RaidsFail();
-		cMD_G_RaidsFail.dwUserID = PlayerInfo.m_dwGameID;
-		cMD_G_RaidsFail.iFailReason = 0;
-		cMD_G_RaidsFail.lTime = 0L;
-		byte[] buf = Converter.Struct2Bytes(cMD_G_RaidsFail);
+		CMD_G_RaidsFail req = new CMD_G_RaidsFail();
+		req.dwUserID = PlayerInfo.m_dwGameID;
+		req.iFailReason = 0;
+		req.lTime = 0L;
+		byte[] buf = Converter.Struct2Bytes(req);
 		HandleGameNetMessage.SendNetData(buf, CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUG_G_RAIDS_FAIL);
 	}
 
@@ -465,16 +465,16 @@ public class WndTrusteeship : MasterWnd
 	public static string RewardText()
 	{
 		string text = string.Empty;
-		int num = 0;
+		int lastRun = 0;
 		foreach (KeyValuePair<int, object> mRaidsReward in DuplicateData.mTrusteeship.mRaidsRewardMap)
 		{
-			num = mRaidsReward.Key;
+			lastRun = mRaidsReward.Key;
 			text += RaidEndText(mRaidsReward.Key);
 			text += RewardTextSingle((CMD_G_RaidsReward)mRaidsReward.Value);
 		}
 		if (DuplicateData.mTrusteeship.mIsPlaying)
 		{
-			text += RaidPlayingText(num + 1);
+			text += RaidPlayingText(lastRun + 1);
 		}
 		return text;
 	}
@@ -495,20 +495,20 @@ public class WndTrusteeship : MasterWnd
             // name once with its number.
             var monsterIds = new int[] { monsterGroup.iBeforeMoster1, monsterGroup.iBeforeMoster2, monsterGroup.iMediumMoster, monsterGroup.iAfterMoster1, monsterGroup.iAfterMoster2 };
 
-			XMap<int, int> xMap = new XMap<int, int>();
+			XMap<int, int> monsterCounts = new XMap<int, int>();
 			foreach (int item in monsterIds)
 			{
-				if (xMap.ContainsKey(item))
+				if (monsterCounts.ContainsKey(item))
 				{
-					xMap[item]++;
+					monsterCounts[item]++;
 				}
 				else
 				{
-					xMap.Add(item, 1);
+					monsterCounts.Add(item, 1);
 				}
 			}
 			string text = string.Empty;
-			foreach (KeyValuePair<int, int> it in xMap)
+			foreach (KeyValuePair<int, int> it in monsterCounts)
 			{
 				G_MonsterBaseInfo monsterInfo = new G_MonsterBaseInfo();
 				// Ids of zero or less mark empty slots and are not listed.
