@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ImageButton : MonoBehaviour {
 
-	bool flag = false;
+	bool selected = false;
 	public string spriteName0 = string.Empty;
 	public string spriteName1 = string.Empty;
 	UISprite sp;
@@ -16,12 +16,12 @@ public class ImageButton : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(flag == false)
+		if(selected == false)
 			return;
 		//在按钮外面
 		if(clickName != transform.parent.parent.name)
 		{
-			flag = false;
+			selected = false;
 			sp.spriteName = spriteName0;
 			sp.MakePixelPerfect();
 			ChangeStarPosOffset(-5);
@@ -38,7 +38,7 @@ public class ImageButton : MonoBehaviour {
 			ChangeStarPosOffset(5);
 		}
 		clickName = transform.parent.parent.name;
-		flag = true;
+		selected = true;
 	}
 	//改变星星的偏移
 	void ChangeStarPosOffset(float y)
