@@ -103,7 +103,7 @@ public class Talent : Obj<CMD_G_TalentData>
         {
             mData.iStatus = value;
             var sp = GetComponentInChildren<UISprite>();
-            bool isSp = false;
+            bool hasSkill = false;
             var data = new List<G_TalentStatus>();
             ScriptInfo.GetTalentStatus(mData.iID, data);
             // Any row that grants a skill switches to the skill-style sprites.
@@ -111,7 +111,7 @@ public class Talent : Obj<CMD_G_TalentData>
             {
                 if (ts.iSkillID != 0)
                 {
-                    isSp = true;
+                    hasSkill = true;
                     break;
                 }
             }
@@ -119,19 +119,19 @@ public class Talent : Obj<CMD_G_TalentData>
             {
                 // 已激活
                 case 0:
-                    sp.spriteName = isSp ? "bt_qiannengqiu1_1" : "bt_qiannengqiu1";
+                    sp.spriteName = hasSkill ? "bt_qiannengqiu1_1" : "bt_qiannengqiu1";
                     lbState.text = "已激活";
                     break;
                 // 可激活
                 case 1:
-                    sp.spriteName = isSp ? "bt_qiannengqiu1_3" : "bt_qiannengqiu3";
+                    sp.spriteName = hasSkill ? "bt_qiannengqiu1_3" : "bt_qiannengqiu3";
                     lbState.text = "可激活";
                     break;
                 // 不可激活
                 case 2:
                     // Locked and activatable talents use the same sprite and differ only in label
                     // text.
-                    sp.spriteName = isSp ? "bt_qiannengqiu1_3" : "bt_qiannengqiu3";
+                    sp.spriteName = hasSkill ? "bt_qiannengqiu1_3" : "bt_qiannengqiu3";
                     lbState.text = "未激活";
                     break;
             }
@@ -164,25 +164,25 @@ public class Talent : Obj<CMD_G_TalentData>
     public void Toggle()
     {
         var sp = GetComponentInChildren<UISprite>();
-        bool isSp = false;
+        bool hasSkill = false;
         var talentBase = new List<G_TalentStatus>();
         ScriptInfo.GetTalentStatus(mData.iID, talentBase);
         foreach (var item in talentBase)
         {
             if (item.iSkillID != 0)
             {
-                isSp = true;
+                hasSkill = true;
                 break;
             }
         }
         // Shows the selected look: active talents get one highlight, all others a second one.
         if (Status == 0)
         {
-            sp.spriteName = isSp ? "bt_qiannengqiu1_2" : "bt_qiannengqiu2";
+            sp.spriteName = hasSkill ? "bt_qiannengqiu1_2" : "bt_qiannengqiu2";
         }
         else
         {
-            sp.spriteName = isSp ? "bt_qiannengqiu1_4" : "bt_qiannengqiu4";
+            sp.spriteName = hasSkill ? "bt_qiannengqiu1_4" : "bt_qiannengqiu4";
         }
         sp.MakePixelPerfect();
     }
