@@ -13,7 +13,7 @@ public class Treasure : MonoBehaviour
     /// Slot coordinates in map-local space, indexed by the same position ID as
     /// m_treasurePositionList, so both arrays must keep m_iTreasureTotal entries in the same order.
     /// </summary>
-    private static Vector3[] m_mapID = new Vector3[m_iTreasureTotal] {       
+    private static Vector3[] m_slotPositions = new Vector3[m_iTreasureTotal] {       
            new Vector3(149.2266f, -234.9567f),
         new Vector3(-295.2265f,-267.0342f),
         new Vector3(513.0342f,-151.767f),
@@ -88,7 +88,7 @@ public class Treasure : MonoBehaviour
             //2生成对象
             Transform trans = go.transform;
             trans.localScale = Vector3.one;
-            trans.localPosition = m_mapID[iPosID];
+            trans.localPosition = m_slotPositions[iPosID];
             go.name = "Treasure";
             Treasure t = go.GetComponent<Treasure>();
             // Slot bookkeeping is filled before Init so lookups by event ID work as soon as the
