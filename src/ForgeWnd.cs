@@ -63,9 +63,9 @@ public class ForgeWnd : MasterWnd
         float entryMarginX = 10;
         float entryMarginY = 10;
         float entryDeltaX = 10;
-        int pageWidth = idx / 8;
+        int pageIndex = idx / 8;
         float pageDeltaX = entryMarginX + (175f + entryDeltaX) * slotCols;
-        float pageDynamicX = pageWidth * pageDeltaX;
+        float pageDynamicX = pageIndex * pageDeltaX;
         slot.transform.localPosition =
             new Vector3(
                 entryMarginX + pageDynamicX + (idx % slotCols) * (175f + entryDeltaX),
