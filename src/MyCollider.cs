@@ -22,9 +22,9 @@ public class MyCollider : MonoBehaviour
         {
             Vector3 clickPosition = Input.mousePosition;
             Debug.Log(clickPosition);
-            Vector3 screenPosition = m_targetCamera.ScreenToWorldPoint(clickPosition);
-            Debug.Log(screenPosition);
-            Vector3 ImagePosition = transform.parent.InverseTransformPoint(screenPosition);
+            Vector3 worldPosition = m_targetCamera.ScreenToWorldPoint(clickPosition);
+            Debug.Log(worldPosition);
+            Vector3 ImagePosition = transform.parent.InverseTransformPoint(worldPosition);
             Debug.Log(ImagePosition);
 
             // Maps the click into the parent's local space and uses x and y directly as pixel
