@@ -95,20 +95,20 @@ public class Enemy : MonoBehaviour {
 				// again on the same object does not stack components.
 				Transform buttonTransfrom = transform.FindChild("Button - Icon");
 
-				UIButtonScaleEx scale1 = buttonTransfrom.gameObject.GetComponent <UIButtonScaleEx>();
-				if (scale1 == null) {
-						scale1 = buttonTransfrom.gameObject.AddComponent <UIButtonScaleEx>();
+				UIButtonScaleEx buttonScale = buttonTransfrom.gameObject.GetComponent <UIButtonScaleEx>();
+				if (buttonScale == null) {
+						buttonScale = buttonTransfrom.gameObject.AddComponent <UIButtonScaleEx>();
 				}
-				scale1.hover = new Vector3 (1, 1, 1);
-				scale1.pressed = new Vector3 (1.1f, 1.1f, 1f);
-				scale1.duration = 0.2f;
-				scale1.tweenTarget = transform.FindChild ("Button - Icon");
+				buttonScale.hover = new Vector3 (1, 1, 1);
+				buttonScale.pressed = new Vector3 (1.1f, 1.1f, 1f);
+				buttonScale.duration = 0.2f;
+				buttonScale.tweenTarget = transform.FindChild ("Button - Icon");
 
-				scale1.funcGo = gameObject;
+				buttonScale.funcGo = gameObject;
 				// These are method names looked up on funcGo by name, so renaming FuncStart or
 				// FuncEnd silently breaks the callback.
-				scale1.funcStart = "FuncStart";
-				scale1.funcEnd = "FuncEnd";
+				buttonScale.funcStart = "FuncStart";
+				buttonScale.funcEnd = "FuncEnd";
 
 
 
