@@ -207,14 +207,14 @@ public class ClanViewScience : ClanWndView
 			}
 		}
 		
-		int [] scNum = new int[100];
-		n = FightTeamStructs.GetBlessList(ref scNum);
+		int [] blessIds = new int[100];
+		n = FightTeamStructs.GetBlessList(ref blessIds);
 		ClanScience [] sciences = AssetBundleLoader.AddChildren<ClanScience>(pnSci.gameObject, "DynamicPrefabs/UIUnit/ClanScience", n);
 		for(int i=0; i<n; i++)
 		{
 			ClanScience entry = sciences[i];
-			entry.Init( scNum[i]);
-			entry.name = scNum[i].ToString();
+			entry.Init( blessIds[i]);
+			entry.name = blessIds[i].ToString();
 			listEntry.Add(entry);
 		}
 
@@ -341,18 +341,18 @@ public class ClanViewScience : ClanWndView
 	void onButtonScience()
 	{
 		// 高亮显示
-        UISprite spn1 = m_BtnScience.transform.Find("Bg").GetComponent<UISprite>();
-        spn1.spriteName = "win_dikuang2";
-        spn1.MakePixelPerfect();
+        UISprite spr = m_BtnScience.transform.Find("Bg").GetComponent<UISprite>();
+        spr.spriteName = "win_dikuang2";
+        spr.MakePixelPerfect();
 
 
 		// 取消之前高亮的按钮，否则会出现两个按钮高亮
 		for(int i = 0; i < pnClip.gameObject.transform.childCount; ++i)
 		{
 			Transform child = pnClip.gameObject.transform.GetChild(i);
-	        UISprite spn2 = child.Find("Bg").GetComponent<UISprite>();
-	        spn2.spriteName = "win_dikuang";
-	        spn2.MakePixelPerfect();
+	        UISprite sprCard = child.Find("Bg").GetComponent<UISprite>();
+	        sprCard.spriteName = "win_dikuang";
+	        sprCard.MakePixelPerfect();
 		}
 
 		CMD_G_MasterData info = TownMain.GetMasterInfo();

@@ -189,14 +189,14 @@ public class WndScience : ClanWndSeek
             }
         }
 
-        int[] scNum = new int[100];
-        numArmy = FightTeamStructs.GetBlessList(ref scNum);
+        int[] blessIds = new int[100];
+        numArmy = FightTeamStructs.GetBlessList(ref blessIds);
         ClanScience[] sciences = AssetBundleLoader.AddChildren<ClanScience>(pnSci.gameObject, "DynamicPrefabs/UIUnit/ClanScience", numArmy);
         for (int i = 0; i < numArmy; ++i)
         {
             ClanScience entry = sciences[i];
-            entry.InitByPreview(scNum[i]);
-            entry.name = scNum[i].ToString();
+            entry.InitByPreview(blessIds[i]);
+            entry.name = blessIds[i].ToString();
             m_ListEntry.Add(entry);
         }
         {
