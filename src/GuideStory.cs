@@ -97,17 +97,17 @@ public class GuideStory
     /// skipped, and a "$" line ends parsing.
     /// </summary>
     public static void CreateStory(Cond cond, string strData) {
-		string[] cds = strData.Split(new char[]{'\r', '\n'}, StringSplitOptions.RemoveEmptyEntries);
+		string[] lines = strData.Split(new char[]{'\r', '\n'}, StringSplitOptions.RemoveEmptyEntries);
 		GuideDialog.Param param;
 		param = new GuideDialog.Param();
 		param.dlgList = new List<GuideDialog.Dialog>();
-		for(int i = 0; i < cds.Length; ++i) {
+		for(int i = 0; i < lines.Length; ++i) {
 			string[] strs = null;
-			if(cds[i].StartsWith("@")) {
+			if(lines[i].StartsWith("@")) {
 				continue;
 			}
-			if(cds[i].StartsWith("$")) {
-				strs = cds[i].Substring(1).Split(new char[]{' '}, StringSplitOptions.RemoveEmptyEntries);
+			if(lines[i].StartsWith("$")) {
+				strs = lines[i].Substring(1).Split(new char[]{' '}, StringSplitOptions.RemoveEmptyEntries);
 				if(strs != null) {
 					param.after = (GuideDialog.AfterDlg)((int)dictTodo[strs[0]]);
 					if(strs.Length > 1) {
@@ -117,7 +117,7 @@ public class GuideStory
 				break;
 			}
 			// A line with no ':' or an empty side aborts the whole story without showing anything.
-			strs = cds[i].Split(new char[]{':'}, StringSplitOptions.RemoveEmptyEntries);
+			strs = lines[i].Split(new char[]{':'}, StringSplitOptions.RemoveEmptyEntries);
 			if(strs.Length < 2) {
 				Debug.LogError("Story: Parse Script Error.");
 				return;
