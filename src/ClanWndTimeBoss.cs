@@ -38,7 +38,7 @@ public class ClanWndTimeBoss : MasterWnd
 	}
 
 
-	private float mClickDeltaTime = 0f;
+	private float mLastClickTime = 0f;
 
 	private struct UserHurt
 	{
@@ -177,7 +177,7 @@ public class ClanWndTimeBoss : MasterWnd
 			if(Hurts[i].dwUser == 0)
 				continue;
 
-			CMD_G_WorldBossUserInfo RankData = RandData(Hurts[i].dwUser , Hurts[i].iHurt , i + 1);
+			CMD_G_WorldBossUserInfo RankData = MakeRankData(Hurts[i].dwUser , Hurts[i].iHurt , i + 1);
 
 			// My ranking is filled only when the local player is in the six slots.
 			if(Hurts[i].dwUser == PlayerInfo.m_dwGameID)
@@ -197,7 +197,7 @@ public class ClanWndTimeBoss : MasterWnd
 		}
 	}
 
-	private CMD_G_WorldBossUserInfo RandData(uint userID, int iHurt, int iRank)
+	private CMD_G_WorldBossUserInfo MakeRankData(uint userID, int iHurt, int iRank)
 	{
 		CMD_G_WorldBossUserInfo data = new CMD_G_WorldBossUserInfo();
 		
@@ -269,10 +269,10 @@ public class ClanWndTimeBoss : MasterWnd
 		private void ButtonBattle()
 		{	
 			// Clicks within 2 seconds of the last sent request are ignored.
-			if(Time.time - mClickDeltaTime <= 2.0f)
+			if(Time.time - mLastClickTime <= 2.0f)
 				return;
 
-			mClickDeltaTime = Time.time;	
+			mLastClickTime = Time.time;	
 			ClanEventSender.Sender.SendClanMessage<CMD_G_FTTimeBossFight>(
 				new CMD_G_FTTimeBossFight(){dwUserID = PlayerInfo.m_dwGameID} ,
 				CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT);
