@@ -18,7 +18,7 @@ public class MapMove : MonoBehaviour {
 	protected float limitDown;
 	private Vector3 m_AimPos = Vector3.zero;
 	private Vector3 m_Speed = Vector3.zero;
-	private Vector3 m_a = Vector3.zero;
+	private Vector3 m_Accel = Vector3.zero;
 
 	// Use this for initialization
 	void Start () {
@@ -28,12 +28,12 @@ public class MapMove : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		// The map moves with constant deceleration m_a until m_fTime runs out, and each step is
+		// The map moves with constant deceleration m_Accel until m_fTime runs out, and each step is
 		// clamped to the map edges.
 		if(m_fTime > 0)
 		{
 			m_fTime -= Time.deltaTime;
-			m_Speed -= m_a*Time.deltaTime;
+			m_Speed -= m_Accel*Time.deltaTime;
 			Vector3 pos = transform.localPosition;
 			pos.x += m_Speed.x*Time.deltaTime;
 			pos.y += m_Speed.y*Time.deltaTime;
@@ -89,8 +89,8 @@ public class MapMove : MonoBehaviour {
 		Vector3 dis = m_AimPos - transform.localPosition;
 		dis *= 2;
 		float t2 = time*time;
-		m_a = dis/t2;
-		m_Speed = m_a*time;
+		m_Accel = dis/t2;
+		m_Speed = m_Accel*time;
 	}
 
 	public void SetAimSceneID(int ID)
