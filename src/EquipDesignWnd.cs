@@ -352,10 +352,10 @@ public class EquipDesignWnd : ForgeWnd
 
             int cost = 0;
 
-            G_ItemBase m_ItemBase = new G_ItemBase();
-            if (ScriptInfo.GetItemBase(ItemID, ref m_ItemBase))
+            G_ItemBase itemBase = new G_ItemBase();
+            if (ScriptInfo.GetItemBase(ItemID, ref itemBase))
             {
-                if (m_ItemBase.iTID == (int)EItemTypeID.ITI_EQUIP || m_ItemBase.iTID == (int)EItemTypeID.ITI_EQUIP_GREEN)
+                if (itemBase.iTID == (int)EItemTypeID.ITI_EQUIP || itemBase.iTID == (int)EItemTypeID.ITI_EQUIP_GREEN)
                 {
                     G_ItemDesign itemDesign = new G_ItemDesign();
                     if (ScriptInfo.GetItemDesign(ItemID, ref itemDesign))
@@ -380,8 +380,8 @@ public class EquipDesignWnd : ForgeWnd
                         cost = -itemDesign.iCostGold;
                     }
                 }
-                else if (m_ItemBase.iTID == (int)EItemTypeID.ITI_RUNE || m_ItemBase.iTID == (int)EItemTypeID.ITI_RESIST
-                    || m_ItemBase.iTID == (int)EItemTypeID.ITI_PARTNER_RUNE)
+                else if (itemBase.iTID == (int)EItemTypeID.ITI_RUNE || itemBase.iTID == (int)EItemTypeID.ITI_RESIST
+                    || itemBase.iTID == (int)EItemTypeID.ITI_PARTNER_RUNE)
                 {
                     G_ItemChip chip = new G_ItemChip();
                     int ret = ScriptInfo.G_GetItemChip(ItemID, ref chip);
