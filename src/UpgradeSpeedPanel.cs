@@ -6,7 +6,7 @@ public class UpgradeSpeedPanel : MasterWnd {
     /// Progress and the diamond cost are refreshed every 2 seconds rather than every frame.
     /// </summary>
     float fTotalTime = 2;
-    float fIndexTime = 0;
+    float fElapsedTime = 0;
 
     public GameObject      m_btSpeed;
     public CityTime        m_time;
@@ -27,13 +27,13 @@ public class UpgradeSpeedPanel : MasterWnd {
 	
     void Update()
     {
-        fIndexTime += Time.deltaTime;
-        if (fIndexTime > fTotalTime)
+        fElapsedTime += Time.deltaTime;
+        if (fElapsedTime > fTotalTime)
         {
             // The stored speed-up cost is negative (ClickSpeed adds it to the balance), so
             // negating gives the positive price to show, e.g. -30 becomes 30.
             int iDiamond = -m_buildingData.iUpgradeSpeedDiamond; 
-            fIndexTime = 0;
+            fElapsedTime = 0;
             G_NomalValue nomalValue = new G_NomalValue();
             nomalValue.iType = 1;
             nomalValue.iID = 2;
