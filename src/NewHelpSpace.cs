@@ -10,12 +10,12 @@ public class NewHelpSpace
     static public int GetAllMainId(ref int[] idList)
     {
         int intSize = Marshal.SizeOf(typeof(Int32));
-        IntPtr temp = Marshal.AllocHGlobal(idList.Length * intSize);
+        IntPtr buffer = Marshal.AllocHGlobal(idList.Length * intSize);
           
         int ret = 0;
-        ret = ScriptInfo.G_GetAllMainID(ref temp, idList.Length * intSize);
-        Marshal.Copy(temp, idList, 0, ret);
-        Marshal.FreeHGlobal(temp);
+        ret = ScriptInfo.G_GetAllMainID(ref buffer, idList.Length * intSize);
+        Marshal.Copy(buffer, idList, 0, ret);
+        Marshal.FreeHGlobal(buffer);
         return ret;
     }
 
@@ -25,14 +25,14 @@ public class NewHelpSpace
     static public int GetAllSubId(MainButtonId MainId, ref int[] idList)
     {
         int intSize = Marshal.SizeOf(typeof(Int32));
-        IntPtr temp = Marshal.AllocHGlobal(idList.Length * intSize);
+        IntPtr buffer = Marshal.AllocHGlobal(idList.Length * intSize);
         
         int ret = 0;
         
-        ret = ScriptInfo.G_GetAllSubID((int)MainId, ref temp, idList.Length * intSize);
+        ret = ScriptInfo.G_GetAllSubID((int)MainId, ref buffer, idList.Length * intSize);
        
-        Marshal.Copy(temp, idList, 0, ret);
-        Marshal.FreeHGlobal(temp);
+        Marshal.Copy(buffer, idList, 0, ret);
+        Marshal.FreeHGlobal(buffer);
         
         return ret;
     }
