@@ -64,7 +64,7 @@ public class WndTrusteeship : MasterWnd
 
 	public static int mCount;
 
-	private float mDeltaTime;
+	private float mTotalRaidTime;
 
 	public static GameObject mGameObject;
 
@@ -167,8 +167,8 @@ public class WndTrusteeship : MasterWnd
 	{
 		mCount = num;
 		this.mInputNum.label.text = mCount.ToString();
-		this.mDeltaTime = (float)(DuplicateData.mTrusteeDelayTime * mCount);
-		this.mLabelTime.text = TimeToString((long)this.mDeltaTime) + "[ffb400](每关耗时五分钟)[-]";
+		this.mTotalRaidTime = (float)(DuplicateData.mTrusteeDelayTime * mCount);
+		this.mLabelTime.text = TimeToString((long)this.mTotalRaidTime) + "[ffb400](每关耗时五分钟)[-]";
 		this.mLabelStamina.text = (mCount * Math.Abs(this.scene.iPphysical)).ToString();
 	}
 
