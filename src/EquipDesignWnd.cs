@@ -232,8 +232,8 @@ public class EquipDesignWnd : ForgeWnd
                 }
                 else
                 {
-                    GameObject o = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/DesignEntry", pnDesion.gameObject);
-                    design = o.GetComponent<DesignEntry>();
+                    GameObject go = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/DesignEntry", pnDesion.gameObject);
+                    design = go.GetComponent<DesignEntry>();
                     design.gameObject.AddComponent<UIDragPanelContents>().draggablePanel = pnDesion.GetComponent<UIDraggablePanel>();
                     listDesign.Add(design);
                 }
@@ -260,8 +260,8 @@ public class EquipDesignWnd : ForgeWnd
                 }
                 else
                 {
-                    GameObject o = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/DesignEntry", pnChip.gameObject);
-                    chip = o.GetComponent<DesignEntry>();
+                    GameObject go = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/DesignEntry", pnChip.gameObject);
+                    chip = go.GetComponent<DesignEntry>();
                     chip.gameObject.AddComponent<UIDragPanelContents>().draggablePanel = pnChip.GetComponent<UIDraggablePanel>();
                     listChip.Add(chip);
                 }
