@@ -27,18 +27,18 @@ public class ClanWndTimeBoss : MasterWnd
 	public UILabel m_lbBattleCD;
 
 	private CMD_G_FightTeamHelpSummonInfo m_SummonInfo
-	{ get { return ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(14); } }
+	{ get { return ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>((int)FightTeamDataType.HelpSummonResult); } }
 	private CMD_G_FTTimeBossFightInfo m_FTTimeBossInfo
 	{
 		get { return ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(15); }
 	}
 	private XMap<long, System.ValueType> m_FTMemberMap
 	{
-		get { return ClanData.MyData[6] as XMap<long, System.ValueType>; }
+		get { return ClanData.MyData[(int)FightTeamDataType.MemberInfo] as XMap<long, System.ValueType>; }
 	}
 
 
-	private float mClickDeltaTime = 0f;
+	private float mLastClickTime = 0f;
 
 	private struct UserHurt
 	{
@@ -177,7 +177,7 @@ public class ClanWndTimeBoss : MasterWnd
 			if(Hurts[i].dwUser == 0)
 				continue;
 
-			CMD_G_WorldBossUserInfo RankData = RandData((uint)Hurts[i].dwUser , Hurts[i].iHurt , i + 1);
+			CMD_G_WorldBossUserInfo RankData = MakeRankData(Hurts[i].dwUser , Hurts[i].iHurt , i + 1);
 
 			// My ranking is filled only when the local player is in the six slots.
 			if(Hurts[i].dwUser == PlayerInfo.m_dwGameID)
@@ -197,13 +197,13 @@ public class ClanWndTimeBoss : MasterWnd
 		}
 	}
 
-	private CMD_G_WorldBossUserInfo RandData(uint userID, int iHurt, int iRank)
+	private CMD_G_WorldBossUserInfo MakeRankData(uint userID, int iHurt, int iRank)
 	{
 		CMD_G_WorldBossUserInfo data = new CMD_G_WorldBossUserInfo();
 		
 		// The nickname comes from the member map in slot 6, keyed by user id.
-		CMD_G_FightTeamMember member = ClanData.MyData.GetData<CMD_G_FightTeamMember>(6 ,
-		                                                                              (long)userID);
+		CMD_G_FightTeamMember member = ClanData.MyData.GetData<CMD_G_FightTeamMember>((int)FightTeamDataType.MemberInfo ,
+		                                                                              userID);
 
 		data.cNickName = Encoding.UTF8.GetBytes(member.cNickName);
 		data.dwUserID = userID;
@@ -219,10 +219,9 @@ public class ClanWndTimeBoss : MasterWnd
 		string attr =string.Empty;
 
 		G_SummonAttr summonAttr = new G_SummonAttr();
-		CMD_G_FTTimeBossFightInfo info = m_FTTimeBossInfo;
 		// The bonus is looked up by member count. Up to four attributes are shown, with a line
 		// break after the second; "无" is shown when there are none.
-		if(FightTeamStructs.G_GetSummonAttr(info.iMemberCount, 2, ref summonAttr) > 0)
+		if(FightTeamStructs.G_GetSummonAttr(m_FTTimeBossInfo.iMemberCount, 2, ref summonAttr) > 0)
 		{
 			G_AttributesReward attrReward = new G_AttributesReward();
 			if(ScriptInfo.G_GetAttributesReward(summonAttr.iAttrID, ref attrReward) > 0)
@@ -270,10 +269,10 @@ public class ClanWndTimeBoss : MasterWnd
 		private void ButtonBattle()
 		{	
 			// Clicks within 2 seconds of the last sent request are ignored.
-			if(Time.time - mClickDeltaTime <= 2.0f)
+			if(Time.time - mLastClickTime <= 2.0f)
 				return;
 
-			mClickDeltaTime = Time.time;	
+			mLastClickTime = Time.time;	
 			ClanEventSender.Sender.SendClanMessage<CMD_G_FTTimeBossFight>(
 				new CMD_G_FTTimeBossFight(){dwUserID = PlayerInfo.m_dwGameID} ,
 				CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT);

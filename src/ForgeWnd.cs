@@ -63,13 +63,13 @@ public class ForgeWnd : MasterWnd
         float entryMarginX = 10;
         float entryMarginY = 10;
         float entryDeltaX = 10;
-        int pageWidth = idx / 8;
-        float pageDeltaX = entryMarginX + (175f + entryDeltaX) * 2;
-        float pageDynamicX = pageWidth * pageDeltaX;
+        int pageIndex = idx / 8;
+        float pageDeltaX = entryMarginX + (175f + entryDeltaX) * slotCols;
+        float pageDynamicX = pageIndex * pageDeltaX;
         slot.transform.localPosition =
             new Vector3(
-                entryMarginX + pageDynamicX + (idx % 2) * (175f + entryDeltaX),
-                -(idx % 8 / 2) * (76f + entryMarginY),
+                entryMarginX + pageDynamicX + (idx % slotCols) * (175f + entryDeltaX),
+                -(idx % 8 / slotCols) * (76f + entryMarginY),
                 0
             );
     }

@@ -64,7 +64,7 @@ public class WndTrusteeship : MasterWnd
 
 	public static int mCount;
 
-	private float mDeltaTime;
+	private float mTotalRaidTime;
 
 	public static GameObject mGameObject;
 
@@ -82,8 +82,7 @@ public class WndTrusteeship : MasterWnd
 			// Whole runs the current stamina pays for; integer division drops any remainder, e.g.
 			// 47 stamina at a cost of 10 gives 4. Abs makes the count positive whatever sign the
 			// table stores the cost with.
-			int num = masterInfo.iStamina / Math.Abs(this.scene.iPphysical);
-			return num;
+			return masterInfo.iStamina / Math.Abs(this.scene.iPphysical);
 		}
 	}
 
@@ -168,8 +167,8 @@ public class WndTrusteeship : MasterWnd
 	{
 		mCount = num;
 		this.mInputNum.label.text = mCount.ToString();
-		this.mDeltaTime = (float)(DuplicateData.mTrusteeDelayTime * mCount);
-		this.mLabelTime.text = TimeToString((long)this.mDeltaTime) + "[ffb400](每关耗时五分钟)[-]";
+		this.mTotalRaidTime = (float)(DuplicateData.mTrusteeDelayTime * mCount);
+		this.mLabelTime.text = TimeToString((long)this.mTotalRaidTime) + "[ffb400](每关耗时五分钟)[-]";
 		this.mLabelStamina.text = (mCount * Math.Abs(this.scene.iPphysical)).ToString();
 	}
 
@@ -223,16 +222,16 @@ public class WndTrusteeship : MasterWnd
 	/// </summary>
 	private void RewardUpdate()
 	{
-		int num = 0;
-		int num2 = 0;
+		int totalGold = 0;
+		int totalExp = 0;
 		foreach (KeyValuePair<int, object> mRaidsReward in DuplicateData.mTrusteeship.mRaidsRewardMap)
 		{
-			num += ((CMD_G_RaidsReward)mRaidsReward.Value).iGold;
-			num2 += ((CMD_G_RaidsReward)mRaidsReward.Value).iExperience;
+			totalGold += ((CMD_G_RaidsReward)mRaidsReward.Value).iGold;
+			totalExp += ((CMD_G_RaidsReward)mRaidsReward.Value).iExperience;
 		}
 		this.mLabelNum.text = UILabelEx.Format("[fee7b3]已经扫荡 [-]{0}[fee7b3] 次[-]", DuplicateData.mTrusteeship.mCurrentNum);
-		this.mLabelGold.text = UILabelEx.Get("累计金钱：") + "[ffffff]" + num + "[-]";
-		this.mLabelExp.text = UILabelEx.Get("累计经验：") + "[ffffff]" + num2 + "[-]";
+		this.mLabelGold.text = UILabelEx.Get("累计金钱：") + "[ffffff]" + totalGold + "[-]";
+		this.mLabelExp.text = UILabelEx.Get("累计经验：") + "[ffffff]" + totalExp + "[-]";
 		if (1 == mState)
 		{
 			this.mLabelDelayTime.text = UILabelEx.Format("剩余时间：[ffffff]{0}[-][ffb400](每关耗时{1}分钟)[-]", TimeToString((long)DuplicateData.mTrusteeship.mTotalTime), DuplicateData.mTrusteeDelayTime / 60);
@@ -254,33 +253,33 @@ public class WndTrusteeship : MasterWnd
 		// the run request.
 		if (mCount > this.mMaxCount)
 		{
-			CMD_G_DailyQuestData data = PlayerData.MyData.GetData<CMD_G_DailyQuestData>(12, 100L);
+			CMD_G_DailyQuestData data = PlayerData.MyData.GetData<CMD_G_DailyQuestData>(DATATYPE.DAILY_QUEST, 100L);
 			G_ValueRange valueRange = new G_ValueRange();
 			ScriptInfo.GetValueRange(802,ref valueRange);
 			// Diamond price grows with today's purchase count from the daily data, e.g. a count of
 			// 2 and a value of 10 gives 2*10+10 = 30.
-			int num =  (int)(data.iCurrent*valueRange.fMinVal + valueRange.fMinVal);
+			int diamondCost =  (int)(data.iCurrent*valueRange.fMinVal + valueRange.fMinVal);
 			ScriptInfo.GetValueRange(804,ref valueRange);
 			// The second lookup overwrites valueRange, so the amount shown is the stamina amount,
 			// not the price base used above.
-			MessageBox.Show(MessageBox.MB.CONFIRM, UILabelEx.Format("购买体力&体力不足，是否花费{0}个钻石\\n购买{1}点体力？",new object[]{Math.Abs(num),valueRange.fMinVal}), MasterMessage.Instance.gameObject, "SendBuyStamina", num, null, null, null);
+			MessageBox.Show(MessageBox.MB.CONFIRM, UILabelEx.Format("购买体力&体力不足，是否花费{0}个钻石\\n购买{1}点体力？",new object[]{Math.Abs(diamondCost),valueRange.fMinVal}), MasterMessage.Instance.gameObject, "SendBuyStamina", diamondCost, null, null, null);
 			return;
 		}
-		CMD_G_DuplicateRaids cMD_G_DuplicateRaids = new CMD_G_DuplicateRaids();
-		cMD_G_DuplicateRaids.dwUserID = PlayerInfo.m_dwGameID;
-		cMD_G_DuplicateRaids.iWorldID = DuplicateWorldMap.entryWorldSceneID;
-		cMD_G_DuplicateRaids.iSceneID = DuplicateScenario.sceneSelectID;
-		cMD_G_DuplicateRaids.iDifficulty = DuplicateScenario.iDifficultyCur;
-		cMD_G_DuplicateRaids.iRaidsCount = mCount;
-		byte[] buf = Converter.Struct2Bytes(cMD_G_DuplicateRaids);
+		CMD_G_DuplicateRaids req = new CMD_G_DuplicateRaids();
+		req.dwUserID = PlayerInfo.m_dwGameID;
+		req.iWorldID = DuplicateWorldMap.entryWorldSceneID;
+		req.iSceneID = DuplicateScenario.sceneSelectID;
+		req.iDifficulty = DuplicateScenario.iDifficultyCur;
+		req.iRaidsCount = mCount;
+		byte[] buf = Converter.Struct2Bytes(req);
 		HandleGameNetMessage.SendNetData(buf, CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_DUPLICATE_RAIDS);
 	}
 
 	private void ButtonDiamondAsk()
 	{
-		CMD_G_RaidsSpeedDiamod cMD_G_RaidsSpeedDiamod = new CMD_G_RaidsSpeedDiamod();
-		cMD_G_RaidsSpeedDiamod.dwUserID = PlayerInfo.m_dwGameID;
-		byte[] buf = Converter.Struct2Bytes(cMD_G_RaidsSpeedDiamod);
+		CMD_G_RaidsSpeedDiamod req = new CMD_G_RaidsSpeedDiamod();
+		req.dwUserID = PlayerInfo.m_dwGameID;
+		byte[] buf = Converter.Struct2Bytes(req);
 		HandleGameNetMessage.SendNetData(buf, CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_RAIDS_SPEED_DIAMOD);
 	}
 
@@ -407,11 +406,11 @@ public class WndTrusteeship : MasterWnd
 	{
 		base.OnButtonExit(null);
 		DuplicateData.mTrusteeship.RaidCancle();
-		CMD_G_RaidsFail cMD_G_RaidsFail = new CMD_G_RaidsFail();
-		cMD_G_RaidsFail.dwUserID = PlayerInfo.m_dwGameID;
-		cMD_G_RaidsFail.iFailReason = 0;
-		cMD_G_RaidsFail.lTime = 0L;
-		byte[] buf = Converter.Struct2Bytes(cMD_G_RaidsFail);
+		CMD_G_RaidsFail req = new CMD_G_RaidsFail();
+		req.dwUserID = PlayerInfo.m_dwGameID;
+		req.iFailReason = 0;
+		req.lTime = 0L;
+		byte[] buf = Converter.Struct2Bytes(req);
 		HandleGameNetMessage.SendNetData(buf, CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUG_G_RAIDS_FAIL);
 	}
 
@@ -466,16 +465,16 @@ public class WndTrusteeship : MasterWnd
 	public static string RewardText()
 	{
 		string text = string.Empty;
-		int num = 0;
+		int lastRun = 0;
 		foreach (KeyValuePair<int, object> mRaidsReward in DuplicateData.mTrusteeship.mRaidsRewardMap)
 		{
-			num = mRaidsReward.Key;
+			lastRun = mRaidsReward.Key;
 			text += RaidEndText(mRaidsReward.Key);
 			text += RewardTextSingle((CMD_G_RaidsReward)mRaidsReward.Value);
 		}
 		if (DuplicateData.mTrusteeship.mIsPlaying)
 		{
-			text += RaidPlayingText(num + 1);
+			text += RaidPlayingText(lastRun + 1);
 		}
 		return text;
 	}
@@ -495,22 +494,21 @@ public class WndTrusteeship : MasterWnd
             // The five slots may repeat a monster id, so they are counted into a map to show each
             // name once with its number.
             var monsterIds = new int[] { monsterGroup.iBeforeMoster1, monsterGroup.iBeforeMoster2, monsterGroup.iMediumMoster, monsterGroup.iAfterMoster1, monsterGroup.iAfterMoster2 };
-            var monsters = new List<int>(monsterIds);
 
-			XMap<int, int> xMap = new XMap<int, int>();
-			foreach (int item in monsters)
+			XMap<int, int> monsterCounts = new XMap<int, int>();
+			foreach (int item in monsterIds)
 			{
-				if (xMap.ContainsKey(item))
+				if (monsterCounts.ContainsKey(item))
 				{
-					xMap[item]++;
+					monsterCounts[item]++;
 				}
 				else
 				{
-					xMap.Add(item, 1);
+					monsterCounts.Add(item, 1);
 				}
 			}
 			string text = string.Empty;
-			foreach (KeyValuePair<int, int> it in xMap)
+			foreach (KeyValuePair<int, int> it in monsterCounts)
 			{
 				G_MonsterBaseInfo monsterInfo = new G_MonsterBaseInfo();
 				// Ids of zero or less mark empty slots and are not listed.
@@ -539,7 +537,6 @@ public class WndTrusteeship : MasterWnd
 	/// </summary>
 	private string TimeToString(long time)
 	{
-		string result = string.Format("{0:00}:{1:00}:{2:00}", time / 3600, time % 3600 / 60, time % 3600 % 60);
-		return result;
+		return string.Format("{0:00}:{1:00}:{2:00}", time / 3600, time % 3600 / 60, time % 3600 % 60);
 	}
 }
