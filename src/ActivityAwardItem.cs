@@ -227,7 +227,7 @@ public class ActivityAwardItem : MonoBehaviour
         G_ActiveEventData cdata = data.GetReward();
         m_iAwardCount = 0;
         // Reward table 105 is keyed by the reward ID from the activity's reward data.
-        CMD_G_ActiveRewardUpdate ar = PlayerData.GlobalData.GetData<CMD_G_ActiveRewardUpdate>(105, cdata.iRewardID);
+        CMD_G_ActiveRewardUpdate ar = PlayerData.GlobalData.GetData<CMD_G_ActiveRewardUpdate>(PlayerData.DYN_VALUE.VT_REWARD, cdata.iRewardID);
 
         for (int i = 0; i < ar.aResID.Length; i++)
         {

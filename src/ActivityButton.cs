@@ -168,7 +168,7 @@ public class ActivityButton : MonoBehaviour
                 
                 // bReward of zero opens the daily-login window; any other value opens the general
                 // activity window.
-                CMD_G_DailyLogin login = PlayerData.MyData.GetData<CMD_G_DailyLogin>(10);
+                CMD_G_DailyLogin login = PlayerData.MyData.GetData<CMD_G_DailyLogin>((int)PlayerDataType.SignIn);
                 if (login.bReward == 0)
                 {
                     MasterWnd.CreateNew("WndDaily", null, null);

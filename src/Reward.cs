@@ -130,10 +130,10 @@ public class Reward : MonoBehaviour {
 		G_WorldSceneReward info = new G_WorldSceneReward();
 		ScriptInfo.GetWorldSceneReward(DuplicateWorldMap.entryWorldSceneID + 1, rewordID + 1, ref info);
 		//首次领取奖励描述，拿数据库数据
-		if(PlayerData.GlobalData.hasData(105, info.iActiveRewardID))
+		if(PlayerData.GlobalData.hasData(PlayerData.DYN_VALUE.VT_REWARD, info.iActiveRewardID))
 		{
 			// Table 105 holds the first-claim reward data keyed by iActiveRewardID.
-			CMD_G_ActiveRewardUpdate rewardInfo = PlayerData.GlobalData.GetData<CMD_G_ActiveRewardUpdate>(105, (long)info.iActiveRewardID);
+			CMD_G_ActiveRewardUpdate rewardInfo = PlayerData.GlobalData.GetData<CMD_G_ActiveRewardUpdate>(PlayerData.DYN_VALUE.VT_REWARD, (long)info.iActiveRewardID);
 			for(int i = 0; i < rewardInfo.aResID.Length; i++)
 			{
 				if(rewardInfo.aResID[i] != 0)
