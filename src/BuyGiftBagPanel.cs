@@ -102,7 +102,7 @@ public class BuyGiftBagPanel : MasterWnd
 		m_lbDesc.text = UILabelEx.Get(Converter.RealTrim(type.cDescript1)) + "\n" + UILabelEx.Get(Converter.RealTrim(type.cDescript2));
 
 		G_NomalValue value = new G_NomalValue();
-		value.iType = 1;
+		value.iType = (int)ENUM_APRIZE_TYPE.APRIZE_TYPE_RES;
 		value.iID = 2;
 		// Negated to show a positive price, e.g. a stored cost of -60 is shown as 60.
 		value.iCount = -m_data.GetDiamondCost();

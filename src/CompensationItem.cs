@@ -38,7 +38,7 @@ public class CompensationItem : MonoBehaviour
 		m_iIndex = present.iIndex;
 		
 		G_NomalValue value = new G_NomalValue();
-		value.iType = 2;
+		value.iType = (int)ENUM_APRIZE_TYPE.APRIZE_TYPE_ITEM;
 		value.iID = present.iP_ID;
 		value.iCount = present.iP_Count;
 		

@@ -305,11 +305,11 @@ public class TurntablePanel : MasterWnd {
     void MakeVirsualData(ref CMD_G_MasterData mi,ref int iItemID,ref int iCount)
     {
         G_NomalValue nv = m_selectTurntable.GetReward();
-        if (nv.iType == 1)
+        if (nv.iType == (int)E_RewardType.TYPE_MONEY)
         {
             TownMain.SetDataByType(nv.iID, nv.iCount, ref mi);
         }
-        else if (nv.iType == 2)
+        else if (nv.iType == (int)E_RewardType.TYPE_ITEM)
         {
             iItemID = nv.iID;
             iCount = nv.iCount;
@@ -325,14 +325,14 @@ public class TurntablePanel : MasterWnd {
         // Slots are filled by callback after loading, so the old slot is destroyed before a new
         // one is requested.
         Destroy(m_slots[iIndex]);
-        if (reward.iType == 1)
+        if (reward.iType == (int)E_RewardType.TYPE_MONEY)
         {//资源，金币，钻石什么的
             ResSlot.Create(m_propList[iIndex], reward.iID, reward.iCount, (slot) =>
             {
                 m_slots[iIndex] = slot.gameObject;
             });
         }
-        else if (reward.iType == 2)
+        else if (reward.iType == (int)E_RewardType.TYPE_ITEM)
         {//道具，碎片什么的
             ItemSlot.Create(m_propList[iIndex], 0, reward.iID, reward.iCount, (slot) =>
             {
