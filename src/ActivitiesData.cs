@@ -347,7 +347,7 @@ public class ActivitiesData
     {
         G_ActiveEventData eventData = GetReward();
 
-        List<Transform> m_tr = new List<Transform>();
+        List<Transform> trList = new List<Transform>();
 
         CMD_G_ActiveRewardUpdate reward = PlayerData.GlobalData.GetData<CMD_G_ActiveRewardUpdate>(PlayerData.DYN_VALUE.VT_REWARD, eventData.iRewardID);
 
@@ -358,7 +358,7 @@ public class ActivitiesData
             {
                 continue;
             }
-            CommonCreate(parent, m_tr, reward.aResID[i], reward.aResID[i], reward.aResNum[i]);
+            CommonCreate(parent, trList, reward.aResID[i], reward.aResID[i], reward.aResNum[i]);
         }
 
         for (int i = 0; i < reward.aItemID.Length; ++i)
@@ -368,10 +368,10 @@ public class ActivitiesData
                 continue;
             }
 
-            CommonCreate(parent, m_tr, 0, reward.aItemID[i], reward.aItemNum[i]);
+            CommonCreate(parent, trList, 0, reward.aItemID[i], reward.aItemNum[i]);
         }
 
-        return m_tr;
+        return trList;
     }
 
 
@@ -526,16 +526,16 @@ public class ActivitiesData
             for (int i = 0; i < dataList.Count; i++)
             {
                 ActivitiesData tempData = (ActivitiesData)dataList[i];
-                int iP = tempData.GetCompeleteState();
+                int iState = tempData.GetCompeleteState();
 
                 // Preference order: the first claimable entry, then the first in-progress one,
                 // then the last entry in the list.
-                if (iP == 1)
+                if (iState == 1)
                 {
                     resuldData = tempData;
                     break;
                 }
-                else if (progressData == null && iP == 0)
+                else if (progressData == null && iState == 0)
                 {
                     progressData = tempData;
                     continue;
@@ -586,11 +586,11 @@ public class ActivitiesData
             {
              
                 ActivitiesData tempData = (ActivitiesData)dataList[i];
-                int iP = tempData.GetCompeleteState();
+                int iState = tempData.GetCompeleteState();
 
                 // Picks the first entry not in state 2, otherwise the last entry. Returns null for
                 // an empty list.
-                if (iP != 2)
+                if (iState != 2)
                 {
                     resuldData = tempData;
                     break;
@@ -607,27 +607,27 @@ public class ActivitiesData
     }
 
 
-    void CommonCreate(GameObject parent, List<Transform> m_tr, int iType, int Id, int Count)
+    void CommonCreate(GameObject parent, List<Transform> trList, int iType, int Id, int Count)
     {
         if (iType != 0)
         {
-            // The slot is added to m_tr in the creation callback, so the list may fill after
+            // The slot is added to trList in the creation callback, so the list may fill after
             // SetReward returns.
             ResSlot.Create(parent, Id, Count, new MSlot.DelegateCreated((slot) =>
             {
-                OnRewardCreated(m_tr, slot);
+                OnRewardCreated(trList, slot);
             }));
         }
         else
         {
             ItemSlot.Create(parent, 0, Id, Count, new MSlot.DelegateCreated((slot) =>
             {
-                OnRewardCreated(m_tr, slot);
+                OnRewardCreated(trList, slot);
             }));
         }
     }
 
-    void CommonRewardShow(int iType, int Id, int Count, int iP, PropItem[] propItems, ItemSlot[] itemSlots)
+    void CommonRewardShow(int iType, int Id, int Count, int iIndex, PropItem[] propItems, ItemSlot[] itemSlots)
     {
         // 显示道具
         int iColSize = 60;
@@ -638,7 +638,7 @@ public class ActivitiesData
             nv.iType = (int)ENUM_APRIZE_TYPE.APRIZE_TYPE_RES;
             nv.iID = Id;
             nv.iCount = Count;
-            propItems[iP].SetInfoNew(nv, iColSize, iColSize, string.Empty, true);
+            propItems[iIndex].SetInfoNew(nv, iColSize, iColSize, string.Empty, true);
         }
         else if (iType == (int)ENUM_APRIZE_TYPE.APRIZE_TYPE_ITEM)
         {
@@ -646,7 +646,7 @@ public class ActivitiesData
             itemData.iID = Id;
             itemData.iCount = Count;
 
-            itemSlots[iP].AddObj(itemData, null);
+            itemSlots[iIndex].AddObj(itemData, null);
         }
     }
 
