@@ -480,7 +480,7 @@ public class ActivitiesData
                 targetActivity = data;
                 break;
             }
-            else if((int)eState == 0)
+            else if(eState == ENUM_ActiveStatus.ACTIVE_UNCOMPLETE)
             {
                 tempEvent = data.GetData();
 
@@ -498,7 +498,7 @@ public class ActivitiesData
                     }
                     else
                     {
-                        if(preData.GetCompeleteState() == 2)
+                        if(preData.GetCompeleteState() == (int)ENUM_ActiveStatus.ACTIVE_RECEVED)
                         {
                             targetActivity = data;
                             break;
@@ -530,12 +530,12 @@ public class ActivitiesData
 
                 // Preference order: the first claimable entry, then the first in-progress one,
                 // then the last entry in the list.
-                if (iState == 1)
+                if (iState == (int)ENUM_ActiveStatus.ACTIVE_COMPLETED)
                 {
                     resuldData = tempData;
                     break;
                 }
-                else if (progressData == null && iState == 0)
+                else if (progressData == null && iState == (int)ENUM_ActiveStatus.ACTIVE_UNCOMPLETE)
                 {
                     progressData = tempData;
                     continue;
@@ -590,7 +590,7 @@ public class ActivitiesData
 
                 // Picks the first entry not in state 2, otherwise the last entry. Returns null for
                 // an empty list.
-                if (iState != 2)
+                if (iState != (int)ENUM_ActiveStatus.ACTIVE_RECEVED)
                 {
                     resuldData = tempData;
                     break;
