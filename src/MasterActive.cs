@@ -293,7 +293,7 @@ public class MasterActive : MasterWnd
 
             qe.Init(src);
             // Rows are 85 units apart by list position; skipped quests leave a gap.
-            qe.transform.localPosition = new Vector3(0, -(i * 85), 0);
+            qe.transform.localPosition = new Vector3(0, -(i * QuestEntry.height), 0);
         }
     }
 
