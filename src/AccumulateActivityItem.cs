@@ -99,7 +99,7 @@ public class AccumulateActivityItem : MonoBehaviour
                 // A target of zero counts as full progress instead of dividing by zero.
                 if (data.fProperty1 != 0)
                 {
-                    fValue = (float)m_aData.GetProgress() / data.fProperty1;
+                    fValue = m_aData.GetProgress() / data.fProperty1;
                 }
                 // fProperty2 names a prerequisite activity; until that activity is claimed, this
                 // chest shows as locked with an empty bar.

@@ -133,7 +133,7 @@ public class Reward : MonoBehaviour {
 		if(PlayerData.GlobalData.hasData(PlayerData.DYN_VALUE.VT_REWARD, info.iActiveRewardID))
 		{
 			// Table 105 holds the first-claim reward data keyed by iActiveRewardID.
-			CMD_G_ActiveRewardUpdate rewardInfo = PlayerData.GlobalData.GetData<CMD_G_ActiveRewardUpdate>(PlayerData.DYN_VALUE.VT_REWARD, (long)info.iActiveRewardID);
+			CMD_G_ActiveRewardUpdate rewardInfo = PlayerData.GlobalData.GetData<CMD_G_ActiveRewardUpdate>(PlayerData.DYN_VALUE.VT_REWARD, info.iActiveRewardID);
 			for(int i = 0; i < rewardInfo.aResID.Length; i++)
 			{
 				if(rewardInfo.aResID[i] != 0)

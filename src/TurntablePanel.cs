@@ -213,7 +213,7 @@ public class TurntablePanel : MasterWnd {
                 if (iVIPGrade != -1)//找到VIP等级
                 {
                     G_VipType VipType = new G_VipType();
-                    if (ScriptInfo.GetVipTypeInfo((int)iVIPGrade, ref VipType) == 0)
+                    if (ScriptInfo.GetVipTypeInfo(iVIPGrade, ref VipType) == 0)
                     {
                         Debug.LogError("error vip grade = " + iVIPGrade);
                     }
