@@ -144,10 +144,7 @@ public class ActivitiesData
     /// </summary>
     public G_ActiveEventData GetReward()
     {
-        G_ActiveEventData p_data = new G_ActiveEventData();
-        p_data = rewardsEx[m_scrData.iAEID];
-     
-        return p_data;
+        return rewardsEx[m_scrData.iAEID];
     }
 
     static public ActivitiesData Remove(int iID)

@@ -168,8 +168,7 @@ public class ActivitiesMainPanel : MasterWnd
             }
             else
             {
-                G_ActiveEventData data = new G_ActiveEventData();
-                data = ActivitiesData.rewardsEx[param.iActiveID];
+                G_ActiveEventData data = ActivitiesData.rewardsEx[param.iActiveID];
                 SetSelectedItem(data.iType);
             }
         }

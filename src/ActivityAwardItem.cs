@@ -141,8 +141,7 @@ public class ActivityAwardItem : MonoBehaviour
                 G_Army army = new G_Army();
                 // Here fCount1 is an army ID; when the lookup fails, the whole text is replaced
                 // with a configuration-error message.
-                bool flag = ScriptInfo.GetArmyBase((int)fCount1, ref army);
-                if (flag)
+                if (ScriptInfo.GetArmyBase((int)fCount1, ref army))
                 {
                     strExplain += UILabelEx.Format("获得军队{0} 奖励", UILabelEx.Get(Converter.RealTrim(Encoding.UTF8.GetString(army.cArmyName))));
                     m_lbBtDoneTip.text = "未完成";
@@ -198,8 +197,7 @@ public class ActivityAwardItem : MonoBehaviour
                 TaskData.DecodeDuplicate((int)fCount1, ref campType, ref stageID, ref diff);
                 // A return value of 1 means the scene was found; any other value is treated as a
                 // configuration error.
-                int iFlag = ScriptInfo.GetFightingScene(stageID, diff, 0, ref gfs);
-                if (iFlag == 1)
+                if (ScriptInfo.GetFightingScene(stageID, diff, 0, ref gfs) == 1)
                 {
                     strExplain += UILabelEx.Format("通关副本{0} 奖励", UILabelEx.Get(Converter.RealTrim(Encoding.UTF8.GetString(gfs.cSceneName))));
                     m_lbBtDoneTip.text = "进入副本";
@@ -431,9 +429,8 @@ public class ActivityAwardItem : MonoBehaviour
     private void CommonReward(int iType, int Id, int Count)
     {
         PropItem prop = null;
-        int i = m_iAwardCount;
         G_NomalValue gnv = new G_NomalValue();
-        prop = m_rewardItem[i];
+        prop = m_rewardItem[m_iAwardCount];
         gnv.iType = iType;
         gnv.iID = Id;
         gnv.iCount = Count;

@@ -42,8 +42,7 @@ public class WndLoginGiftPackage : MasterWnd {
 			InitTtitleAndTips (dataList[0]);
 			foreach (ActivitiesData a in dataList)
 			{
-				int ID = a.GetID ();
-				activityIDList.Add (ID);
+				activityIDList.Add (a.GetID ());
 			}
 			// Sorting by id gives the day order used for "day N" labels.
 			activityIDList.Sort ();
@@ -75,9 +74,8 @@ public class WndLoginGiftPackage : MasterWnd {
 	public override void UpdateDisplay (object obj)
 	{
 		CMD_G_ActiveEventDataUpdate data = (CMD_G_ActiveEventDataUpdate)obj;
-		int ID = data.iActiveID;
 		// The key must already be in the map; the item is then marked as claimed.
-		LoginGitfPackageItem markItem = loginGiftPackageItemList[ID];
+		LoginGitfPackageItem markItem = loginGiftPackageItemList[data.iActiveID];
 
 		markItem.label_btn.text = "[ffffff]已领取[-]";
 		markItem.sp_btn.spriteName = "bt_hui";
