@@ -177,7 +177,7 @@ public class ActivitiesMainPanel : MasterWnd
     #endregion
 
     //列表排列
-    static private int SortTestObj2Compare(System.Object obj1, System.Object obj2)
+    static private int CompareByID(System.Object obj1, System.Object obj2)
     {
         // Sorts by ascending activity ID; subtraction is used, so very distant IDs could overflow.
         return (obj1 as ActivitiesData).GetID() - (obj2 as ActivitiesData).GetID();
@@ -211,7 +211,7 @@ public class ActivitiesMainPanel : MasterWnd
         m_lbExplain.text = Converter.RealTrim(System.Text.Encoding.UTF8.GetString(data.cDescript1));
         m_lbTime.text = Converter.RealTrim(System.Text.Encoding.UTF8.GetString(data.cDescript2));
         GlobalMethod.DestroyChildren(m_obAwardList.transform);
-        aData.Sort(SortTestObj2Compare);
+        aData.Sort(CompareByID);
 
         // iY is captured by the callbacks, so each award item is placed under the ones loaded
         // before it, with a 10 unit gap.
