@@ -93,14 +93,14 @@ public class ActivityButton : MonoBehaviour
             return;
         }
 
-        ENUM_ActiveStatus type = (ENUM_ActiveStatus)m_curData.GetCompeleteState();
-        if (type == ENUM_ActiveStatus.ACTIVE_COMPLETED)
+        ENUM_ActiveStatus eState = (ENUM_ActiveStatus)m_curData.GetCompeleteState();
+        if (eState == ENUM_ActiveStatus.ACTIVE_COMPLETED)
         {
             SetTip(false, string.Empty);
             SetTime(false);
             SetEffect(true);
         }
-        else if (type == ENUM_ActiveStatus.ACTIVE_UNCOMPLETE)
+        else if (eState == ENUM_ActiveStatus.ACTIVE_UNCOMPLETE)
         {
             SetTip(false, string.Empty);
             if (m_iActivityType == (int)ENUM_ActiveEvent.ENUM_ActiveEvent_OnLine)
@@ -114,7 +114,7 @@ public class ActivityButton : MonoBehaviour
             SetEffect(false);
 
         }
-        else if (type == ENUM_ActiveStatus.ACTIVE_RECEVED)
+        else if (eState == ENUM_ActiveStatus.ACTIVE_RECEVED)
         {
             // SetTip with false hides the tip, so this text is never shown.
             SetTip(false, UILabelEx.Get("已领取"));
@@ -240,16 +240,16 @@ public class ActivityButton : MonoBehaviour
             return;
         }
 
-        ENUM_ActiveStatus type = (ENUM_ActiveStatus)m_curData.GetCompeleteState();
-        if (type == (ENUM_ActiveStatus.ACTIVE_UNCOMPLETE))
+        ENUM_ActiveStatus eState = (ENUM_ActiveStatus)m_curData.GetCompeleteState();
+        if (eState == (ENUM_ActiveStatus.ACTIVE_UNCOMPLETE))
         {
             OnlineGiftBagTip.Show(m_curData);
         }
-        else if (type == ENUM_ActiveStatus.ACTIVE_COMPLETED)
+        else if (eState == ENUM_ActiveStatus.ACTIVE_COMPLETED)
         {
             ActivitiesNetMsg.SendActiveRequest(m_curData.GetID());
         }
-        else if (type == ENUM_ActiveStatus.ACTIVE_RECEVED)
+        else if (eState == ENUM_ActiveStatus.ACTIVE_RECEVED)
         {
             Toast.Show(UILabelEx.Get("亲，您已领取过了，别太贪心哦"), null, "DynamicPrefabs/UIToast/Toast");
         }
@@ -302,11 +302,11 @@ public class ActivityButton : MonoBehaviour
             BoxCollider bc = UICamera.lastHit.collider as BoxCollider;
             if (bc)
             {
-                Transform go = bc.transform;
+                Transform hit = bc.transform;
                 if (MasterWnd.Wnd is OnlineGiftBagTip ||
-                    go == ActivityButtonList.GetInstance.m_objDragItem ||
-                    go.parent == ActivityButtonList.GetInstance.m_objDragItem ||
-                    go == ActivityButtonList.GetInstance.transform)
+                    hit == ActivityButtonList.GetInstance.m_objDragItem ||
+                    hit.parent == ActivityButtonList.GetInstance.m_objDragItem ||
+                    hit == ActivityButtonList.GetInstance.transform)
                 {
                     return;
                 }

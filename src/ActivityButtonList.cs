@@ -106,8 +106,8 @@ public class ActivityButtonList : MonoBehaviour
             BoxCollider bc = UICamera.lastHit.collider as BoxCollider;
             if (bc)
             {
-                Transform go = bc.transform;
-                if (MasterWnd.Wnd is OnlineGiftBagTip || go == m_objDragItem || go.parent == m_objDragItem)
+                Transform hit = bc.transform;
+                if (MasterWnd.Wnd is OnlineGiftBagTip || hit == m_objDragItem || hit.parent == m_objDragItem)
                 {
                     return;
                 }
