@@ -50,11 +50,11 @@ public class TurntableMain : MonoBehaviour {
             {//开始匀速转
                 // Stop test uses the integer part of Z, so a window from 39 to 73 accepts angles
                 // 40 to 72.
-                int iTempAngel = (int)m_target.localRotation.eulerAngles.z;
+                int iAngle = (int)m_target.localRotation.eulerAngles.z;
                 // Once below m_fDecreaseSpeed the slowdown drops to 10 and speed is held at
                 // m_fMinSpeed, so the wheel keeps turning until it reaches the window.
                 m_fCurDecrease = 10;
-                if (iTempAngel > m_fStartRotation && iTempAngel < m_fEndRotation)//转到了目的地
+                if (iAngle > m_fStartRotation && iAngle < m_fEndRotation)//转到了目的地
                 {
                     m_bStart = false;
                     if (m_endFun != null)

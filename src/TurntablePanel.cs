@@ -404,12 +404,12 @@ public class TurntablePanel : MasterWnd {
             return;
         }
 
-        G_TurntableBase tturntable = m_selectTurntable.GetBase();
+        G_TurntableBase turntableBase = m_selectTurntable.GetBase();
         // Logs grade and id with LogError on every spin request.
-        Debug.LogError(tturntable.iGrade + ":" + tturntable.iTurntableID);
-        if (tturntable.iGrade > MasterInfo.iGrade)
+        Debug.LogError(turntableBase.iGrade + ":" + turntableBase.iTurntableID);
+        if (turntableBase.iGrade > MasterInfo.iGrade)
         {
-            Toast.Show(UILabelEx.Format("需要领主等级 {0}级开启！", "[ff0000]" + tturntable.iGrade), null, "DynamicPrefabs/UIToast/Toast");
+            Toast.Show(UILabelEx.Format("需要领主等级 {0}级开启！", "[ff0000]" + turntableBase.iGrade), null, "DynamicPrefabs/UIToast/Toast");
             return;
         }
         if (m_selectTurntable.GetLeftTime() <= 0)
