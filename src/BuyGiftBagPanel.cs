@@ -98,8 +98,8 @@ public class BuyGiftBagPanel : MasterWnd
         }
 
         m_data = data;
-		G_ActiveEventData type = m_data.GetTypeInfo();
-		m_lbDesc.text = UILabelEx.Get(Converter.RealTrim(type.cDescript1)) + "\n" + UILabelEx.Get(Converter.RealTrim(type.cDescript2));
+		G_ActiveEventData typeInfo = m_data.GetTypeInfo();
+		m_lbDesc.text = UILabelEx.Get(Converter.RealTrim(typeInfo.cDescript1)) + "\n" + UILabelEx.Get(Converter.RealTrim(typeInfo.cDescript2));
 
 		G_NomalValue value = new G_NomalValue();
 		value.iType = (int)ENUM_APRIZE_TYPE.APRIZE_TYPE_RES;
@@ -122,7 +122,7 @@ public class BuyGiftBagPanel : MasterWnd
 		m_objReward.GetComponent<SortChildren>().Resort(0.02f);
         m_spText.gameObject.SetActive(true);
         m_spMan.gameObject.SetActive(true);
-        if (type.iType == (int)ENUM_ACTIVE_TYPE.ACTIVE_NEWYEAR_PACKET)
+        if (typeInfo.iType == (int)ENUM_ACTIVE_TYPE.ACTIVE_NEWYEAR_PACKET)
         {
             m_spText.spriteName = "txt_wuyilibao";
             m_spText.MakePixelPerfect();

@@ -39,7 +39,7 @@ public class FamilyReunionDinner : MonoBehaviour
     /// </summary>
     public static void UpdateDinner()
     {
-        Vector3 positionIndexs = new Vector3(23, -51.2f);
+        Vector3 tablePosition = new Vector3(23, -51.2f);
 
         ActivitiesData data = ActivitiesData.GetFirstDataByType((int)ENUM_ACTIVE_TYPE.ACTIVE_FAMILY_DINET);
         if (data == null)
@@ -68,7 +68,7 @@ public class FamilyReunionDinner : MonoBehaviour
                            FamilyReunionDinner dinner = go.GetComponent<FamilyReunionDinner>();
                            m_hInstance = dinner;
                            dinner.Init(data);
-                           go.transform.localPosition = CityMap.AdjustZ(positionIndexs);                       
+                           go.transform.localPosition = CityMap.AdjustZ(tablePosition);                       
                        });
                 }
             }
