@@ -281,8 +281,8 @@ public class MasterActive : MasterWnd
             object objEntry = null;
             if (!dictQuestEntry.TryGetValue(src.iQuestID, out objEntry))
             {
-                GameObject o = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/QuestEntry", pnClip.gameObject);                
-                qe = o.GetComponent<QuestEntry>();
+                GameObject goEntry = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/QuestEntry", pnClip.gameObject);                
+                qe = goEntry.GetComponent<QuestEntry>();
                 qe.name = src.iQuestID.ToString();
                 dictQuestEntry.Add(src.iQuestID, qe);
             }

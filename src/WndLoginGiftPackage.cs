@@ -40,9 +40,9 @@ public class WndLoginGiftPackage : MasterWnd {
 		if (dataList.Count > 0)
 		{
 			InitTtitleAndTips (dataList[0]);
-			foreach (ActivitiesData a in dataList)
+			foreach (ActivitiesData activity in dataList)
 			{
-				activityIDList.Add (a.GetID ());
+				activityIDList.Add (activity.GetID ());
 			}
 			// Sorting by id gives the day order used for "day N" labels.
 			activityIDList.Sort ();
