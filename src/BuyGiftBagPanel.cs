@@ -98,11 +98,11 @@ public class BuyGiftBagPanel : MasterWnd
         }
 
         m_data = data;
-		G_ActiveEventData type = m_data.GetTypeInfo();
-		m_lbDesc.text = UILabelEx.Get(Converter.RealTrim(type.cDescript1)) + "\n" + UILabelEx.Get(Converter.RealTrim(type.cDescript2));
+		G_ActiveEventData typeInfo = m_data.GetTypeInfo();
+		m_lbDesc.text = UILabelEx.Get(Converter.RealTrim(typeInfo.cDescript1)) + "\n" + UILabelEx.Get(Converter.RealTrim(typeInfo.cDescript2));
 
 		G_NomalValue value = new G_NomalValue();
-		value.iType = 1;
+		value.iType = (int)ENUM_APRIZE_TYPE.APRIZE_TYPE_RES;
 		value.iID = 2;
 		// Negated to show a positive price, e.g. a stored cost of -60 is shown as 60.
 		value.iCount = -m_data.GetDiamondCost();
@@ -122,7 +122,7 @@ public class BuyGiftBagPanel : MasterWnd
 		m_objReward.GetComponent<SortChildren>().Resort(0.02f);
         m_spText.gameObject.SetActive(true);
         m_spMan.gameObject.SetActive(true);
-        if (type.iType == (int)ENUM_ACTIVE_TYPE.ACTIVE_NEWYEAR_PACKET)
+        if (typeInfo.iType == (int)ENUM_ACTIVE_TYPE.ACTIVE_NEWYEAR_PACKET)
         {
             m_spText.spriteName = "txt_wuyilibao";
             m_spText.MakePixelPerfect();

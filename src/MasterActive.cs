@@ -281,8 +281,8 @@ public class MasterActive : MasterWnd
             object objEntry = null;
             if (!dictQuestEntry.TryGetValue(src.iQuestID, out objEntry))
             {
-                GameObject o = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/QuestEntry", pnClip.gameObject);                
-                qe = o.GetComponent<QuestEntry>();
+                GameObject goEntry = AssetBundleLoader.AddChild("DynamicPrefabs/UIUnit/QuestEntry", pnClip.gameObject);                
+                qe = goEntry.GetComponent<QuestEntry>();
                 qe.name = src.iQuestID.ToString();
                 dictQuestEntry.Add(src.iQuestID, qe);
             }
@@ -293,7 +293,7 @@ public class MasterActive : MasterWnd
 
             qe.Init(src);
             // Rows are 85 units apart by list position; skipped quests leave a gap.
-            qe.transform.localPosition = new Vector3(0, -(i * 85), 0);
+            qe.transform.localPosition = new Vector3(0, -(i * QuestEntry.height), 0);
         }
     }
 
