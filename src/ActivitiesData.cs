@@ -58,7 +58,7 @@ public class ActivitiesData
     };
 
     /// <summary>
-    /// The reward table must already hold an entry for data.iActiveID, or the indexer lookup fails.
+    /// The reward table must already hold an entry for data.iActiveID, or the activity gets an empty reward entry.
     /// ChangeActivitesReward has to run before activities are added.
     /// </summary>
     public ActivitiesData(CMD_G_ActiveEventDataUpdate data)
@@ -140,7 +140,7 @@ public class ActivitiesData
     }
 
     /// <summary>
-    /// Looks up the reward by the script data's iAEID. The lookup fails if that key is absent.
+    /// Looks up the reward by the script data's iAEID; an absent key gives an empty entry.
     /// </summary>
     public G_ActiveEventData GetReward()
     {
@@ -719,7 +719,7 @@ public class ActivitiesData
         {
             Debug.LogError("error index = "+iIndex);
         }
-        // A missing index is logged, and the cast then fails on the placeholder object.
+        // A missing index is logged, and the cast then fails on the null that TryGetValue leaves.
         return (CMD_G_Present)present;
     }
 
